@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BarrierInfor : BaseBonusAttributeInfor
+{
+    public GameObject barrierPrefab;
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class BarrierLevelInfor
+{
+    public int level;
+    public GameObject barrierPrefab;
+}

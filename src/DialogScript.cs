@@ -1,0 +1,76 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using System;
+
+enum DIALOG_STATE {
+    TYPING, FULL_TEXT, COMPLETED, NONE
+}
+
+public class DialogScript : MonoBehaviour {
+
+    public Button button;
+    public Action<DialogScript> OnDialogCompleted;
+    public TextMeshProUGUI txtDialog;
+
+    TeleTypeEffect teleType;
+
+    DIALOG_STATE dialogState;
+
+    public void SetMessage(string msg) {
+        if (txtDialog != null) {
+            txtDialog.text = msg;
+        }
+    }
+
+    /// <summary>
+    /// The state starts at NONE, and only the tele-type first-finish event moves it to FULL_TEXT,
+    /// so taps before that do nothing.
+    /// </summary>
+    void OnEnable () {
+        button.onClick.AddListener(OnDialogClicked);
+        dialogState = DIALOG_STATE.NONE;
+
+        if (txtDialog == null) {
+            return;
+        }
+
+        teleType = txtDialog.GetComponent<TeleTypeEffect>();
+
+        if (teleType) {
+            teleType.OnFirstTimeFinished += OnFirstTimeFinished;
+        }
+    }
+
+    private void OnFirstTimeFinished(TeleTypeEffect teleTypeEffect) {
+        dialogState = DIALOG_STATE.FULL_TEXT;
+    }
+
+    /// <summary>
+    /// First tap while typing jumps to the full text; the next tap completes the dialog and fires
+    /// OnDialogCompleted.
+    /// </summary>
+    void OnDialogClicked() {
+        if (dialogState == DIALOG_STATE.TYPING) {
+            //Force Finished its typing
+            TeleTypeEffect teleType = txtDialog.GetComponent<TeleTypeEffect>();
+            if (teleType) {
+                teleType.ForceFinish();
+            }
+            dialogState = DIALOG_STATE.FULL_TEXT;
+        } else if (dialogState == DIALOG_STATE.FULL_TEXT) {
+            dialogState = DIALOG_STATE.COMPLETED;
+            OnDialogCompleted?.Invoke(this);
+        }
+    }
+
+    void OnDisable () {
+        // Removes every listener on the button, not only OnDialogClicked.
+        button.onClick.RemoveAllListeners();
+
+        if (teleType) {
+            teleType.OnFirstTimeFinished -= OnFirstTimeFinished;
+        }
+    }
+
+}

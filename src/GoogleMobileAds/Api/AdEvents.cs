@@ -1,0 +1,25 @@
+#if NETFX_CORE
+#else
+using GoogleMobileAds.Common;
+#endif
+using System;
+namespace GoogleMobileAds.Api
+{
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message
+        {
+            get;
+            set;
+        }
+    }
+
+    public class CustomNativeEventArgs : EventArgs
+    {
+        public CustomNativeTemplateAd nativeAd
+        {
+            get;
+            set;
+        }
+    }
+}

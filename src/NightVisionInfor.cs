@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses only the shared vision fields.
+/// </summary>
+public class NightVisionInfor : BaseItemVisionInformation
+{
+    
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class NotificationCallBackupMenu : Dialog<NotificationCallBackupMenu>
+{
+    public static void Show()
+    {
+        Dialog<NotificationCallBackupMenu>.Open();
+        // Open must run first so that Instance exists, and the close is then scheduled three
+        // seconds later by name through Invoke.
+        Dialog<NotificationCallBackupMenu>.Instance.HideMenu();
+    }
+
+    void HideMenu()
+    {
+        Invoke("Hide", 3);
+    }
+
+    public void Hide()
+    {
+        Dialog<NotificationCallBackupMenu>.Close();
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+/// <summary>
+/// Signal event with no data, raised after a successful revive.
+/// </summary>
+public class OnReviveSuccess : IEventParameterBase
+{
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class SortingLayerUtility : MonoBehaviour {
+
+    [UnityEditorHelper.SortingLayer]
+    public int layerId;
+
+    public int layerOrder = 100;
+
+    public void SetSortingLayer()
+    {
+        GetComponent<TMPro.TextMeshPro>().sortingOrder = layerOrder;
+    }
+
+    /// <summary>
+    /// The order is also applied while the object is selected in the editor, so it shows without
+    /// entering play mode.
+    /// </summary>
+    private void OnDrawGizmosSelected()
+    {
+        SetSortingLayer();
+    }
+
+    // Use this for initialization
+    void Start () {
+        SetSortingLayer();
+    }
+}
