@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using RenvoDex;
 using UnityEngine;
-using RenvoDex.SingletonMono;
 
 /// <summary>
 /// Ammo dropping item.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Spine.Unity;
-using RenvoDexEvents;
 
 /// <summary>
 /// Boss big missile projectile.

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System;
 using System.Runtime.Serialization;
-using RenvoDex;
-using RenvoDex.SingletonMono;
-using RenvoDex.RenvoDexEvents;
-using RenvoDex.Events;
 
 /// <summary>
 /// Drops its item once, at the configured wave and subwave, after a set number of further zombie

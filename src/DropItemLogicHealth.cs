@@ -2,10 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using RenvoDex;
-using RenvoDex.SingletonMono;
-using RenvoDex.RenvoDexEvents;
-using RenvoDex.Events;
 
 [DataContract]
 [System.Serializable]

@@ -1,8 +1,5 @@
 using System.Collections;
-using QuickGameKit;
 using UnityEngine;
-using RenvoDex.SingletonMono;
-using RenvoDex;
 
 /// <summary>
 /// Dropping item.

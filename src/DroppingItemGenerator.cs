@@ -1,5 +1,3 @@
-using RenvoDex;
-using RenvoDex.SingletonMono;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using RenvoDex;
 using UnityEngine;
-using RenvoDex.SingletonMono;
 
 /// <summary>
 /// Gold dropping item.

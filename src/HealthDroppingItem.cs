@@ -1,7 +1,4 @@
-using RenvoDex;
-using QuickGameKit;
 using UnityEngine;
-using RenvoDex.SingletonMono;
 
 /// <summary>
 /// Health dropping item.

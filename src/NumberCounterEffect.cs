@@ -1,6 +1,5 @@
 using UnityEngine;
 using TMPro;
-using RenvoDex;
 
 [RequireComponent (typeof (TextMeshProUGUI))]
 public class NumberCounterEffect : MonoBehaviour {

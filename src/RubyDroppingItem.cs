@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using RenvoDex;
 using UnityEngine;
 using DG.Tweening;
-using RenvoDex.SingletonMono;
 
 /// <summary>
 /// Ruby dropping item.

@@ -1,4 +1,3 @@
-using GameSupporter;
 using UnityEngine;
 
 

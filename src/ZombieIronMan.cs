@@ -36,7 +36,7 @@ public class ZombieIronMan : BaseEnemy
         // The base handler gets the unscaled amount; only DoDamageEnemy below gets the scaled one.
         base.TakeDamage(amount, damageInfomation);
         // With the defaults, a 100 bullet hit becomes 50 and any other damage type becomes 150.
-        if (damageInfomation.damageByType == DamageByType.BULLET)
+        if (damageInfomation.damageByType == DamagedByType.BULLET)
         {
             amount *= decreaseDamageAmountPercent;
         }

@@ -1,4 +1,3 @@
-using DrawDebug;
 using UnityEngine;
 using UnityEngine.Serialization;
 

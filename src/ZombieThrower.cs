@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using DrawDebug;
 using UnityEngine;
 
 public class ZombieThrower : BaseEnemy

@@ -1,4 +1,3 @@
-using KnockerGame.UIComponent;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;

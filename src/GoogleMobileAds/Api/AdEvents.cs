@@ -1,6 +1,5 @@
 #if NETFX_CORE
 #else
-using GoogleMobileAds.Common;
 #endif
 using System;
 namespace GoogleMobileAds.Api

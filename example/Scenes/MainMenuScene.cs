@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>The MainMenu scene.</summary>
+public static partial class MainMenuScene
+{
+    public static void Build()
+    {
+    }
+}

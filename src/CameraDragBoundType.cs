@@ -1,0 +1,9 @@
+/// <summary>
+/// Where the map camera's drag limits come from: the bounds set by hand, or a RectTransform's
+/// size (value 1, which the inspector conditions test).
+/// </summary>
+public enum CameraDragBoundType
+{
+    BY_BOUNDS = 0,
+    BY_RECT_TRANSFORM = 1
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the per-level information of anything the player can equip.
+/// </summary>
+public interface IEquipmentInfor
+{
+}

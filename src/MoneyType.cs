@@ -1,0 +1,8 @@
+/// <summary>
+/// The two currencies.
+/// </summary>
+public enum MoneyType
+{
+    Gold,
+    Ruby
+}

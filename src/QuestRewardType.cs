@@ -1,0 +1,8 @@
+/// <summary>
+/// Currency a quest reward pays.
+/// </summary>
+public enum QuestRewardType
+{
+    Gold,
+    Ruby
+}

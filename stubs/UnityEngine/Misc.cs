@@ -1,0 +1,30 @@
+// Stand-in for small Unity pieces (UnityEngine 3D body/collider data, UnityEngine.Rendering, UnityEngine.Assertions), not the real engine.
+
+namespace UnityEngine
+{
+    /// <summary>3D body as plain data: no simulation runs.</summary>
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity { get; set; }
+    }
+
+    /// <summary>3D collider: a type only (no 3D queries exist here).</summary>
+    public class Collider : Component { }
+}
+
+namespace UnityEngine.Rendering
+{
+    public class SortingGroup : Behaviour
+    {
+        public int sortingOrder { get; set; }
+    }
+}
+
+namespace UnityEngine.Assertions
+{
+    /// <summary>A failed assertion is logged as an error (Unity's default in players), not thrown.</summary>
+    public static class Assert
+    {
+        public static void IsTrue(bool condition, string message = null) { if (!condition) Debug.LogError("Assertion failed: Value was False " + message); }
+    }
+}
