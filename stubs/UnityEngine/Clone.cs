@@ -32,7 +32,6 @@ namespace UnityEngine
             GameObject root = CloneGo(srcGo, map, pairs);
             root.name = srcGo.name + "(Clone)";
             foreach (var p in pairs) CopyFields(p.src, p.dst, map, 0);
-            foreach (var p in pairs) p.dst.OnAddedInternal();
 
             Transform t = root.transform, st = srcGo.transform;
             if (position.HasValue)
@@ -51,6 +50,7 @@ namespace UnityEngine
             }
             else t.SetParentRaw(parent);
             if (parent != null && parent.gameObject.isAsset) root.MarkAsset(true);
+            foreach (var p in pairs) p.dst.OnAddedInternal();
             EngineHost.Adopt(root);
             return (Object)map[original];
         }

@@ -10,7 +10,6 @@ namespace UnityEngine
         [NonSerialized] internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go?.transform;
-        public string tag { get => go.tag; set => go.tag = value; }
         public override string name { get => go?.name; set => go.name = value; }
         public bool CompareTag(string t) => go.CompareTag(t);
         /// <summary>Hook for engine components to initialise themselves once attached.</summary>
@@ -42,12 +41,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>(bool includeInactive) => go.GetComponentInParent<T>(includeInactive);
         public Component GetComponentInParent(Type type) => go.GetComponentInParent(type);
         public T[] GetComponentsInParent<T>(bool includeInactive = false) => go.GetComponentsInParent<T>(includeInactive);
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-        public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(methodName, value, options);
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessageUpwards(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -70,16 +63,9 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool awoken, started, onEnableCalled, startQueued;
 
-        public bool useGUILayout { get; set; } = true;
-        public static void print(object message) => Debug.Log(message);
-
         public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            object r = EngineHost.CallMessageResult(this, methodName, value);
-            return r is IEnumerator e ? EngineHost.StartCoroutine(this, e, methodName) : null;
-        }
+        /// <summary>Starts the named IEnumerator method (private too); StopCoroutine(name) stops it.</summary>
+        public Coroutine StartCoroutine(string methodName) => EngineHost.Call(this, methodName) is IEnumerator e ? EngineHost.StartCoroutine(this, e, methodName) : null;
         public void StopCoroutine(IEnumerator routine) => EngineHost.StopCoroutines(this, c => c.root == routine);
         public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutines(this, c => c == routine);
         public void StopCoroutine(string methodName) => EngineHost.StopCoroutines(this, c => c.methodName == methodName);

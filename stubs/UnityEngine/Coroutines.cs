@@ -18,7 +18,7 @@ namespace UnityEngine
         internal double waitStart, waitStartReal;
         internal bool done;
 
-        /// <summary>Runs the routine until its next yield; false once it has finished.</summary>
+        /// <summary>Runs the routine until its next yield (a yielded IEnumerator runs nested at once); logs an exception and ends.</summary>
         internal void Advance()
         {
             while (!done)
@@ -26,7 +26,7 @@ namespace UnityEngine
                 IEnumerator top = stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
-                catch (Exception e) { Debug.LogException(e, owner); Finish(); return; }
+                catch (Exception e) { Debug.LogException(e); Finish(); return; }
                 if (done) return;
                 if (!more)
                 {
@@ -46,23 +46,19 @@ namespace UnityEngine
 
         internal void Finish() { done = true; stack.Clear(); wait = null; }
 
-        internal enum Phase { Fixed, Update, EndOfFrame }
-
-        internal bool Ready(Phase phase)
+        /// <summary>Whether the awaited instruction is over: WaitForEndOfFrame in the end-of-frame pass, the rest after Update on a later frame
+        /// (a finished Coroutine at once).</summary>
+        internal bool Ready(bool endOfFrame)
         {
-            switch (wait)
-            {
-                case WaitForEndOfFrame _: return phase == Phase.EndOfFrame;
-                case WaitForFixedUpdate _: return phase == Phase.Fixed && EngineHost.Frame > waitFrame;
-                case Coroutine c: return phase == Phase.Update && (c.done || c.owner == null || c.owner.destroyed);
-            }
-            if (phase != Phase.Update || EngineHost.Frame <= waitFrame) return false;
+            if (wait is WaitForEndOfFrame) return endOfFrame;
+            if (endOfFrame) return false;
+            if (wait is Coroutine c) return c.done || c.owner.destroyed;
+            if (EngineHost.Frame <= waitFrame) return false;
             switch (wait)
             {
                 case WaitForSeconds w: return Time.timeD - waitStart >= w.seconds - 1e-6;
                 case WaitForSecondsRealtime w: return Time.unscaledTimeD - waitStartReal >= w.waitTime - 1e-6;
-                case CustomYieldInstruction c: return !c.keepWaiting;
-                case AsyncOperation a: return a.isDone;
+                case CustomYieldInstruction y: return !y.keepWaiting;
                 default: return true;
             }
         }
@@ -75,6 +71,7 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
+    /// <summary>No physics steps here: resumes on the next frame.</summary>
     public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
@@ -85,20 +82,13 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
+    /// <summary>Unscaled seconds, counted from the yield (from creation when polled directly).</summary>
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
+        readonly double created = Time.unscaledTimeD;
         public float waitTime { get; set; }
-        double until = -1;
         public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (until < 0) until = Time.unscaledTimeD + waitTime;
-                if (Time.unscaledTimeD >= until - 1e-6) { until = -1; return false; }
-                return true;
-            }
-        }
+        public override bool keepWaiting => Time.unscaledTimeD < created + waitTime - 1e-6;
     }
 
     public sealed class WaitUntil : CustomYieldInstruction
@@ -113,17 +103,5 @@ namespace UnityEngine
         readonly Func<bool> predicate;
         public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting => predicate();
-    }
-
-    public class AsyncOperation : YieldInstruction
-    {
-        internal Action onDone;
-        internal int readyFrame;
-        public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
-        internal void Complete() { isDone = true; progress = 1f; completed?.Invoke(this); }
     }
 }

@@ -25,7 +25,7 @@ namespace UnityEngine
         static readonly List<(Object obj, double due)> destroyQueue = new List<(Object, double)>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static readonly List<string> sceneOrder = new List<string>();
-        static readonly List<(string name, AsyncOperation op)> pendingLoads = new List<(string, AsyncOperation)>();
+        static string pendingLoad;
         static bool inFrame, building;
         static (Vector2 p, Vector2 delta, TouchPhase phase)? pointerEvent;
 
@@ -44,8 +44,8 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToArray()) if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
             foreach (GameObject go in objects.ToArray()) DestroyNow(go);
-            objects.Clear(); behaviours.Clear(); tickers.Clear(); startQueue.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); pendingLoads.Clear();
-            inFrame = building = false; pointerEvent = null;
+            objects.Clear(); behaviours.Clear(); tickers.Clear(); startQueue.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
+            inFrame = building = false; pointerEvent = null; pendingLoad = null;
             Frame = 0;
             Time.ResetClock();
             PlayerPrefs.DeleteAll();
@@ -58,7 +58,8 @@ namespace UnityEngine
             ResetLibraries();
         }
 
-        /// <summary>Runs N frames: Start, FixedUpdate, Update, Invokes, coroutines, libraries, LateUpdate, end of frame, destroys.</summary>
+        /// <summary>Runs N frames: UI pointer events, Start, Update, Invokes, coroutines, animators, libraries, LateUpdate,
+        /// WaitForEndOfFrame coroutines, due Destroys, then a requested scene load.</summary>
         public static void Step(int frames = 1)
         {
             for (int i = 0; i < frames; i++) RunFrame();
@@ -127,25 +128,26 @@ namespace UnityEngine
             if (pointerEvent.HasValue)
             {
                 var e = pointerEvent.Value; pointerEvent = null;
-                if (e.phase == TouchPhase.Began) UIPointerDown(e.p);
-                else if (e.phase == TouchPhase.Moved) UIPointerDrag(e.p, e.delta);
-                else if (e.phase == TouchPhase.Ended) UIPointerUp(e.p);
+                Guard(() =>
+                {
+                    if (e.phase == TouchPhase.Began) UIPointerDown(e.p);
+                    else if (e.phase == TouchPhase.Moved) UIPointerDrag(e.p, e.delta);
+                    else UIPointerUp(e.p);
+                });
             }
             RunStarts();
-            RunMethod("FixedUpdate");
-            RunCoroutines(Coroutine.Phase.Fixed);
             RunMethod("Update");
             RunInvokes();
-            RunCoroutines(Coroutine.Phase.Update);
+            RunCoroutines(false);
             foreach (Component c in tickers.ToArray()) if (!c.destroyed && !c.go.isAsset && c.go.activeInHierarchy) c.TickInternal();
             tickers.RemoveAll(c => c.destroyed);
-            TickLibraries();
+            Guard(() => TickLibraries());
             RunMethod("LateUpdate");
-            RunCoroutines(Coroutine.Phase.EndOfFrame);
+            RunCoroutines(true);
             RunDestroys();
             inFrame = false;
             Input.EndFrame();
-            RunPendingLoads();
+            if (pendingLoad != null) { string n = pendingLoad; pendingLoad = null; LoadSceneNow(n); }
         }
 
         static void RunStarts()
@@ -169,19 +171,26 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
                 if (!mb.started || mb.destroyed || mb.go.isAsset || !mb.isActiveAndEnabled) continue;
-                MethodInfo m = FindMethod(mb.GetType(), method, 0);
+                MethodInfo m = FindMethod(mb.GetType(), method);
                 if (m != null) Invoke(mb, m, null);
             }
         }
 
-        static void RunCoroutines(Coroutine.Phase phase)
+        /// <summary>A script's exception is logged (as Unity does) and the frame goes on.</summary>
+        static void Guard(Action a)
+        {
+            try { a(); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
+
+        static void RunCoroutines(bool endOfFrame)
         {
             if (coroutines.Count == 0) return;
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.done) continue;
                 if (c.owner.destroyed || !c.owner.go.activeInHierarchy) { c.Finish(); continue; }
-                if (c.Ready(phase)) c.Advance();
+                if (c.Ready(endOfFrame)) c.Advance();
             }
             coroutines.RemoveAll(c => c.done);
         }
@@ -194,7 +203,7 @@ namespace UnityEngine
                 if (e.cancelled || e.owner.destroyed) { e.cancelled = true; continue; }
                 if (Time.timeD < e.due - 1e-6) continue;
                 if (e.repeat > 0) e.due += e.repeat; else e.cancelled = true;
-                MethodInfo m = FindMethod(e.owner.GetType(), e.method, 0);
+                MethodInfo m = FindMethod(e.owner.GetType(), e.method);
                 if (m != null) Invoke(e.owner, m, null);
                 else Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
             }
@@ -375,17 +384,17 @@ namespace UnityEngine
 
         // ================= reflection calls =================
 
-        static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
         const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        /// <summary>Finds a method by name with `args` parameters (0 or 1) on the type or its bases, private ones too.</summary>
-        static MethodInfo FindMethod(Type type, string name, int args)
+        /// <summary>Finds a parameterless method by name on the type or its bases, private ones too (cached per type).</summary>
+        static MethodInfo FindMethod(Type type, string name)
         {
-            var key = (type, name, args);
+            var key = (type, name);
             if (methodCache.TryGetValue(key, out MethodInfo m)) return m;
             for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo c in t.GetMethods(AnyInstance))
-                    if (c.Name == name && c.GetParameters().Length == args && !c.IsGenericMethodDefinition) { m = c; break; }
+                    if (c.Name == name && c.GetParameters().Length == 0 && !c.IsGenericMethodDefinition) { m = c; break; }
             methodCache[key] = m;
             return m;
         }
@@ -393,29 +402,13 @@ namespace UnityEngine
         static object Invoke(MonoBehaviour mb, MethodInfo m, object[] args)
         {
             try { return m.Invoke(mb, args); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, mb); return null; }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return null; }
         }
 
         internal static object Call(MonoBehaviour mb, string name)
         {
-            MethodInfo m = FindMethod(mb.GetType(), name, 0);
+            MethodInfo m = FindMethod(mb.GetType(), name);
             return m == null ? null : Invoke(mb, m, null);
-        }
-
-        internal static object CallMessageResult(MonoBehaviour mb, string name, object value)
-        {
-            MethodInfo m = FindMethod(mb.GetType(), name, 1);
-            if (m != null && (value != null || FindMethod(mb.GetType(), name, 0) == null)) return Invoke(mb, m, new[] { value });
-            m = FindMethod(mb.GetType(), name, 0);
-            return m == null ? null : Invoke(mb, m, null);
-        }
-
-        /// <summary>SendMessage / Invoke by name; false when the behaviour has no such method.</summary>
-        internal static bool CallMessage(MonoBehaviour mb, string name, object value)
-        {
-            if (FindMethod(mb.GetType(), name, 0) == null && FindMethod(mb.GetType(), name, 1) == null) return false;
-            CallMessageResult(mb, name, value);
-            return true;
         }
 
         // ================= coroutines and invokes =================
@@ -456,25 +449,14 @@ namespace UnityEngine
 
         // ================= scenes =================
 
-        internal static AsyncOperation RequestLoad(string name, bool async)
+        /// <summary>Inside a frame the load happens at its end (Unity loads on the next frame); outside, at once.</summary>
+        internal static void RequestLoad(string name)
         {
-            AsyncOperation op = new AsyncOperation { progress = 0f };
-            if (inFrame || async) pendingLoads.Add((name, op));
-            else LoadSceneNow(name, op);
-            return op;
+            if (inFrame) pendingLoad = name;
+            else LoadSceneNow(name);
         }
 
-        static void RunPendingLoads()
-        {
-            foreach (var l in pendingLoads.ToArray())
-            {
-                if (!l.op.allowSceneActivation) { l.op.progress = 0.9f; continue; }
-                pendingLoads.Remove(l);
-                LoadSceneNow(l.name, l.op);
-            }
-        }
-
-        static void LoadSceneNow(string name, AsyncOperation op)
+        static void LoadSceneNow(string name)
         {
             if (!scenes.TryGetValue(name, out Action build))
             {
@@ -484,14 +466,12 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray())
                 if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad) DestroyNow(go);
             SceneManagement.SceneManager.SetActive(name, sceneOrder.IndexOf(name));
-            Time.LevelLoaded();
             building = true;
             try { build(); }
             catch (Exception e) { Debug.LogException(e); }
             finally { building = false; }
             foreach (GameObject go in objects.ToArray())
                 if (!go.destroyed && go.transform.parent == null) Activate(go);
-            op.Complete();
             SceneManagement.SceneManager.RaiseLoaded();
         }
     }

@@ -17,7 +17,6 @@ namespace UnityEngine.Events
         protected void Add(Delegate d) { if (d != null) listeners.Add(d); }
         protected void Remove(Delegate d) { int i = listeners.LastIndexOf(d); if (i >= 0) listeners.RemoveAt(i); }
         public void RemoveAllListeners() => listeners.Clear();
-        public int GetPersistentEventCount() => 0;
         /// <summary>Calls each listener; an exception is logged like Unity does and the rest still run.</summary>
         protected void Raise(Action<Delegate> call)
         {

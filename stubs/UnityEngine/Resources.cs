@@ -7,9 +7,9 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
         public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); name = ""; }
         internal TextAsset(byte[] bytes, string name) { data = bytes; this.name = name; }
+        /// <summary>UTF-8, without a byte-order mark.</summary>
         public string text
         {
             get
@@ -19,28 +19,23 @@ namespace UnityEngine
             }
         }
         public byte[] bytes => (byte[])data.Clone();
-        public long dataSize => data.Length;
         public override string ToString() => text;
     }
 
     public static class Resources
     {
-        static readonly string[] extensions = { ".txt", ".json", ".bytes", ".csv", ".xml", "" };
+        static readonly string[] extensions = { ".txt", ".json", ".bytes", "" };
 
-        /// <summary>A TextAsset for the file at path (no extension) under the Resources folder; null when missing.</summary>
+        /// <summary>A TextAsset of the file at path (no extension; .txt, .json, .bytes or none) under the Resources folder; null when missing.</summary>
         public static Object Load(string path)
         {
-            string root = Path.Combine(System.AppContext.BaseDirectory, "Resources");
             foreach (string ext in extensions)
             {
-                string file = Path.Combine(root, path + ext);
-                if (File.Exists(file)) return new TextAsset(File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(path));
+                string file = Path.Combine(System.AppContext.BaseDirectory, "Resources", path + ext);
+                if (File.Exists(file)) return new TextAsset(File.ReadAllBytes(file), Path.GetFileName(path));
             }
             return null;
         }
         public static T Load<T>(string path) where T : Object => Load(path) as T;
-        public static Object Load(string path, System.Type type) { Object o = Load(path); return o != null && type.IsInstanceOfType(o) ? o : null; }
-        public static AsyncOperation UnloadUnusedAssets() { AsyncOperation op = new AsyncOperation(); op.Complete(); return op; }
-        public static void UnloadAsset(Object asset) { }
     }
 }
