@@ -19,8 +19,23 @@ public static partial class Scenes
     /// <summary>Prints the game's events as they are raised (the host's console, not a game feature).</summary>
     public static void Trace()
     {
-        Watch<OnShowUpReadyEnd>(e => "ready countdown ended");
+        TraceLevel();
+        TracePlayer();
+        TraceDrops();
+        TraceMeta();
+        TraceScreens();
+        TraceKnocker();
+        TraceServices();
     }
+
+    // Each scene part adds the events it prints, in its own file.
+    static partial void TraceLevel();
+    static partial void TracePlayer();
+    static partial void TraceDrops();
+    static partial void TraceMeta();
+    static partial void TraceScreens();
+    static partial void TraceKnocker();
+    static partial void TraceServices();
 
     public static void Watch<T>(Func<T, string> describe) where T : IEventParameterBase
     {
