@@ -40,10 +40,14 @@ public class GameQuestManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Inits in Start, after the scene has filled the quest list.
+    /// Inits in Start, after the scene has filled the quest list; a copy that gave way inits none.
     /// </summary>
     private void Start()
     {
+        if (Instance != this)
+        {
+            return;
+        }
         foreach (BaseQuestInfoItem quest in questItems)
         {
             quest.Init();
