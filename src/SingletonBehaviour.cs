@@ -1,27 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Scene singleton base. Instance is the object that woke last, or the first one found in the
-/// scene when none has woken yet; it is null when the scene holds none.
+/// Scene singleton base under the name some callers use; the instance lookup is InstanceManager's.
 /// </summary>
-public class SingletonBehaviour<T> : MonoBehaviour where T : MonoBehaviour
+public class SingletonBehaviour<T> : InstanceManager<T> where T : MonoBehaviour
 {
-    private static T instance;
-
-    public static T Instance
-    {
-        get
-        {
-            if (instance == null)
-            {
-                instance = FindObjectOfType<T>();
-            }
-            return instance;
-        }
-    }
-
-    protected virtual void Awake()
-    {
-        instance = this as T;
-    }
 }
