@@ -43,10 +43,20 @@ namespace KnockerGame
             GameManager.Instance.ApplyCommonSettings(currentEnemy);
         }
 
+        /// <summary>
+        /// The enemy turns its colliders back on after this returns, which finds none on an inactive
+        /// object: the pool takes it back a frame later, so a reused zombie can be hit again.
+        /// </summary>
         private void HandleEnemyAnimCompleted(Enemy enemy)
         {
             currentEnemy = null;
-            SpawnerManager.Instance.Destroy(enemy.gameObject);
+            StartCoroutine(Despawn(enemy.gameObject));
+        }
+
+        private IEnumerator Despawn(GameObject enemyObj)
+        {
+            yield return null;
+            SpawnerManager.Instance.Destroy(enemyObj);
         }
     }
 }
