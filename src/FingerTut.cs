@@ -44,7 +44,7 @@ public class FingerTut : BaseTut
         if (!dialog.activeInHierarchy)
             dialog.SetActive(true);
 
-        yield return new WaitForSeconds(intervalDelayDialog);
+        yield return new WaitForSeconds(intervalDelayText);
 
         if (!txtMsg.gameObject.activeInHierarchy)
             txtMsg.gameObject.SetActive(true);

@@ -3,7 +3,8 @@
 //
 // Raycast: while an EventSystem is enabled, the hits at a screen point are the active, enabled Graphics with
 // raycastTarget under an enabled Canvas whose RectTransform contains the point (RectTransformUtility: a
-// RectTransform's position is its screen point), skipping any under a CanvasGroup with blocksRaycasts off.
+// RectTransform's position is its screen point; under a world-space canvas, the point goes through Camera.main),
+// skipping any under a CanvasGroup with blocksRaycasts off.
 // Topmost first: higher Canvas.sortingOrder, then later in the hierarchy (later siblings and children are on top).
 // Handlers run on the hit object or its nearest parent that has one (enabled components only), as Unity does:
 // down, then on drag begin-drag/drag, then up, click (when released over the same click handler, not after a
@@ -48,7 +49,8 @@ namespace UnityEngine
                 var rt = g.rectTransform;
                 Canvas canvas = g.GetComponentInParent<Canvas>();
                 if (rt == null || canvas == null || !canvas.enabled || !BlocksRaycasts(g.transform)) continue;
-                if (!RectTransformUtility.RectangleContainsScreenPoint(rt, p)) continue;
+                Vector2 q = canvas.renderMode == RenderMode.WorldSpace && Camera.main != null ? (Vector2)Camera.main.ScreenToWorldPoint(p) : p;
+                if (!RectTransformUtility.RectangleContainsScreenPoint(rt, q)) continue;
                 hits.Add((g, DrawOrder(g.transform, canvas)));
             }
             hits.Sort((a, b) => Compare(b.key, a.key));

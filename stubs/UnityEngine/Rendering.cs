@@ -16,16 +16,17 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; name = ""; }
-        /// <summary>Takes a PNG's size from its header; any other non-empty data keeps the size. False when empty.</summary>
+        /// <summary>Takes a PNG's size from its header; JPEG data keeps the size. False for anything else (only PNG and JPEG decode).</summary>
         public bool LoadImage(byte[] data)
         {
-            if (data == null || data.Length == 0) return false;
+            if (data == null || data.Length < 2) return false;
             if (data.Length >= 24 && data[0] == 0x89 && data[1] == (byte)'P')
             {
                 width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
                 height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
+                return true;
             }
-            return true;
+            return data[0] == 0xFF && data[1] == 0xD8;
         }
     }
 
