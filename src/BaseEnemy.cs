@@ -55,7 +55,7 @@ public class BaseEnemy : BaseEntity
     protected FreezeIce freezeIce;
     protected float freezeDuration;
     private bool isFreezing;
-    private Coroutine attackCoroutine;
+    protected Coroutine attackCoroutine;
 
     public SpriteRenderer SpriteRenderer
     {

@@ -7,6 +7,7 @@ public class PlayerTouchTut : BaseTut
 
     void Start()
     {
+        if (CompletedStatus == 1) { HideTut(); return; }
         PlayerController playerController = Finder.Instance.playerController;
         ShowTut(playerController, null);
     }

@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Hitscan gun: each shot hits the enemy nearest to the tapped point within hitRadius of it.
+/// Hitscan gun: each shot hits the enemy nearest to the tapped point within hitRadius of it; an
+/// AK47's shot passes through its zombieThoughCount nearest enemies there.
 /// </summary>
 public class Weapon_Common : BaseWeapon
 {
@@ -12,21 +14,14 @@ public class Weapon_Common : BaseWeapon
     {
         base.Handle_Firing();
 
-        var hits = Physics2D.CircleCastAll(targetPosition, hitRadius, Vector2.zero, 0, layerMaskEnemy.value);
-        if (hits.Length == 0)
-        {
-            return;
-        }
+        var hits = new List<RaycastHit2D>(Physics2D.CircleCastAll(targetPosition, hitRadius, Vector2.zero, 0, layerMaskEnemy.value));
+        hits.Sort((a, b) => Vector2.Distance(a.transform.position, targetPosition).CompareTo(Vector2.Distance(b.transform.position, targetPosition)));
 
-        RaycastHit2D nearestHit = hits[0];
-        for (int i = 1; i < hits.Length; i++)
+        Weapon_AK47 ak47 = this as Weapon_AK47;
+        int hitCount = ak47 != null ? ak47.zombieThoughCount : 1;
+        for (int i = 0; i < hits.Count && i < hitCount; i++)
         {
-            if (Vector2.Distance(hits[i].transform.position, targetPosition) < Vector2.Distance(nearestHit.transform.position, targetPosition))
-            {
-                nearestHit = hits[i];
-            }
+            DoDamage(hits[i], damage);
         }
-
-        DoDamage(nearestHit, damage);
     }
 }

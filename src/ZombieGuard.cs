@@ -121,7 +121,7 @@ public class ZombieGuard : BaseEnemy
         else if (lastState == attackingState)
         {
             animator.SetTrigger("IsAttacking");
-            StartCoroutine(Attack());
+            attackCoroutine = StartCoroutine(Attack());
         }
 
     }
@@ -202,7 +202,7 @@ public class ZombieGuard : BaseEnemy
         }
         else if (lastState == attackingState)
         {
-            StartCoroutine(Attack());
+            attackCoroutine = StartCoroutine(Attack());
         }
 
         SetActiveAnimation(true);
@@ -210,6 +210,6 @@ public class ZombieGuard : BaseEnemy
 
     protected void StopAttack()
     {
-        StopCoroutine(Attack());
+        OnExitAttackingState();
     }
 }
