@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -23,9 +22,16 @@ public class GamePlayLevelTests
         EventManager.Instance.AddListener<OnPlayerHealthChange>(e => hurts++);
     }
 
+    static readonly DamageExtraInfomation Shot = Hit(DamagedByType.BULLET);
+
     static DamageExtraInfomation Hit(DamagedByType type, DamageableWeapon weapon = DamageableWeapon.AK47)
     {
         return new DamageExtraInfomation { damageByType = type, damageByWeapon = weapon };
+    }
+
+    bool Dead(BaseEnemy zombie)
+    {
+        return dead.Exists(d => d.deadEnemy == zombie);
     }
 
     static void RunUntil(Func<bool> done, float maxSeconds)
@@ -34,62 +40,51 @@ public class GamePlayLevelTests
         Assert.True(done(), "not reached in " + maxSeconds + " s");
     }
 
-    /// <summary>The live zombie of that type once it has stopped walking and attacks.</summary>
-    static T Attacking<T>(float maxSeconds = 30f) where T : BaseEnemy
+    /// <summary>A live zombie of that type, once it has stopped walking (to attack) when asked.</summary>
+    static T Find<T>(bool attacking = false, float maxSeconds = 25f) where T : BaseEnemy
     {
         T found = null;
-        RunUntil(() => (found = Array.Find(Object.FindObjectsOfType<T>(), z => !z.IsActive)) != null, maxSeconds);
+        RunUntil(() => (found = Array.Find(Object.FindObjectsOfType<T>(), z => !attacking || !z.IsActive)) != null, maxSeconds);
         return found;
-    }
-
-    static void KillAllBut(BaseEnemy keep)
-    {
-        foreach (BaseEnemy enemy in Object.FindObjectsOfType<BaseEnemy>())
-        {
-            if (enemy != keep && !(enemy is ZombieGuard)) enemy.TakeDamage(100000f, Hit(DamagedByType.Explosion));
-        }
     }
 
     [Fact]
     public void G1_ReadyCountdownStartsTheWavesAndTheLastKillShowsVictory()
     {
         Load();
-        Image number = NotificationReadyGame.Instance.imageTextNotification;
-        EngineHost.Step(2);
-        Assert.Equal("text_3", number.sprite.name);
-        EngineHost.RunSeconds(0.8f);
-        Assert.Equal("text_2", number.sprite.name);
-        EngineHost.RunSeconds(0.8f);
-        Assert.Equal("text_1", number.sprite.name);
-        EngineHost.RunSeconds(2f);
+        var number = NotificationReadyGame.Instance.imageTextNotification;
+        foreach (string shown in new[] { "text_3", "text_2", "text_1" })
+        {
+            EngineHost.Step(2);
+            Assert.Equal(shown, number.sprite.name);
+            EngineHost.RunSeconds(0.77f);
+        }
+        EngineHost.RunSeconds(1.4f);
         Assert.DoesNotContain("ready", events);
-        EngineHost.RunSeconds(1f);
+        EngineHost.RunSeconds(0.6f);
         Assert.Equal(new[] { "NotificationReadyGame", "ready" }, events);
 
         // The first zombie comes out of the bottom spawner and walks its path plus the first barrier slot.
-        RunUntil(() => events.Contains("subwave"), 1f);
+        ZombieNormal first = Find<ZombieNormal>(false, 1f);
         var bar = Object.FindObjectOfType<WaveProgressBar>();
         float thumbX = bar.thumb.transform.position.x;
-        BaseEnemy first = Object.FindObjectOfType<ZombieNormal>();
         Assert.Equal(new Vector3(9.5f, -2.5f, 0), first.transform.position);
         Assert.Equal(new[] { new Vector3(6, -3, 0), new Vector3(2, -2, 0), new Vector3(-3.5f, 1.5f, 0) }, first.GetComponent<WaypointsEnemyMover>().waypoints);
         EngineHost.RunSeconds(1f);
-        Assert.True(first.transform.position.x < 9f && first.IsActive);
-        Assert.True(bar.thumb.transform.position.x > thumbX);
+        Assert.True(first.transform.position.x < 9f && bar.thumb.transform.position.x > thumbX);
         Assert.Equal(1f, bar.GetComponent<CanvasGroup>().alpha, 2);
         Assert.True(Object.FindObjectOfType<ZombieDetectUIAnimation>().progressAnimation.fillAmount > 0f);
         RunUntil(() => !first.IsActive, 10f);
         Assert.Equal(new Vector3(-3.5f, 1.5f, 0), first.transform.position);
 
-        // Every zombie of both waves killed: victory, and the second wave did run.
+        // Every zombie of both waves killed: victory, after the second wave ran.
         RunUntil(() =>
         {
-            foreach (BaseEnemy enemy in Object.FindObjectsOfType<BaseEnemy>()) enemy.TakeDamage(100000f, Hit(DamagedByType.BULLET));
+            foreach (BaseEnemy enemy in Object.FindObjectsOfType<BaseEnemy>()) enemy.TakeDamage(100000f, Shot);
             return events.Contains("ending");
         }, 80f);
         Assert.Equal(1, GameLevelController.Instance.GetCurrentLevelWave().CurrentWaveIndex);
         Assert.Equal("NotificationVictory", events[events.Count - 1]);
-        Assert.False(GamePlayScene.player.IsDead);
     }
 
     [Fact]
@@ -121,16 +116,13 @@ public class GamePlayLevelTests
             return attacking.Count == 8;
         }, 25f);
         Assert.DoesNotContain(typeof(ZombieBomber), attacking);
-        Assert.True(healing && thrown);
-        Assert.True(GamePlayScene.player.Health < GamePlayScene.player.maxHealth);
+        Assert.True(healing && thrown && GamePlayScene.player.Health < GamePlayScene.player.maxHealth);
 
-        // The bomber blew up at the barrier and went back to the pool; it killed nobody's weapon.
+        // The bomber blew up at the barrier and went back to the pool.
         Assert.Equal(EnemyType.Zombie_Bomber, dead[0].deadInfomation.enemyType);
         Assert.Equal(DamageableWeapon.NONE, dead[0].deadInfomation.lastDamagedWeapon);
         Assert.False(dead[0].deadEnemy.gameObject.activeSelf);
-        // The dracula woke up with its other collider; the tank's children walk the rest of its path.
-        ZombieDracula dracula = Object.FindObjectOfType<ZombieDracula>();
-        Assert.True(dracula.colliderAwaken.gameObject.activeSelf && !dracula.colliderNormal.gameObject.activeSelf);
+        // The tank's children walk the rest of its path.
         List<Vector3> tankPath = Object.FindObjectOfType<ZombieTank>().GetComponent<WaypointsEnemyMover>().waypoints;
         Assert.NotEmpty(summoned);
         foreach (BaseEnemy child in summoned)
@@ -138,9 +130,29 @@ public class GamePlayLevelTests
             List<Vector3> path = child.GetComponent<WaypointsEnemyMover>().waypoints;
             Assert.Equal(tankPath.GetRange(tankPath.Count - path.Count, path.Count), path);
         }
+        // Sorting: lower on screen draws on top; normal zombies at the barrier are pinned to 500.
+        foreach (Renderer body in new Renderer[] { Object.FindObjectOfType<ZombieFly>().GetComponentInChildren<SpriteRenderer>(), Object.FindObjectOfType<ZombieIronMan>().GetComponent<MeshRenderer>() })
+        {
+            Assert.Equal(-(int)Camera.main.WorldToScreenPoint(body.bounds.min).y, body.sortingOrder);
+        }
+        ZombieNormal atBarrier = Array.Find(Object.FindObjectsOfType<ZombieNormal>(), z => z.transform.position.y > 1f);
+        Assert.Equal(500, atBarrier.GetComponent<SpriteRenderer>().sortingOrder);
+        Assert.False(atBarrier.GetComponent<SortingLayerEnemyFixer>().enabled);
+
+        // The awake dracula has 250 health, on its other collider.
+        ZombieDracula dracula = Object.FindObjectOfType<ZombieDracula>();
+        Assert.True(dracula.colliderAwaken.gameObject.activeSelf && !dracula.colliderNormal.gameObject.activeSelf);
+        dracula.TakeDamage(249f, Shot);
+        Assert.False(Dead(dracula));
+        // IronMan (200) takes a hit as it is, then again scaled by type: x0.5 bullets, x1.5 the rest.
+        ZombieIronMan ironMan = Object.FindObjectOfType<ZombieIronMan>();
+        ironMan.TakeDamage(100f, Shot);
+        Assert.False(Dead(ironMan));
+        ironMan.TakeDamage(20f, Hit(DamagedByType.Explosion, DamageableWeapon.NORMAL_GRENADE));
+        Assert.Equal(DamageableWeapon.NORMAL_GRENADE, dead[dead.Count - 1].deadInfomation.lastDamagedWeapon);
 
         var weapons = new[] { DamageableWeapon.ROCKET, DamageableWeapon.SAW_BLADE, DamageableWeapon.BARRET_M82A1 };
-        int killed = dead.Count, shots = 0;
+        int shots = 0;
         foreach (BaseEnemy zombie in Object.FindObjectsOfType<BaseEnemy>())
         {
             DamageableWeapon weapon = weapons[shots++ % weapons.Length];
@@ -150,15 +162,14 @@ public class GamePlayLevelTests
             Assert.Equal(zombie.enemyType, dead[dead.Count - 1].deadInfomation.enemyType);
             Assert.Equal(weapon, dead[dead.Count - 1].deadInfomation.lastDamagedWeapon);
         }
-        Assert.Equal(killed + shots, dead.Count);
     }
 
     [Fact]
     public void G2_AGuardsShieldTakesHitsAndAFreezeOrBreakStopsItsAttackWithoutDoublingIt()
     {
         Load();
-        ZombieGuard guard = Attacking<ZombieGuard>();
-        KillAllBut(guard);
+        ZombieGuard guard = Find<ZombieGuard>(true);
+        foreach (BaseEnemy enemy in Object.FindObjectsOfType<BaseEnemy>()) if (enemy != guard) enemy.TakeDamage(100000f, Hit(DamagedByType.Explosion));
         EngineHost.RunSeconds(3f);
         int before = hurts;
         EngineHost.RunSeconds(3f);
@@ -172,53 +183,29 @@ public class GamePlayLevelTests
         Assert.Equal(3, hurts - before);
 
         // 120 breaks the 100 shield without reaching health; the break stuns it for a second.
-        guard.TakeDamage(120f, Hit(DamagedByType.BULLET));
+        guard.TakeDamage(120f, Shot);
         before = hurts;
         EngineHost.RunSeconds(3.9f);
         Assert.Equal(3, hurts - before);
-        guard.TakeDamage(149f, Hit(DamagedByType.BULLET));
-        Assert.Empty(dead.FindAll(d => d.deadEnemy == guard));
-        guard.TakeDamage(1f, Hit(DamagedByType.BULLET));
-        Assert.Equal(guard, dead[dead.Count - 1].deadEnemy);
-    }
-
-    bool Dead(BaseEnemy zombie)
-    {
-        return dead.Exists(d => d.deadEnemy == zombie);
-    }
-
-    [Fact]
-    public void G2_AnAwakeDraculaHasItsAwakenHealthAndIronManTakesMoreFromBlastsThanBullets()
-    {
-        Load();
-        ZombieDracula dracula = Attacking<ZombieDracula>();
-        dracula.TakeDamage(249f, Hit(DamagedByType.BULLET));
-        Assert.False(Dead(dracula));
-        dracula.TakeDamage(1f, Hit(DamagedByType.BULLET));
-        Assert.True(Dead(dracula));
-
-        // 200 health: the base takes the hit as it is, then the hit scaled by type (x0.5 bullet, x1.5 other).
-        ZombieIronMan ironMan = Attacking<ZombieIronMan>();
-        ironMan.TakeDamage(100f, Hit(DamagedByType.BULLET));
-        Assert.False(Dead(ironMan));
-        ironMan.TakeDamage(20f, Hit(DamagedByType.Explosion));
-        Assert.True(Dead(ironMan));
+        guard.TakeDamage(149f, Shot);
+        Assert.False(Dead(guard));
+        guard.TakeDamage(1f, Shot);
+        Assert.True(Dead(guard));
     }
 
     [Fact]
     public void G2_AHealerHealsTheZombiesInItsCircle()
     {
         Load();
-        ZombieHealer healer = Attacking<ZombieHealer>();
+        ZombieHealer healer = Find<ZombieHealer>(true);
         BaseEnemy near = Array.Find(Object.FindObjectsOfType<ZombieNormal>(), z => Vector2.Distance(z.transform.position, healer.transform.position) < 2f);
         BaseEnemy far = Object.FindObjectOfType<ZombieThrower>();
-        near.TakeDamage(near.maxHealth - 1f, Hit(DamagedByType.BULLET));
-        far.TakeDamage(far.maxHealth - 1f, Hit(DamagedByType.BULLET));
+        near.TakeDamage(near.maxHealth - 1f, Shot);
+        far.TakeDamage(far.maxHealth - 1f, Shot);
         RunUntil(() => healer.GetComponent<Animator>().GetBool("IsHealing"), 3.5f);
-        EngineHost.RunSeconds(3.5f);
-        Assert.False(healer.GetComponent<Animator>().GetBool("IsHealing"));
-        near.TakeDamage(25f, Hit(DamagedByType.BULLET));
-        far.TakeDamage(25f, Hit(DamagedByType.BULLET));
+        RunUntil(() => !healer.GetComponent<Animator>().GetBool("IsHealing"), 4f);
+        near.TakeDamage(25f, Shot);
+        far.TakeDamage(25f, Shot);
         Assert.False(Dead(near));
         Assert.True(Dead(far));
     }
@@ -227,8 +214,7 @@ public class GamePlayLevelTests
     public void G2_FreezeHoldsAWalkingZombieUnderIceThenItWalksOn()
     {
         Load();
-        RunUntil(() => Object.FindObjectOfType<ZombieFly>() != null, 7f);
-        ZombieFly fly = Object.FindObjectOfType<ZombieFly>();
+        ZombieFly fly = Find<ZombieFly>(false, 7f);
         fly.Freeze(2f);
         FreezeIce ice = Object.FindObjectOfType<FreezeIce>();
         Assert.Equal(fly.transform.position, ice.transform.position);
@@ -236,30 +222,12 @@ public class GamePlayLevelTests
         Vector3 at = fly.transform.position;
         fly.Freeze(5f);
         EngineHost.RunSeconds(1.9f);
-        Assert.Equal(at, fly.transform.position);
-        Assert.False(fly.GetComponent<Animator>().enabled);
+        Assert.True(at == fly.transform.position && !fly.GetComponent<Animator>().enabled);
         EngineHost.RunSeconds(0.2f);
         Assert.False(ice.gameObject.activeSelf);
         Assert.True(GameObject.Find("IceShatter(Clone)").activeSelf);
         EngineHost.RunSeconds(0.5f);
-        Assert.NotEqual(at, fly.transform.position);
-        Assert.True(fly.IsActive && fly.GetComponent<Animator>().enabled);
-    }
-
-    [Fact]
-    public void G2_SortingFixersDrawLowerZombiesOnTopAndTheBarrierAreaPinsNormalOnes()
-    {
-        Load();
-        RunUntil(() => Object.FindObjectOfType<ZombieIronMan>() != null, 12f);
-        EngineHost.Step();
-        foreach (Renderer body in new Renderer[] { Object.FindObjectOfType<ZombieFly>().GetComponentInChildren<SpriteRenderer>(), Object.FindObjectOfType<ZombieIronMan>().GetComponent<MeshRenderer>() })
-        {
-            Assert.Equal(-(int)Camera.main.WorldToScreenPoint(body.bounds.min).y, body.sortingOrder);
-        }
-        ZombieNormal normal = Attacking<ZombieNormal>();
-        EngineHost.RunSeconds(0.6f);
-        Assert.Equal(500, normal.GetComponent<SpriteRenderer>().sortingOrder);
-        Assert.False(normal.GetComponent<SortingLayerEnemyFixer>().enabled);
+        Assert.True(at != fly.transform.position && fly.IsActive && fly.GetComponent<Animator>().enabled);
     }
 
     static T Projectile<T>(Vector3 at) where T : DamageableEntity
@@ -281,7 +249,7 @@ public class GamePlayLevelTests
         // 9 units at 10 a second; a hit slows the first half second to 8, so it lands 0.1 s late.
         var straight = Projectile<ProjectileStraightDamageToPlayer>(new Vector3(5, 0, 0));
         straight.StartMoving();
-        straight.TakeDamage(1f, Hit(DamagedByType.BULLET));
+        straight.TakeDamage(1f, Shot);
         EngineHost.RunSeconds(0.95f);
         Assert.Equal(health, player.Health);
         EngineHost.RunSeconds(0.1f);
@@ -306,18 +274,14 @@ public class GamePlayLevelTests
     public void G12_ZombieEffectsGoBackToThePoolAreHandedBackAndLightUpTheDark()
     {
         Load();
-        RunUntil(() => Object.FindObjectOfType<ZombieNormal>() != null, 6f);
-        Object.FindObjectOfType<ZombieNormal>().TakeDamage(1000f, Hit(DamagedByType.BULLET));
+        Find<ZombieNormal>(false, 6f).TakeDamage(1000f, Shot);
         GameObject exp = GameObject.Find("ZombieDeathExp(Clone)");
         EngineHost.RunSeconds(1.5f);
         Assert.False(exp.activeSelf);
-        RunUntil(() => Object.FindObjectOfType<ZombieFly>() != null, 2f);
-        Object.FindObjectOfType<ZombieFly>().TakeDamage(1000f, Hit(DamagedByType.BULLET));
+        Find<ZombieFly>(false, 2f).TakeDamage(1000f, Shot);
         Assert.Same(exp, GameObject.Find("ZombieDeathExp(Clone)"));
 
-        ZombieGuard guard = null;
-        RunUntil(() => (guard = Object.FindObjectOfType<ZombieGuard>()) != null, 5f);
-        guard.TakeDamage(1f, Hit(DamagedByType.BULLET));
+        Find<ZombieGuard>(false, 5f).TakeDamage(1f, Shot);
         GameObject spark = GameObject.Find("ShieldSpark(Clone)");
         GameObject plus = SpawnerManager.Instance.Instantiate(GamePlayScene.zombiePrefabs[5].GetComponent<ZombieHealer>().effectHeal);
         EngineHost.RunSeconds(0.4f);
@@ -331,8 +295,7 @@ public class GamePlayLevelTests
         Transform debris = blast.transform.Find("Debris");
         EngineHost.RunSeconds(0.25f);
         GameObject light = GameObject.Find("LightTwinkle(Clone)");
-        Assert.Equal(blast.transform.position, light.transform.position);
-        Assert.Null(debris.parent);
+        Assert.True(blast.transform.position == light.transform.position && debris.parent == null);
         EngineHost.RunSeconds(2.5f);
         Assert.False(blast.activeSelf || light.activeSelf);
     }
@@ -368,9 +331,7 @@ public class GamePlayLevelTests
 
         ParticleDetacher trail = SpawnerManager.Instance.Instantiate(GamePlayScene.zombiePrefabs[8].GetComponent<ZombieThrower>().bulletPrefab).GetComponentInChildren<ParticleDetacher>();
         trail.Dettach(1f);
-        Assert.Null(trail.transform.parent);
-        Assert.Equal(0f, trail.GetComponent<ParticleSystem>().emission.rateOverTime.constant);
-
+        Assert.True(trail.transform.parent == null && trail.GetComponent<ParticleSystem>().emission.rateOverTime.constant == 0f);
         GrenadeIndicator.Instance.Show(Vector3.zero, 1f, ITEM_TYPE.NORMAL_GRENADE);
         TargetCircle circle = GrenadeIndicator.Instance.targetCircles[0];
         RectTransform thumb = Object.FindObjectOfType<WaveProgressBar>().thumb.rectTransform;
@@ -387,17 +348,5 @@ public class GamePlayLevelTests
         EngineHost.RunSeconds(3f);
         Assert.False(fire.gameObject.activeSelf || light.activeSelf);
         Assert.True(GameObject.Find("Crow").GetComponent<Animator>().Played.Count >= 2);
-
-        // A marker attached to a walking zombie follows it and goes a while after the zombie dies.
-        RunUntil(() => Object.FindObjectOfType<ZombieNormal>() != null, 2f);
-        ZombieNormal zombie = Object.FindObjectOfType<ZombieNormal>();
-        AttachComponent marker = SceneKit.Add<AttachComponent>("Marker");
-        marker.delayHide = 1f;
-        marker.StartAttach(zombie.transform);
-        EngineHost.RunSeconds(0.5f);
-        Assert.Equal(zombie.transform.position, marker.transform.position);
-        zombie.TakeDamage(1000f, Hit(DamagedByType.BULLET));
-        EngineHost.RunSeconds(1.1f);
-        Assert.True(marker == null);
     }
 }

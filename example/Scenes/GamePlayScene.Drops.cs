@@ -293,11 +293,11 @@ public static partial class Scenes
 {
     static partial void TraceDrops()
     {
-        Watch<OnPlayerReceiveAmmoDrop>(e => "ammo drop");
-        Watch<OnPlayerReceiveHPDrop>(e => "health drop");
-        Watch<OnReceiveGoldDrop>(e => "gold drop");
-        Watch<OnReceiveRubyDrop>(e => "ruby drop");
-        Watch<OnComboChange>(e => "combo " + e.currentCombo);
-        Watch<OnBossHealthChange>(e => e.currentHeath + "/" + e.maxHealth);
+        Watch<OnPlayerReceiveAmmoDrop>(e => At() + "ammo item dropped");
+        Watch<OnPlayerReceiveHPDrop>(e => At() + "health item dropped");
+        Watch<OnReceiveGoldDrop>(e => At() + "gold item dropped");
+        Watch<OnReceiveRubyDrop>(e => At() + "ruby item dropped");
+        Watch<OnComboChange>(e => At() + "combo " + e.currentCombo);
+        Watch<OnBossHealthChange>(e => At() + "boss " + e.currentHeath + "/" + e.maxHealth);
     }
 }

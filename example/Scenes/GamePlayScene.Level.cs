@@ -33,7 +33,6 @@ public static partial class GamePlayScene
         // Pooled effects.
         GameObject light = LevelPrefab("LightTwinkle", true);
         light.AddComponent<LightTwinkle>();
-        var lightInfo = new LightTwinkleInformation { color = new Color(1f, 0.8f, 0.4f, 0.8f), size = 2f, twinkRate = 0.5f };
         GameObject deathExp = LevelParticle<AutoDestructParticle>("ZombieDeathExp", 0.6f);
         GameObject iceShatter = LevelAnimated<AutoDisableAnimator>("IceShatter", "shatter", 0.4f);
         GameObject shieldSpark = LevelAnimated<AutoDisableAnimator>("ShieldSpark", "spark", 0.3f);
@@ -42,17 +41,17 @@ public static partial class GamePlayScene
         healPlus.AddComponent<AutoRespawnByPool>().lifeTime = 0.6f;
         var awakeBlast = LevelAnimated<AutoDisableAnimatorWithLight>("DraculaAwakeBlast", "blast", 0.5f).GetComponent<AutoDisableAnimatorWithLight>();
         awakeBlast.lightPrefab = light;
-        awakeBlast.lightInformation = lightInfo;
+        awakeBlast.lightInformation = LevelLightInfo();
         var draculaDeath = LevelParticle<AutoDestructParticleWithLight>("DraculaDeathExp", 0.8f).GetComponent<AutoDestructParticleWithLight>();
         draculaDeath.lightPrefab = light;
-        draculaDeath.lightInformation = lightInfo;
+        draculaDeath.lightInformation = LevelLightInfo();
         GameObject bomberBlast = EngineHost.NewPrefab("BomberExplosion");
         GameObject debris = Obj("Debris", bomberBlast.transform);
         debris.AddComponent<ParticleSystem>();
         debris.AddComponent<AutoDetachParticle>().delayDetach = 0.2f;
         LevelParticle<AutoDestructParticleWithLight>(bomberBlast, 1f);
         bomberBlast.GetComponent<AutoDestructParticleWithLight>().lightPrefab = light;
-        bomberBlast.GetComponent<AutoDestructParticleWithLight>().lightInformation = lightInfo;
+        bomberBlast.GetComponent<AutoDestructParticleWithLight>().lightInformation = LevelLightInfo();
         GameObject smoke = LevelParticle<AutoDestructParticle>("CarSmoke", 1.5f);
 
         GameObject ice = EngineHost.NewPrefab("FreezeIce");
@@ -200,13 +199,13 @@ public static partial class GamePlayScene
         LightTwinkle moon = Add<LightTwinkle>("MoonGlow", null, new Vector3(6, 4, 0));
         moon.gameObject.AddComponent<SpriteRenderer>().sprite = Sprite("glow");
         moon.IndieWorking = true;
-        moon.lightInformation = lightInfo;
+        moon.lightInformation = LevelLightInfo();
         Add<SmokeEmiter>("BurningCar", null, new Vector3(4, -4, 0)).smokePrefab = smoke;
         GameObject fire = Obj("CampFire", null, new Vector3(-5, -4, 0));
         fire.AddComponent<ParticleSystem>();
         var fireLight = fire.AddComponent<ParticleLightExtension>();
         fireLight.lightPrefab = light;
-        fireLight.lightInformation = lightInfo;
+        fireLight.lightInformation = LevelLightInfo();
         GameObject bound = Obj("BarrierBound", null, new Vector3(-4.2f, 0, 0));
         bound.layer = LayerMask.NameToLayer("Bound");
         bound.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 10f);
@@ -316,6 +315,12 @@ public static partial class GamePlayScene
         Image image = UI<Image>(name, parent, at, size);
         image.raycastTarget = false;
         return image;
+    }
+
+    /// <summary>Each user keeps its own copy, as a serialized field does.</summary>
+    static LightTwinkleInformation LevelLightInfo()
+    {
+        return new LightTwinkleInformation { color = new Color(1f, 0.8f, 0.4f, 0.8f), size = 2f, twinkRate = 0.5f };
     }
 
     static AudioClipExtend LevelSound(string name)
