@@ -6,14 +6,16 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The start: does the host's part of Unity (registers the scenes built in code, loads one, runs the
 /// frame loop for a bounded time) and prints what the game logs.
-/// Usage: dotnet run --project example -- GamePlay|MainMenu|KnockerGame [seconds]
+/// Usage: dotnet run --project example -- GamePlay|MainMenu|KnockerGame [seconds] [action ...]
+/// Actions go to the host API in order before the remaining time runs: click:ObjectName,
+/// tap:x,y (screen pixels), wait:seconds.
 /// </summary>
 public static class Program
 {
     public static int Main(string[] args)
     {
         string scene = args.Length > 0 ? args[0] : "GamePlay";
-        float seconds = args.Length > 1 ? float.Parse(args[1], CultureInfo.InvariantCulture) : 20f;
+        float seconds = args.Length > 1 ? Number(args[1]) : 20f;
         if (Array.IndexOf(Scenes.Names, scene) < 0)
         {
             Console.Error.WriteLine("usage: dotnet run --project example -- " + string.Join("|", Scenes.Names) + " [seconds]");
@@ -23,8 +25,23 @@ public static class Program
         Scenes.RegisterAll();
         Scenes.Trace();
         SceneManager.LoadScene(scene);
-        EngineHost.RunSeconds(seconds);
+        float waited = 0f;
+        for (int i = 2; i < args.Length; i++)
+        {
+            string[] action = args[i].Split(':', 2);
+            string[] numbers = action[1].Split(',');
+            Console.WriteLine("[host] " + args[i]);
+            if (action[0] == "click") EngineHost.Click(GameObject.Find(action[1]));
+            else if (action[0] == "tap") EngineHost.Tap(new Vector2(Number(numbers[0]), Number(numbers[1])));
+            else if (action[0] == "wait") { EngineHost.RunSeconds(Number(numbers[0])); waited += Number(numbers[0]); }
+        }
+        EngineHost.RunSeconds(Mathf.Max(0f, seconds - waited));
         Console.WriteLine("[host] ran " + EngineHost.Frame + " frames (" + seconds + " s) of " + SceneManager.GetActiveScene().name);
         return 0;
+    }
+
+    static float Number(string text)
+    {
+        return float.Parse(text, CultureInfo.InvariantCulture);
     }
 }

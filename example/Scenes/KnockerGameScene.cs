@@ -2,6 +2,7 @@ using DG.Tweening;
 using KnockerGame;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using static SceneKit;
@@ -222,6 +223,27 @@ public static partial class Scenes
     {
         Watch<OnMiniGameRatFightZombieDead>(e => "gold zombie hit, " + KnockerScore());
         Watch<OnMiniGameRatFightEnd>(e => "round over, " + KnockerScore());
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name == "KnockerGame") new GameObject("HoleWatch").AddComponent<HoleWatch>();
+        };
+    }
+
+    /// <summary>Prints, once a second, the clock and the zombies risen out of their holes.</summary>
+    class HoleWatch : MonoBehaviour
+    {
+        int lastSecond = -1;
+
+        void LateUpdate()
+        {
+            int second = (int)GameManager.Instance.PlayingTime;
+            if (second == lastSecond) return;
+            lastSecond = second;
+            string risen = "";
+            foreach (Enemy enemy in FindObjectsOfType<Enemy>())
+                if (enemy.transform.localPosition.y > enemy.downY) risen += " " + enemy.hole.name + ":" + enemy.name;
+            System.Console.WriteLine("[holes] clock " + second + " s, risen:" + (risen == "" ? " none" : risen));
+        }
     }
 
     static string KnockerScore()
