@@ -103,12 +103,12 @@ public class KnockerGameTests
         Assert.IsType<MoneyReward>(boxes[0].Reward);
         EngineHost.RunSeconds(1.5f);
 
-        GiftBox chosen = boxes.Single(b => b.Reward is RubyReward);
+        GiftBox chosen = boxes.Single(b => b.Reward is MoneyReward);
         GiftBox other = boxes.First(b => b != chosen);
         EngineHost.Click(chosen.btnGift.gameObject);
         EngineHost.Click(other.btnGift.gameObject);
-        Assert.Equal(REWARD_ID.RUBY, RewardManager.GetCurretRewardId());
-        Assert.Equal(5, RewardManager.GetCurrentRewardValue());
+        Assert.Equal(REWARD_ID.GOLD, RewardManager.GetCurretRewardId());
+        Assert.Equal(500, RewardManager.GetCurrentRewardValue());
         Assert.Equal("gift_open_yes", chosen.GetComponent<Animator>().Played.Last());
         Assert.Equal("gift_vibrate", other.GetComponent<Animator>().Played.Last());
 
@@ -120,7 +120,7 @@ public class KnockerGameTests
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Assert.True(PlayerPrefs.GetFloat("LAST_HALLOWEEN_PLAY", 0) > 0);
         EngineHost.RunSeconds(0.5f);
-        Assert.Equal(5, MoneySystem.Instance.GetRubys());
+        Assert.Equal(500, MoneySystem.Instance.GetGolds());
         Assert.Equal(REWARD_ID.NONE, RewardManager.GetCurretRewardId());
     }
 

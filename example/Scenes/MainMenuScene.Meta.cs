@@ -184,5 +184,23 @@ public static partial class Scenes
         Watch<OnGoldChange>(e => "gold " + e.changeAmounts.ToString("+0;-0;0") + " = " + e.currentTotalGolds);
         Watch<OnRubyChange>(e => "rubies " + e.changeAmounts.ToString("+0;-0;0") + " = " + e.currentTotalRubys);
         Watch<OnUpgradeSuccess>(e => e.baseInfor.title + " " + e.baseInfor.GetType().Name + " level " + e.currentLevel);
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name == "MainMenu") new GameObject("ProtectWatch").AddComponent<ProtectWatch>();
+        };
+    }
+
+    /// <summary>Prints when the boot's protect screen shows or hides.</summary>
+    class ProtectWatch : MonoBehaviour
+    {
+        bool? shown;
+
+        void LateUpdate()
+        {
+            bool now = FindObjectOfType<MenuSceneManager>().protectScreen.activeSelf;
+            if (now == shown) return;
+            shown = now;
+            System.Console.WriteLine("[menu] t=" + Time.time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " protect screen " + (now ? "shown" : "hidden"));
+        }
     }
 }

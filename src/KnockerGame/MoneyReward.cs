@@ -10,5 +10,10 @@ namespace KnockerGame
         public int Golds;
         public int Rubys;
 
+        public override void Save()
+        {
+            base.Save();
+            RewardManager.SetRewardValue(Golds);
+        }
     }
 }
