@@ -27,6 +27,15 @@ public abstract class BaseWeaponUpgrader<T> : BaseUpgrader<T> where T : BaseWeap
     public int baseMaxClip = 5;
     public float increasingMaxClip = 0.1f;
 
+    /// <summary>
+    /// The saved level is loaded before any Start, so a gun built in a Start has it.
+    /// </summary>
+    protected virtual void Awake()
+    {
+        InitKeys();
+        Load();
+    }
+
     protected override T GetUpgradeInfor(T t, int level)
     {
         t = base.GetUpgradeInfor(t, level);

@@ -107,6 +107,7 @@ public class PlayerController : MonoBehaviour, ITutLearner
 
         PlayerEquipmentContainer equipment = SingletonBehaviour<PlayerEquipmentContainer>.Instance;
         playerBarrier.InitBarrier(equipment.barrierPrefab);
+        equipment.BuildGuns(transform);
 
         if (equipment.visionItemInfor != null)
         {
@@ -258,11 +259,12 @@ public class PlayerController : MonoBehaviour, ITutLearner
     }
 
     /// <summary>
-    /// The use-item tutorial shows each time a grenade is charged until it has been completed.
+    /// The use-item tutorial shows each time a grenade is charged until it has been completed, but
+    /// not while another tutorial (the touch one) still waits for this learner.
     /// </summary>
     private void OnGrenadeFullCharged(OnGrenadeFullCharged eventParam)
     {
-        if (useItemTut == null || useItemTut.CompletedStatus == 1)
+        if (useItemTut == null || useItemTut.CompletedStatus == 1 || OnLearningCompleted != null)
         {
             return;
         }

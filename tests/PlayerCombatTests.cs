@@ -103,6 +103,16 @@ public class PlayerCombatTests
     }
 
     [Fact]
+    public void Weapons_GunsAreBuiltByTheirUpgradersAtTheSavedLevel()
+    {
+        TestKit.Load("GamePlay");
+        PlayerPrefs.SetInt("AK47_LEVEL", 3);
+        SceneManager.LoadScene("GamePlay");
+        EngineHost.Step();
+        Assert.Equal(133.1f, GamePlayScene.player.CurrentWeapon.damage, 2);
+    }
+
+    [Fact]
     public void Weapons_EmptyClipReloadsFromReserveUntilItRunsOut()
     {
         TestKit.Load("GamePlay");
@@ -306,15 +316,16 @@ public class PlayerCombatTests
     public void Tutorials_TouchAndUseItemCompleteOnceAndAreNotShownAgain()
     {
         TestKit.Load("GamePlay");
-        EngineHost.Step();
         PlayerTouchTut touchTut = GameObject.FindObjectOfType<PlayerTouchTut>();
-        Assert.NotNull(touchTut);
+        UseItemTut useItemTut = GamePlayScene.player.useItemTut;
+        // The first grenade charges at 3 s: the use-item tutorial waits for the touch one.
+        EngineHost.RunSeconds(3.2f);
+        Assert.False(useItemTut.gameObject.activeSelf);
         EngineHost.Tap(Field);
         Assert.Equal(1, PlayerPrefs.GetInt("TUT_PLAYER_TOUCH", 0));
         EngineHost.RunSeconds(2.1f);
         Assert.False(touchTut.gameObject.activeSelf);
 
-        UseItemTut useItemTut = GamePlayScene.player.useItemTut;
         RunUntil(() => useItemTut.gameObject.activeSelf, 3.2f);
         Throw(0, new Vector3(2f, 3.8f, 0));
         Assert.False(useItemTut.gameObject.activeSelf);

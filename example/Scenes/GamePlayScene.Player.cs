@@ -33,43 +33,42 @@ public static partial class GamePlayScene
         player.bloodExpPrefab = Fx("BloodExp");
         player.smokePrefab = Fx("Smoke");
 
-        // Guns: the AK47 is built by its upgrader, which sets how many zombies a shot passes through.
-        var ak47Upgrader = Add<AK47Upgrader>("AK47Upgrader");
-        ak47Upgrader.type = WEAPON_TYPE.AK47;
+        // Guns: the upgraded ones are built by their upgraders at the saved level (stats per level on the upgrader).
+        var ak47Upgrader = GunUpgrader<AK47Upgrader, Weapon_AK47>(WEAPON_TYPE.AK47, DamageableWeapon.AK47, 100, 30, 5, enemy);
         ak47Upgrader.baseZombieThoughCount = 2;
-        ak47Upgrader.weaponPrefab = EngineHost.NewPrefab("AK47");
-        Gun(ak47Upgrader.weaponPrefab.AddComponent<Weapon_AK47>(), DamageableWeapon.AK47, 100, 30, 3, enemy).hitRadius = 0.6f;
-        GameObject ak47 = ak47Upgrader.BuildWeaponObject();
-        ak47.transform.SetParent(player.transform, false);
+        ak47Upgrader.weaponPrefab.GetComponent<Weapon_AK47>().hitRadius = 0.6f;
 
-        var anaconda = Gun(Add<Weapon_AnacondaBlood>("AnacondaBlood", player.transform, player.transform.position), DamageableWeapon.ANACONDA_BLOOD, 80, 6, 2, enemy);
-        anaconda.type = WEAPON_TYPE.ANACONDA_BLOOD;
+        var anacondaUpgrader = GunUpgrader<AnacondaUpgrader, Weapon_AnacondaBlood>(WEAPON_TYPE.ANACONDA_BLOOD, DamageableWeapon.ANACONDA_BLOOD, 80, 6, 2, enemy);
+        anacondaUpgrader.baseAffectRadius = 1.5f;
+        anacondaUpgrader.baseAffectDamage = 40f;
+        anacondaUpgrader.baseAffectDuration = 2f;
+        var anaconda = anacondaUpgrader.weaponPrefab.GetComponent<Weapon_AnacondaBlood>();
         anaconda.bulletPrefab = EngineHost.NewPrefab("BulletAnacondaBlood");
         anaconda.bulletPrefab.AddComponent<BulletAnacondaBlood>();
-        anaconda.firePositions = new[] { Obj("Muzzle", anaconda.transform, new Vector3(-6f, 0.5f, 0)).transform };
+        anaconda.firePositions = new[] { Obj("Muzzle", anaconda.transform, new Vector3(0, 0.5f, 0)).transform };
         anaconda.electricRangeAffectPrefab = EngineHost.NewPrefab("ElectricRange");
         anaconda.electricRangeAffectPrefab.AddComponent<RangeAffectElectric>().effectPrefab = Fx("ElectricSparks");
         anaconda.rangeAffectInfo = new RangeAffectElectricInfo
         {
-            radius = 1.5f, damage = 40f, duration = 2f, affectRate = 0.5f, speedDownPercent = 0.5f,
-            layerMaskCollider = enemy, damageWeaponType = DamageableWeapon.ANACONDA_BLOOD
+            affectRate = 0.5f, speedDownPercent = 0.5f, layerMaskCollider = enemy, damageWeaponType = DamageableWeapon.ANACONDA_BLOOD
         };
 
-        var barret = Gun(Add<Weapon_Barret_M82A1>("BarretM82A1", player.transform, player.transform.position), DamageableWeapon.BARRET_M82A1, 150, 5, 2, enemy);
-        barret.type = WEAPON_TYPE.BARRET_M82A1;
+        var barretUpgrader = GunUpgrader<BarretM82A1Upgrader, Weapon_Barret_M82A1>(WEAPON_TYPE.BARRET_M82A1, DamageableWeapon.BARRET_M82A1, 150, 5, 2, enemy);
+        barretUpgrader.baseExplosionDamage = 60f;
+        barretUpgrader.baseExplosionRadius = 1.5f;
+        var barret = barretUpgrader.weaponPrefab.GetComponent<Weapon_Barret_M82A1>();
         barret.hitExplosionChance = 1f;
-        barret.hitExplosionDamage = 60f;
-        barret.hitExplosionRadius = 1.5f;
         barret.bulletPrefab = EngineHost.NewPrefab("BulletBarretM82A1");
         barret.bulletPrefab.AddComponent<BulletBarretM82A1>().explosionPrefab = Fx("BarretExplosion");
-        barret.firePositions = new[] { Obj("Muzzle", barret.transform, new Vector3(-6f, 0.5f, 0)).transform };
+        barret.firePositions = new[] { Obj("Muzzle", barret.transform, new Vector3(0, 0.5f, 0)).transform };
 
         var rocket = Gun(Add<Weapon_Rocket>("Rocket", player.transform, player.transform.position), DamageableWeapon.ROCKET, 300, 5, 0, enemy);
         rocket.type = WEAPON_TYPE.ROCKET;
         rocket.hitRadius = 1f;
 
         var equipment = Add<PlayerEquipmentContainer>("PlayerEquipmentContainer");
-        equipment.activeGuns = new[] { ak47, anaconda.gameObject, barret.gameObject, rocket.gameObject };
+        equipment.gunUpgraders = new BaseWeaponUpgrader<BaseWeaponInfor>[] { ak47Upgrader, anacondaUpgrader, barretUpgrader };
+        equipment.activeGuns = new[] { rocket.gameObject };
         equipment.barrierPrefab = EngineHost.NewPrefab("Barrier");
         equipment.barrierPrefab.AddComponent<SpriteRenderer>().sprite = Sprite("barrier");
         equipment.barrierPrefab.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController
@@ -146,7 +145,7 @@ public static partial class GamePlayScene
         gas.gasImage = Picture("Gas", gas.transform, new Vector2(200, 20), new Vector2(300, 30));
 
         // Weapon buttons: the scene wires each one's click to SwitchWeapon with its index.
-        for (int i = 0; i < equipment.activeGuns.Length; i++)
+        for (int i = 0; i < 4; i++)
         {
             int index = i;
             Button button = UI<Button>("ButtonWeapon" + i, hud, new Vector2(80, 400 + 120 * i), new Vector2(100, 100));
@@ -177,6 +176,21 @@ public static partial class GamePlayScene
         player.useItemTut.tutType = TUT_TYPE.USE_ITEM;
         Picture("Hand", player.useItemTut.transform, new Vector2(1340, 240), new Vector2(200, 150));
         player.useItemTut.gameObject.SetActive(false);
+    }
+
+    /// <summary>An upgrader with its gun prefab; the upgrader gives the gun its level's damage, fire rate and clips.</summary>
+    static U GunUpgrader<U, W>(WEAPON_TYPE type, DamageableWeapon damageType, float damage, int ammoInClip, int maxClip, int enemy)
+        where U : BaseWeaponUpgrader<BaseWeaponInfor> where W : BaseWeapon
+    {
+        U upgrader = Add<U>(type + "Upgrader");
+        upgrader.type = type;
+        upgrader.baseDamage = damage;
+        upgrader.baseFireRate = 0.2f;
+        upgrader.baseAmmoInClip = ammoInClip;
+        upgrader.baseMaxClip = maxClip;
+        upgrader.weaponPrefab = EngineHost.NewPrefab(type.ToString());
+        Gun(upgrader.weaponPrefab.AddComponent<W>(), damageType, damage, ammoInClip, maxClip, enemy);
+        return upgrader;
     }
 
     static T Gun<T>(T gun, DamageableWeapon damageType, float damage, int ammoInClip, int maxClip, int enemy) where T : BaseWeapon
