@@ -6,9 +6,9 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The start: does the host's part of Unity (registers the scenes built in code, loads one, runs the
 /// frame loop for a bounded time) and prints what the game logs.
-/// Usage: dotnet run --project example -- GamePlay|MainMenu|KnockerGame [seconds] [action ...]
+/// Usage: dotnet run --project example -- GamePlay|MainMenu|KnockerGame|AdsTest [seconds] [action ...]
 /// Actions go to the host API in order before the remaining time runs: click:ObjectName,
-/// tap:x,y (screen pixels), wait:seconds.
+/// tap:x,y (screen pixels), key:KeyName (one frame, e.g. key:Escape for the device's back button), wait:seconds.
 /// </summary>
 public static class Program
 {
@@ -32,6 +32,7 @@ public static class Program
             string[] numbers = action[1].Split(',');
             Console.WriteLine("[host] " + args[i]);
             if (action[0] == "click") EngineHost.Click(GameObject.Find(action[1]));
+            else if (action[0] == "key") EngineHost.PressKey(Enum.Parse<KeyCode>(action[1]));
             else if (action[0] == "tap") EngineHost.Tap(new Vector2(Number(numbers[0]), Number(numbers[1])));
             else if (action[0] == "wait") { EngineHost.RunSeconds(Number(numbers[0])); waited += Number(numbers[0]); }
         }

@@ -25,12 +25,14 @@ public abstract class Dialog<T> : Dialog where T : Dialog<T>
     }
 
     /// <summary>
-    /// Shows the dialog, plays its transition if it has one and raises Event_DialogOpened.
+    /// Shows the dialog on top, plays its transition if it has one and raises Event_DialogOpened.
     /// </summary>
     public static void Open()
     {
         T dialog = Instance;
         dialog.gameObject.SetActive(true);
+        opened.Remove(dialog);
+        opened.Add(dialog);
         if (dialog.menuTransition != null)
         {
             dialog.menuTransition.Show();

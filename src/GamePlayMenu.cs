@@ -48,4 +48,11 @@ public class GamePlayMenu : Menu<GamePlayMenu>
     public override void OnMenuBecameInvisible()
     {
     }
+
+    /// <summary>
+    /// Left empty so the back button cannot close the HUD in the middle of a level.
+    /// </summary>
+    public override void OnBackPressed()
+    {
+    }
 }

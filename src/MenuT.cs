@@ -20,6 +20,24 @@ public abstract class Menu<T> : Menu where T : Menu<T>
         Open();
     }
 
+    /// <summary>
+    /// The device's back button goes to the dialog open on top, else to this menu.
+    /// </summary>
+    protected virtual void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            if (Dialog.Top != null)
+            {
+                Dialog.Top.OnBackPressed();
+            }
+            else
+            {
+                OnBackPressed();
+            }
+        }
+    }
+
     protected virtual void OnDestroy()
     {
         if (Instance == this)

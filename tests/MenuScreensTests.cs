@@ -42,9 +42,14 @@ public class MenuScreensTests
         TestKit.Load("MainMenu");
         var dialogs = Record<Event_DialogOpened>();
         var menus = Record<Event_MenuOpened>();
-        ExitMenu.Show();
-        EngineHost.Step(1);
+        // The back key goes to MainMenu, which asks to quit; the next press goes to the dialog on top only.
+        EngineHost.PressKey(KeyCode.Escape);
         Assert.Same(S.exitMenu, dialogs[0].dialog);
+        EngineHost.PressKey(KeyCode.Escape);
+        Assert.False(On(S.exitMenu));
+        Assert.True(On(S.mainMenu));
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Step(1);
         EngineHost.Click(S.exitMenu.buttonRate.gameObject);
         Assert.Equal(new[] { "market://details?id=" + Application.identifier }, Application.OpenedURLs);
         Assert.False(On(S.exitMenu));
@@ -52,7 +57,7 @@ public class MenuScreensTests
         EngineHost.Click(S.exitMenu.buttonQuit.gameObject);
         Assert.Equal(1, Application.QuitCount);
         Assert.False(On(S.exitMenu));
-        Assert.Equal(new[] { "Event: exit_menu", "Event: exit_menu_rate_click", "Event: exit_menu" }, Logged("Event: exit"));
+        Assert.Equal(new[] { "Event: exit_menu", "Event: exit_menu", "Event: exit_menu_rate_click", "Event: exit_menu" }, Logged("Event: exit"));
 
         MainMenu.Close();
         Assert.False(On(S.mainMenu));

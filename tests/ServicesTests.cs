@@ -8,7 +8,6 @@ using Firebase.Analytics;
 using Firebase.Messaging;
 using frame8.Logic.Misc.Other.Extensions;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityThreading;
@@ -78,39 +77,15 @@ public class ServicesTests
         Assert.Empty(FirebaseAnalytics.Screens);
     }
 
-    /// <summary>The ads test screen as a scene would hold it: log Text in a ScrollRect and five buttons.</summary>
-    static (CalbeVanTest screen, Text log, ScrollRect scroll) BuildAdsTestScreen()
-    {
-        CalbeVanTest screen = null; Text log = null; ScrollRect scroll = null;
-        EngineHost.RegisterScene("AdsTest", () =>
-        {
-            SceneKit.Add<EventSystem>("EventSystem");
-            RectTransform canvas = SceneKit.UI("Canvas", null, new Vector2(960, 540), new Vector2(1920, 1080));
-            canvas.gameObject.AddComponent<Canvas>();
-            screen = SceneKit.UI<CalbeVanTest>("AdsTest", canvas, new Vector2(960, 540), new Vector2(1920, 1080));
-            scroll = SceneKit.UI<ScrollRect>("Scroll View", screen.transform, new Vector2(960, 700), new Vector2(1600, 600));
-            screen.log = log = SceneKit.UI<Text>("Log", scroll.transform, new Vector2(960, 700), new Vector2(1600, 600));
-            string[] names = { "ShowBanner", "HideBanner", "ShowInterstitial", "ShowRewarded", "ClearLog" };
-            UnityEngine.Events.UnityAction[] actions = { screen.BtnShowBanner, screen.BtnHideBanner, screen.BtnShowInterstitial, screen.BtnShowRewarded, screen.BtnClearLog };
-            for (int i = 0; i < names.Length; i++)
-            {
-                Button button = SceneKit.UI<Button>(names[i], screen.transform, new Vector2(360 + 300 * i, 200), new Vector2(260, 100));
-                button.gameObject.AddComponent<Image>();
-                button.onClick.AddListener(actions[i]);
-            }
-        });
-        SceneManager.LoadScene("AdsTest");
-        EngineHost.Step(1);
-        return (screen, log, scroll);
-    }
-
     static void Click(string name) => EngineHost.Click(GameObject.Find(name));
 
     [Fact]
     public void AdsTestScreen_LogsEachAnswerAndItsButtonsDriveThePlacements()
     {
-        EngineHost.Reset();
-        var (screen, log, scroll) = BuildAdsTestScreen();
+        TestKit.Load("AdsTest");
+        EngineHost.Step(1);
+        Text log = GameObject.Find("Log").GetComponent<Text>();
+        ScrollRect scroll = GameObject.Find("Scroll View").GetComponent<ScrollRect>();
         Assert.Equal("None - Fail to load: FinishLevel\nNone - Fail to load: X2Victory\nNone - Fail to load: Revive\nNone - Fail to load: FinishComboMode\n", log.text);
         Assert.Equal(Vector2.zero, scroll.normalizedPosition);
 

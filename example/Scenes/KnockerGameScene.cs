@@ -44,6 +44,8 @@ public static partial class KnockerGameScene
         sound.zombieHitClips = new[] { Clip("zombie_hit_1"), Clip("zombie_hit_2") };
         sound.hostageHitClips = new[] { Clip("hostage_hit") };
 
+        // The analytics tracker keeps itself across loads and reports the next scene (MainMenu) as a screen.
+        Add<OneTracker>("OneTracker");
         Add<RewardManager>("RewardManager").giftPrefabs = new[] { GoldGiftPrefab(), RubyGiftPrefab(), WeaponGiftPrefab() };
 
         GameObject[] enemies =

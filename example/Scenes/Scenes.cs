@@ -7,13 +7,14 @@ using UnityEngine;
 /// </summary>
 public static partial class Scenes
 {
-    public static readonly string[] Names = { "GamePlay", "MainMenu", "KnockerGame" };
+    public static readonly string[] Names = { "GamePlay", "MainMenu", "KnockerGame", "AdsTest" };
 
     public static void RegisterAll()
     {
         EngineHost.RegisterScene("GamePlay", GamePlayScene.Build);
         EngineHost.RegisterScene("MainMenu", MainMenuScene.Build);
         EngineHost.RegisterScene("KnockerGame", KnockerGameScene.Build);
+        EngineHost.RegisterScene("AdsTest", AdsTestScene.Build);
     }
 
     /// <summary>Prints the game's events as they are raised (the host's console, not a game feature).</summary>
