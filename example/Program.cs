@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 /// frame loop for a bounded time) and prints what the game logs.
 /// Usage: dotnet run --project example -- GamePlay|MainMenu|KnockerGame|AdsTest [seconds] [action ...]
 /// Actions go to the host API in order before the remaining time runs: click:ObjectName,
-/// tap:x,y (screen pixels), key:KeyName (one frame, e.g. key:Escape for the device's back button), wait:seconds.
+/// tap:x,y (screen pixels), pref:KEY=number (saved by an earlier play; set before the scene loads), key:KeyName (one frame, e.g. key:Escape for the device's back button), wait:seconds.
 /// </summary>
 public static class Program
 {
@@ -24,6 +24,10 @@ public static class Program
 
         Scenes.RegisterAll();
         Scenes.Trace();
+        foreach (string arg in args)
+        {
+            if (arg.StartsWith("pref:")) PlayerPrefs.SetInt(arg.Substring(5).Split('=')[0], int.Parse(arg.Split('=')[1]));
+        }
         SceneManager.LoadScene(scene);
         float waited = 0f;
         for (int i = 2; i < args.Length; i++)

@@ -259,7 +259,7 @@ public static partial class Scenes
 {
     static partial void TracePlayer()
     {
-        Watch<Event_WeaponSwitching>(e => At() + e.weapon.type + " held, clip " + e.weapon.currentAmmoInClip + ", reserve " + e.weapon.RestClip);
+        Watch<Event_WeaponSwitching>(e => At() + e.weapon.type + " held, damage " + e.weapon.damage + ", clip " + e.weapon.currentAmmoInClip + ", reserve " + e.weapon.RestClip);
         Watch<Event_WeaponChangedAmmo>(e => At() + e.weapon.type + " clip " + e.weapon.currentAmmoInClip + "/" + e.weapon.ammoInClip);
         Watch<Event_WeaponReloaded>(e => At() + e.weapon.type + " reloaded, reserve " + e.weapon.RestClip);
         Watch<OnGrenadeFullCharged>(e => At() + e.itemSlot.Item.grenadeType + " charged in " + e.itemSlot.name);
