@@ -242,7 +242,7 @@ public class DropsScoreBossTests
         TestKit.Load("GamePlay");
         EngineHost.Step(1);
 
-        // Health bar follows the boss's health events (start, hit, heal) and fades in when enabled.
+        // Health bar follows the boss's health events (start, hit, heal, death) and fades in when enabled.
         UIBossHealthBar bar = GamePlayScene.bossHealthBar;
         BaseBoss boss = SpawnerManager.Instance.Instantiate(GamePlayScene.bossPrefab).GetComponent<BaseBoss>();
         boss.ActiveEnemy();
@@ -254,6 +254,11 @@ public class DropsScoreBossTests
         bar.EnableHealthBar();
         EngineHost.RunSeconds(1.1f);
         Assert.Equal(1f, bar.GetComponent<CanvasGroup>().alpha);
+        bool dead = false;
+        EventManager.Instance.AddListener<OnEnemyDead>(e => dead = e.deadEnemy == boss);
+        boss.TakeDamage(5000f, Shot);
+        Assert.True(dead);
+        Assert.Equal(0f, bar.healthBarImage.fillAmount);
 
         // Missiles fly to their target, play start then loop, and report arrival; the small one trails.
         var big = SpawnerManager.Instance.Instantiate(GamePlayScene.missileBigPrefab, new Vector3(6, 3, 0), Quaternion.identity).GetComponent<BossIronManMissileBig>();
@@ -314,7 +319,7 @@ public class DropsScoreBossTests
     public void G4_BossPhasePicksThePhaseByHealthAndTheSkillByChance()
     {
         TestKit.Load("GamePlay");
-        BossPhase phase = GamePlayScene.ironManPhase;
+        BossPhaseTable phase = GamePlayScene.ironManPhase;
         string called = null;
         foreach (BossIronManSkill skill in Enum.GetValues(typeof(BossIronManSkill)))
         {
@@ -340,7 +345,7 @@ public class DropsScoreBossTests
         }
 
         // Every skill type of the table must have its method before PrepareSkillInfos.
-        BossPhase kraken = GamePlayScene.krakenPhase;
+        BossPhaseTable kraken = GamePlayScene.krakenPhase;
         kraken.AddAttackMethod((int)BossKrakenAttackType.BossLightningAttack, () => { });
         Assert.Throws<KeyNotFoundException>(() => kraken.PrepareSkillInfos());
     }

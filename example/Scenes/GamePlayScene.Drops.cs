@@ -32,20 +32,6 @@ public static partial class GamePlayScene
     public static UIBossHealthBar bossHealthBar;
     public static EnemyIntroManager enemyIntroManager;
 
-    /// <summary>A boss's phases as its scene holds them (BossPhase is abstract; a boss only reads the table).</summary>
-    public class BossPhaseTable : BossPhase
-    {
-        public BossPhaseInfo[] phases;
-        public override BossPhaseInfo[] GetBossPhaseInfos() { return phases; }
-    }
-
-    /// <summary>One phase: up to its health fraction, the boss's skill infos in chance order.</summary>
-    public class BossPhaseOf<T> : BossPhaseInfo where T : BossSkillInfo
-    {
-        public T[] skills;
-        public override BossSkillInfo[] GetSkillInfos() { return skills; }
-    }
-
     static ItemDropInformation Drop(DROPPING_ITEM type, float chance, int amounts)
     {
         return new ItemDropInformation { _type = type, _chance = chance, _amounts = amounts };
@@ -244,6 +230,7 @@ public static partial class GamePlayScene
         boss.maxHealth = 5000f;
         boss.speed = 0.5f;
         boss.score = 1000;
+        boss.deathExp = zombiePrefabs[0].GetComponent<BaseEnemy>().deathExp;
 
         // The enemy intro card and its close button.
         enemyIntroManager = SceneKit.UI<EnemyIntroManager>("EnemyIntroManager", ui, new Vector2(960, 540), new Vector2(1920, 1080));
