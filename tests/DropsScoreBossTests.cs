@@ -242,6 +242,11 @@ public class DropsScoreBossTests
         TestKit.Load("GamePlay");
         EngineHost.Step(1);
 
+        // A tap across the hidden bar and the combo text goes to the field: the gun fires.
+        BaseWeapon gun = GamePlayScene.player.CurrentWeapon;
+        EngineHost.Tap(new Vector2(960, 1000));
+        Assert.Equal(gun.ammoInClip - 1, gun.currentAmmoInClip);
+
         // Health bar follows the boss's health events (start, hit, heal, death) and fades in when enabled.
         UIBossHealthBar bar = GamePlayScene.bossHealthBar;
         BaseBoss boss = SpawnerManager.Instance.Instantiate(GamePlayScene.bossPrefab).GetComponent<BaseBoss>();

@@ -108,15 +108,19 @@ public class GamePlayLevelTests
         EventManager.Instance.AddListener<OnWaveRootSpawnEnemy>(e => { if (e._enemy.IsActive) summoned.Add(e._enemy); });
         var attacking = new HashSet<Type>();
         bool healing = false, thrown = false;
+        var lasers = new SortedSet<string>();
         RunUntil(() =>
         {
             foreach (BaseEnemy zombie in Object.FindObjectsOfType<BaseEnemy>()) if (!zombie.IsActive) attacking.Add(zombie.GetType());
+            foreach (ZombieIronMan m in Object.FindObjectsOfType<ZombieIronMan>()) lasers.Add((m.IsActive ? "walks " : "attacks ") + m.lasers[0].activeSelf + m.lasers[1].activeSelf);
             healing |= Object.FindObjectOfType<EffectHealArea>() != null;
             thrown |= Object.FindObjectOfType<BulletEnemyThrower>() != null;
             return attacking.Count == 8;
         }, 25f);
         Assert.DoesNotContain(typeof(ZombieBomber), attacking);
         Assert.True(healing && thrown && GamePlayScene.player.Health < GamePlayScene.player.maxHealth);
+        // IronMan's attack animation switches its lasers on and off; they stay off while it walks.
+        Assert.Equal(new[] { "attacks FalseFalse", "attacks TrueTrue", "walks FalseFalse" }, lasers);
 
         // The bomber blew up at the barrier and went back to the pool.
         Assert.Equal(EnemyType.Zombie_Bomber, dead[0].deadInfomation.enemyType);
@@ -203,6 +207,10 @@ public class GamePlayLevelTests
         near.TakeDamage(near.maxHealth - 1f, Shot);
         far.TakeDamage(far.maxHealth - 1f, Shot);
         RunUntil(() => healer.GetComponent<Animator>().GetBool("IsHealing"), 3.5f);
+        // A tap 2 units off, inside the grown heal circle, misses it.
+        EngineHost.RunSeconds(0.5f);
+        EngineHost.Tap(Camera.main.WorldToScreenPoint(healer.transform.position + Vector3.right * 2f));
+        Assert.False(Dead(healer));
         RunUntil(() => !healer.GetComponent<Animator>().GetBool("IsHealing"), 4f);
         near.TakeDamage(25f, Shot);
         far.TakeDamage(25f, Shot);
@@ -268,6 +276,19 @@ public class GamePlayLevelTests
         // Each hit took its whole 50: the shield ran out on the last, and health took the rest.
         Assert.Equal(0f, player.Shield);
         Assert.Equal(health + shield - 200f, player.Health, 3);
+
+        // Two thrower bullets thrown alike: the tapped one lands later.
+        var bullets = new BulletEnemyThrower[2];
+        for (int i = 0; i < 2; i++)
+        {
+            bullets[i] = SpawnerManager.Instance.Instantiate(GamePlayScene.zombiePrefabs[8].GetComponent<ZombieThrower>().bulletPrefab, new Vector3(3, 3 - 4 * i, 0), Quaternion.identity).GetComponent<BulletEnemyThrower>();
+            bullets[i].SetMoveDestination(new Vector2(-5, -4 * i));
+            bullets[i].Active();
+        }
+        EngineHost.Tap(Camera.main.WorldToScreenPoint(bullets[0].transform.position));
+        RunUntil(() => !bullets[1].gameObject.activeSelf, 3f);
+        Assert.True(bullets[0].gameObject.activeSelf);
+        RunUntil(() => !bullets[0].gameObject.activeSelf, 0.5f);
     }
 
     [Fact]

@@ -104,6 +104,7 @@ public static partial class GamePlayScene
         scoreComboEffect.gameObject.AddComponent<Animator>();
         scoreComboEffect.comboGroup = scoreComboEffect.gameObject.AddComponent<CanvasGroup>();
         scoreComboEffect.textCombo = Label("TextCombo", scoreComboEffect.transform, new Vector2(960, 980));
+        scoreComboEffect.textCombo.raycastTarget = false;
         comboController = SceneKit.Add<ComboController>("ComboController");
         comboController.scoreComboEffect = scoreComboEffect;
         comboController.comboInterval = 1.5f;
@@ -218,6 +219,7 @@ public static partial class GamePlayScene
         bossHealthBar = SceneKit.UI<UIBossHealthBar>("BossHealthBar", ui, new Vector2(960, 1000), new Vector2(800, 40));
         bossHealthBar.gameObject.AddComponent<CanvasGroup>();
         bossHealthBar.healthBarImage = SceneKit.UI<Image>("Fill", bossHealthBar.transform, new Vector2(960, 1000), new Vector2(800, 40));
+        bossHealthBar.healthBarImage.raycastTarget = false;
 
         // The boss as the intro card and a boss would read it: a BaseBoss body (no controller).
         bossPrefab = EngineHost.NewPrefab("BossIronMan");

@@ -91,7 +91,7 @@ public static partial class GamePlayScene
         guard.sheildTouchEffectPosition.localPosition = new Vector3(-0.4f, 0.3f, 0);
 
         var healer = LevelZombie<ZombieHealer>("ZombieHealer", EnemyType.Zombie_Healer, 100, 0, 1.6f, deathExp, ices);
-        GameObject healArea = LevelChild(healer, "HealArea");
+        GameObject healArea = Obj("HealArea", healer.transform);
         healer.healCollider = healArea.AddComponent<CircleCollider2D>();
         healer.healCollider.radius = 2.5f;
         healArea.AddComponent<EffectHealArea>();
@@ -106,6 +106,17 @@ public static partial class GamePlayScene
         ironMan.gameObject.AddComponent<MeshRenderer>();
         ironMan.gameObject.AddComponent<SpineSortingLayerEnemyFixer>();
         ironMan.lasers = new[] { LevelChild(ironMan, "LaserLeft"), LevelChild(ironMan, "LaserRight") };
+        foreach (GameObject laser in ironMan.lasers) laser.SetActive(false);
+        // Its attack animation switches the lasers on and off through its events.
+        ironMan.GetComponent<Animator>().runtimeAnimatorController.animationClips[1] = new AnimationClip
+        {
+            name = "Attack", length = 1f, isLooping = true, events = new[]
+            {
+                new AnimationEvent { time = 0.2f, functionName = "SetActiveLaserLeft", intParameter = 1 },
+                new AnimationEvent { time = 0.2f, functionName = "SetActiveLaserRight", intParameter = 1 },
+                new AnimationEvent { time = 0.8f, functionName = "DisableAllLasers" }
+            }
+        };
 
         var tank = LevelZombie<ZombieTank>("ZombieTank", EnemyType.Zombie_Tank, 400, 15, 1.8f, deathExp, ices);
         tank.summonZombiePrefab = normalA;
@@ -115,6 +126,7 @@ public static partial class GamePlayScene
 
         GameObject bullet = LevelPrefab("ThrowerBullet", true);
         bullet.layer = LayerMask.NameToLayer("Enemy");
+        bullet.AddComponent<CircleCollider2D>().radius = 0.3f;
         GameObject trail = Obj("Trail", bullet.transform);
         trail.AddComponent<ParticleSystem>();
         trail.AddComponent<ParticleDetacher>();
@@ -350,15 +362,21 @@ public static partial class Scenes
         };
     }
 
-    /// <summary>Prints each zombie's walk: where it starts and where it stops to attack.</summary>
+    /// <summary>Prints each zombie's walk: where it starts and where it stops to attack; and when a healer heals or IronMan's lasers switch.</summary>
     class LevelWatch : MonoBehaviour
     {
         readonly Dictionary<BaseEnemy, bool> walking = new Dictionary<BaseEnemy, bool>();
+        readonly Dictionary<BaseEnemy, string> special = new Dictionary<BaseEnemy, string>();
 
         void LateUpdate()
         {
             foreach (BaseEnemy enemy in FindObjectsOfType<BaseEnemy>())
             {
+                string now = enemy is ZombieIronMan ironMan ? "lasers " + string.Join("/", Array.ConvertAll(ironMan.lasers, l => l.activeSelf ? "on" : "off"))
+                    : enemy is ZombieHealer ? (enemy.GetComponent<Animator>().GetBool("IsHealing") ? "heals" : "stops healing") : null;
+                if (now != null && (special.TryGetValue(enemy, out string had) ? had != now : now != "stops healing"))
+                    Console.WriteLine("[level] " + At() + enemy.name + " " + now + " at " + enemy.transform.position);
+                special[enemy] = now;
                 bool was;
                 if (walking.TryGetValue(enemy, out was) && was == enemy.IsActive) continue;
                 walking[enemy] = enemy.IsActive;

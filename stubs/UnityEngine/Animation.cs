@@ -1,14 +1,25 @@
 // Stand-in for Unity's animation types (UnityEngine: Animator, AnimationClip, Animation, AnimationCurve), not the real engine.
-// Nothing is animated: calls are recorded and the current state's time advances with the frames.
+// Nothing is animated: calls are recorded, the current state's time advances with the frames and its clip's events are sent.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
-    /// <summary>A clip with a name and a length (settable here so scene builders can describe their clips).</summary>
+    /// <summary>A clip event: at its time the animator's object gets the named call, with the int when the method takes one.</summary>
+    public class AnimationEvent
+    {
+        public float time { get; set; }
+        public string functionName { get; set; }
+        public int intParameter { get; set; }
+    }
+
+    /// <summary>A clip with a name, a length, looping and events (settable here so scene builders can describe their clips).</summary>
     public class AnimationClip : Object
     {
         public float length { get; set; }
+        public bool isLooping { get; set; }
+        public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
         public float averageDuration => length;
         public AnimationClip() { name = ""; }
     }
@@ -27,7 +38,8 @@ namespace UnityEngine
         public bool IsName(string name) => name == stateName;
     }
 
-    /// <summary>Records Play/SetTrigger/SetBool/SetFloat/SetInteger; the state last played is current and its time advances while enabled.</summary>
+    /// <summary>Records Play/SetTrigger/SetBool/SetFloat/SetInteger; a trigger plays the controller's clip of its name, if any.
+    /// The state last played is current; while enabled its time advances and the events of its clip that it passes are sent.</summary>
     public class Animator : Behaviour
     {
         /// <summary>Every state name passed to Play, in order.</summary>
@@ -44,7 +56,30 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
 
         internal override void OnAddedInternal() => EngineHost.AddTicker(this);
-        internal override void TickInternal() { if (enabled) stateTime += Time.deltaTime * speed; }
+        internal override void TickInternal()
+        {
+            if (!enabled) return;
+            float from = stateTime;
+            stateTime += Time.deltaTime * speed;
+            AnimationClip clip = Clip(Current);
+            if (clip == null) return;
+            foreach (AnimationEvent e in clip.events)
+                for (float t = e.time; t < stateTime; t += clip.isLooping ? clip.length : float.PositiveInfinity)
+                    if (t >= from) Send(e);
+        }
+
+        /// <summary>Like SendMessage: every MonoBehaviour here with a method of that name gets the call.</summary>
+        void Send(AnimationEvent e)
+        {
+            foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
+            {
+                MethodInfo m = mb.GetType().GetMethod(e.functionName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                try { m?.Invoke(mb, m.GetParameters().Length == 1 ? new object[] { e.intParameter } : null); }
+                catch (TargetInvocationException x) { Debug.LogException(x.InnerException); }
+            }
+        }
+
+        string Current => state ?? (runtimeAnimatorController != null && runtimeAnimatorController.animationClips.Length > 0 ? runtimeAnimatorController.animationClips[0]?.name : null);
 
         AnimationClip Clip(string name)
         {
@@ -66,12 +101,16 @@ namespace UnityEngine
         /// <summary>The state last played (else the controller's first clip).</summary>
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            string s = state ?? (runtimeAnimatorController != null && runtimeAnimatorController.animationClips.Length > 0 ? runtimeAnimatorController.animationClips[0]?.name : null);
+            string s = Current;
             float len = s == null ? 0f : Clip(s)?.length ?? 0f;
             return new AnimatorStateInfo { stateName = s, length = len, normalizedTime = len > 0 ? stateTime / len : 0f };
         }
 
-        public void SetTrigger(string name) => Triggers.Add(name);
+        public void SetTrigger(string name)
+        {
+            Triggers.Add(name);
+            if (Clip(name) != null) Play(name);
+        }
         public void ResetTrigger(string name) => Triggers.Remove(name);
         public void SetBool(string name, bool value) => Bools[name] = value;
         public bool GetBool(string name) => Bools.TryGetValue(name, out bool v) && v;
