@@ -242,7 +242,12 @@ public class DropsScoreBossTests
         TestKit.Load("GamePlay");
         EngineHost.Step(1);
 
-        // Health bar follows the boss's health events (start, hit, heal) and fades in when enabled.
+        // A tap across the hidden bar and the combo text goes to the field: the gun fires.
+        BaseWeapon gun = GamePlayScene.player.CurrentWeapon;
+        EngineHost.Tap(new Vector2(960, 1000));
+        Assert.Equal(gun.ammoInClip - 1, gun.currentAmmoInClip);
+
+        // Health bar follows the boss's health events (start, hit, heal, death) and fades in when enabled.
         UIBossHealthBar bar = GamePlayScene.bossHealthBar;
         BaseBoss boss = SpawnerManager.Instance.Instantiate(GamePlayScene.bossPrefab).GetComponent<BaseBoss>();
         boss.ActiveEnemy();
@@ -254,6 +259,11 @@ public class DropsScoreBossTests
         bar.EnableHealthBar();
         EngineHost.RunSeconds(1.1f);
         Assert.Equal(1f, bar.GetComponent<CanvasGroup>().alpha);
+        bool dead = false;
+        EventManager.Instance.AddListener<OnEnemyDead>(e => dead = e.deadEnemy == boss);
+        boss.TakeDamage(5000f, Shot);
+        Assert.True(dead);
+        Assert.Equal(0f, bar.healthBarImage.fillAmount);
 
         // Missiles fly to their target, play start then loop, and report arrival; the small one trails.
         var big = SpawnerManager.Instance.Instantiate(GamePlayScene.missileBigPrefab, new Vector3(6, 3, 0), Quaternion.identity).GetComponent<BossIronManMissileBig>();
@@ -314,7 +324,7 @@ public class DropsScoreBossTests
     public void G4_BossPhasePicksThePhaseByHealthAndTheSkillByChance()
     {
         TestKit.Load("GamePlay");
-        BossPhase phase = GamePlayScene.ironManPhase;
+        BossPhaseTable phase = GamePlayScene.ironManPhase;
         string called = null;
         foreach (BossIronManSkill skill in Enum.GetValues(typeof(BossIronManSkill)))
         {
@@ -340,7 +350,7 @@ public class DropsScoreBossTests
         }
 
         // Every skill type of the table must have its method before PrepareSkillInfos.
-        BossPhase kraken = GamePlayScene.krakenPhase;
+        BossPhaseTable kraken = GamePlayScene.krakenPhase;
         kraken.AddAttackMethod((int)BossKrakenAttackType.BossLightningAttack, () => { });
         Assert.Throws<KeyNotFoundException>(() => kraken.PrepareSkillInfos());
     }

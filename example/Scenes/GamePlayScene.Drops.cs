@@ -32,20 +32,6 @@ public static partial class GamePlayScene
     public static UIBossHealthBar bossHealthBar;
     public static EnemyIntroManager enemyIntroManager;
 
-    /// <summary>A boss's phases as its scene holds them (BossPhase is abstract; a boss only reads the table).</summary>
-    public class BossPhaseTable : BossPhase
-    {
-        public BossPhaseInfo[] phases;
-        public override BossPhaseInfo[] GetBossPhaseInfos() { return phases; }
-    }
-
-    /// <summary>One phase: up to its health fraction, the boss's skill infos in chance order.</summary>
-    public class BossPhaseOf<T> : BossPhaseInfo where T : BossSkillInfo
-    {
-        public T[] skills;
-        public override BossSkillInfo[] GetSkillInfos() { return skills; }
-    }
-
     static ItemDropInformation Drop(DROPPING_ITEM type, float chance, int amounts)
     {
         return new ItemDropInformation { _type = type, _chance = chance, _amounts = amounts };
@@ -118,6 +104,7 @@ public static partial class GamePlayScene
         scoreComboEffect.gameObject.AddComponent<Animator>();
         scoreComboEffect.comboGroup = scoreComboEffect.gameObject.AddComponent<CanvasGroup>();
         scoreComboEffect.textCombo = Label("TextCombo", scoreComboEffect.transform, new Vector2(960, 980));
+        scoreComboEffect.textCombo.raycastTarget = false;
         comboController = SceneKit.Add<ComboController>("ComboController");
         comboController.scoreComboEffect = scoreComboEffect;
         comboController.comboInterval = 1.5f;
@@ -232,6 +219,7 @@ public static partial class GamePlayScene
         bossHealthBar = SceneKit.UI<UIBossHealthBar>("BossHealthBar", ui, new Vector2(960, 1000), new Vector2(800, 40));
         bossHealthBar.gameObject.AddComponent<CanvasGroup>();
         bossHealthBar.healthBarImage = SceneKit.UI<Image>("Fill", bossHealthBar.transform, new Vector2(960, 1000), new Vector2(800, 40));
+        bossHealthBar.healthBarImage.raycastTarget = false;
 
         // The boss as the intro card and a boss would read it: a BaseBoss body (no controller).
         bossPrefab = EngineHost.NewPrefab("BossIronMan");
@@ -244,6 +232,7 @@ public static partial class GamePlayScene
         boss.maxHealth = 5000f;
         boss.speed = 0.5f;
         boss.score = 1000;
+        boss.deathExp = zombiePrefabs[0].GetComponent<BaseEnemy>().deathExp;
 
         // The enemy intro card and its close button.
         enemyIntroManager = SceneKit.UI<EnemyIntroManager>("EnemyIntroManager", ui, new Vector2(960, 540), new Vector2(1920, 1080));
