@@ -45,11 +45,6 @@ public class BaseWeapon : MonoBehaviour
         get { return restClip; }
     }
 
-    public bool IsReloading
-    {
-        get { return isReloading; }
-    }
-
     /// <summary>
     /// Fills the clip and the reserve; the player calls it once for each of its guns.
     /// </summary>

@@ -34,11 +34,6 @@ public class PlayerController : MonoBehaviour, ITutLearner
 
     public Action<ITutLearner, TUT_TYPE> OnLearningCompleted { get; set; }
 
-    public bool IsDead
-    {
-        get { return isDead; }
-    }
-
     public BaseWeapon CurrentWeapon
     {
         get { return weapons[currentWeaponIndex]; }

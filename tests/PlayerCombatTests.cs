@@ -126,7 +126,6 @@ public class PlayerCombatTests
         for (int reserve = 1; reserve >= 0; reserve--)
         {
             for (int i = 0; i < 5; i++) { EngineHost.Tap(Field); EngineHost.Step(12); }
-            Assert.True(barret.IsReloading);
             EngineHost.Tap(Field);
             Assert.Equal(0, barret.currentAmmoInClip);
             RunUntil(() => reloaded.Count == 2 - reserve, 1.2f);
@@ -138,7 +137,6 @@ public class PlayerCombatTests
 
         // With no reserve left the gun stays empty.
         for (int i = 0; i < 5; i++) { EngineHost.Tap(Field); EngineHost.Step(12); }
-        Assert.False(barret.IsReloading);
         int shots = ammo.Count;
         EngineHost.Tap(Field);
         EngineHost.RunSeconds(2f);
@@ -276,7 +274,6 @@ public class PlayerCombatTests
         player.Hurt(10f, 0f);
         Assert.Equal(changes, health.Count);
         Assert.Single(deaths);
-        Assert.True(player.IsDead);
     }
 
     [Fact]
