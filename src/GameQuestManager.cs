@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Holds the quests as the scene sets them and Inits them once. It outlives scene loads (a later
 /// copy gives way), so the quests keep counting in gameplay; its notice shows when a quest reaches
-/// a target, and ShowQuestList fills a Grid with ListQuestItem rows whose claim pays the target.
+/// a target, and ShowQuestList fills questGrid with questRowPrefab rows whose claim pays the target.
 /// </summary>
 public class GameQuestManager : MonoBehaviour
 {
@@ -25,6 +25,10 @@ public class GameQuestManager : MonoBehaviour
     public Image notificationIcon;
     public TextMeshProUGUI notificationText;
     public float notificationDuration = 2f;
+
+    [Header("Quest list")]
+    public Grid questGrid;
+    public ListQuestItem questRowPrefab;
 
     private Coroutine hideNotification;
 
@@ -89,15 +93,15 @@ public class GameQuestManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills the grid with one row per quest, in list order; a click on a row's claim button pays
+    /// Fills questGrid with one row per quest, in list order; a click on a row's claim button pays
     /// that quest's reached target and redraws the row.
     /// </summary>
-    public void ShowQuestList(Grid grid, ListQuestItem rowPrefab)
+    public void ShowQuestList()
     {
-        grid.Destroy();
-        grid.onItemLoaded = item => ((ListQuestItem) item).SetQuest(questItems[item.Index]);
-        grid.onItemSelected = ClaimQuestReward;
-        grid.Create(questItems.Count, rowPrefab);
+        questGrid.Destroy();
+        questGrid.onItemLoaded = item => ((ListQuestItem) item).SetQuest(questItems[item.Index]);
+        questGrid.onItemSelected = ClaimQuestReward;
+        questGrid.Create(questItems.Count, questRowPrefab);
     }
 
     private void ClaimQuestReward(AddComponent.ListItemBase item)

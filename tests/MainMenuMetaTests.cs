@@ -193,10 +193,12 @@ public class MainMenuMetaTests
         Assert.Equal(1000f, items.GetItemInfor(0).damage, 2);
     }
 
+    /// <summary>Opens the list with the scene's ButtonMissions; the grid lays the rows out at the frame's end.</summary>
     static List<ListQuestItem> ShowQuests()
     {
-        GameQuestManager.Instance.ShowQuestList(MainMenuScene.questGrid, MainMenuScene.questRowPrefab);
-        return new List<ListQuestItem>(MainMenuScene.questGrid.GetComponentsInChildren<ListQuestItem>());
+        EngineHost.Click(MainMenuScene.tutTargetButton.gameObject);
+        EngineHost.Step();
+        return new List<ListQuestItem>(GameQuestManager.Instance.questGrid.GetComponentsInChildren<ListQuestItem>());
     }
 
     static string Text(ListQuestItem row, string path) { return row.transform.Find(path).GetComponent<TextMeshProUGUI>().text; }
@@ -212,7 +214,7 @@ public class MainMenuMetaTests
     public void Quest_CountsKills_NotifiesOnce_AndItsRowClaimsTheReward()
     {
         TestKit.Load("MainMenu");
-        EngineHost.Step();
+        EngineHost.RunSeconds(2.5f);
         for (int i = 0; i < 11; i++) Kill(EnemyType.Zombie_Normal);
         Kill(EnemyType.Zombie_Tank);
 
@@ -222,6 +224,7 @@ public class MainMenuMetaTests
         Assert.Same(quests.icons[0], quests.notificationIcon.sprite);
         Assert.Equal(1, Count("Quest completed: Kill 10 Zombie Normal"));
         Assert.Equal(10, Pref("QuestKillZombieType_Zombie_Normal_SAVE"));
+        for (int i = 0; i < 20; i++) Kill(EnemyType.Zombie_Fly, DamageableWeapon.AK47);
 
         List<ListQuestItem> rows = ShowQuests();
         Assert.Equal(7, rows.Count);
@@ -234,11 +237,17 @@ public class MainMenuMetaTests
         Assert.Equal("0/5", Text(rows[2], "ProgressBar/Completed"));
         Assert.False(Claim(rows[2]).interactable);
 
+        // A tap on row 2's claim, where the grid placed it, pays row 2 only.
         List<OnGoldChange> golds = Record<OnGoldChange>();
+        Assert.Equal(new Vector2(1380, 780), (Vector2)Claim(rows[1]).transform.position);
+        EngineHost.Tap(new Vector2(1380, 780));
+        Assert.Equal(100, Assert.Single(golds).currentTotalGolds);
+        Assert.Equal("Kill 100 zombies with AK47", Text(rows[1], "Title"));
+        Assert.Equal("Kill 10 Zombie Normal", Text(rows[0], "Title"));
         EngineHost.Click(Claim(rows[2]).gameObject);
         EngineHost.Click(Claim(rows[0]).gameObject);
-        Assert.Single(golds);
-        Assert.Equal(100, golds[0].currentTotalGolds);
+        Assert.Equal(2, golds.Count);
+        Assert.Equal(200, golds[1].currentTotalGolds);
         Assert.Equal(1, Pref("QuestKillZombieType_Zombie_Normal_SAVE_TARGET_INDEX"));
         Assert.Equal("Kill 50 Zombie Normal", Text(rows[0], "Title"));
         Assert.Equal("11/50", Text(rows[0], "ProgressBar/Completed"));

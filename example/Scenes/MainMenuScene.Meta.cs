@@ -27,9 +27,6 @@ public static partial class MainMenuScene
     public static BaseItemUpgrader<BaseItemInfor>[] grenadeUpgraders;
     /// <summary>This load's copy; after a reload it gives way to the first one: use GameQuestManager.Instance.</summary>
     public static GameQuestManager questManager;
-    /// <summary>The quest list a menu screen fills with GameQuestManager.ShowQuestList(questGrid, questRowPrefab).</summary>
-    public static Grid questGrid;
-    public static ListQuestItem questRowPrefab;
 
     static partial void BuildMeta()
     {
@@ -125,9 +122,14 @@ public static partial class MainMenuScene
         questManager.notificationText = SceneKit.UI<TextMeshProUGUI>("Text", panel, new Vector2(1000, 1000), new Vector2(480, 80));
         panel.gameObject.SetActive(false);
 
-        questGrid = SceneKit.UI<Grid>("QuestList", canvas.transform, new Vector2(960, 540), new Vector2(1000, 800));
-        Set(questGrid, "_content", SceneKit.UI("Content", questGrid.transform, new Vector2(960, 540), new Vector2(1000, 800)));
-        questRowPrefab = BuildQuestRow();
+        // ButtonMissions opens the list: its rows 100 high, 10 apart, from the top of the content.
+        questManager.questGrid = SceneKit.UI<Grid>("QuestList", canvas.transform, new Vector2(960, 540), new Vector2(1000, 800));
+        RectTransform content = SceneKit.UI("Content", questManager.questGrid.transform, new Vector2(960, 540), new Vector2(1000, 800));
+        GridLayoutGroup layout = content.gameObject.AddComponent<GridLayoutGroup>();
+        layout.cellSize = new Vector2(1000, 100);
+        layout.spacing = new Vector2(0, 10);
+        Set(questManager.questGrid, "_content", content);
+        questManager.questRowPrefab = BuildQuestRow();
     }
 
     /// <summary>Rising targets; each pays 100 gold per step and every second one 5 rubies too.</summary>
@@ -147,7 +149,7 @@ public static partial class MainMenuScene
     {
         GameObject prefab = EngineHost.NewPrefab("ListQuestItem");
         RectTransform row = prefab.AddComponent<RectTransform>();
-        row.sizeDelta = new Vector2(1000, 120);
+        row.sizeDelta = new Vector2(1000, 100);
         row.position = new Vector2(960, 540);
         ListQuestItem item = prefab.AddComponent<ListQuestItem>();
         item.textNumber = SceneKit.UI<TextMeshProUGUI>("Number", row, new Vector2(490, 540), new Vector2(40, 40));

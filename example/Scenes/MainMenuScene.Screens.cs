@@ -186,6 +186,7 @@ public static partial class MainMenuScene
     static void BuildTutorials(Transform screens)
     {
         tutTargetButton = Btn("ButtonMissions", screens, new Vector2(1560, 160), null);
+        tutTargetButton.onClick.AddListener(questManager.ShowQuestList);
         buttonTut = SceneKit.Add<ButtonTut>("ButtonTut", screens);
         buttonTut.tutType = TUT_TYPE.MENU_BUTTON;
         buttonTut.button = tutTargetButton;

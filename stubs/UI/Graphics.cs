@@ -110,10 +110,38 @@ namespace UnityEngine.UI
     {
     }
 
-    /// <summary>Holds the grid's cell size and spacing; children are not laid out.</summary>
+    /// <summary>
+    /// Places its active RectTransform children in cells of cellSize, spacing apart, row by row from the top
+    /// left, as many columns as fit its width (Unity's defaults: flexible constraint, upper-left start corner
+    /// and alignment, horizontal start axis, no padding); each child is anchored top left and sized to its cell.
+    /// Unity lays out a group marked dirty (enabled, children added, removed or (de)activated, a setting or its
+    /// size changed) after the frame's scripts: here LateUpdate lays out when any of those differs from the last layout.
+    /// </summary>
     public class GridLayoutGroup : MonoBehaviour
     {
         public Vector2 cellSize = new Vector2(100f, 100f);
         public Vector2 spacing;
+        [NonSerialized] string laidOut;
+
+        void OnEnable() { laidOut = null; }
+
+        void LateUpdate()
+        {
+            RectTransform rect = (RectTransform)transform;
+            var cells = new System.Collections.Generic.List<RectTransform>();
+            foreach (Transform t in transform) if (t is RectTransform c && c.gameObject.activeInHierarchy) cells.Add(c);
+            string state = string.Join(",", cells.ConvertAll(c => c.GetInstanceID())) + cellSize + spacing + rect.rect.size;
+            if (state == laidOut) return;
+            laidOut = state;
+            int columns = Mathf.Max(1, Mathf.FloorToInt((rect.rect.width + spacing.x + 0.001f) / (cellSize.x + spacing.x)));
+            for (int i = 0; i < cells.Count; i++)
+            {
+                RectTransform c = cells[i];
+                c.anchorMin = c.anchorMax = Vector2.up;
+                c.sizeDelta = cellSize;
+                float x = i % columns * (cellSize.x + spacing.x), y = i / columns * (cellSize.y + spacing.y);
+                c.anchoredPosition = new Vector2(x + cellSize.x * c.pivot.x, -y - cellSize.y * (1f - c.pivot.y));
+            }
+        }
     }
 }
