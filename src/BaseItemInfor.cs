@@ -7,6 +7,4 @@ using System;
 public class BaseItemInfor : BaseInfor
 {
     public ITEM_TYPE type;
-    public float damage;
-    public float radius;
 }

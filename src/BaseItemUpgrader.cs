@@ -1,22 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Item (grenade) upgrader: damage and radius compound once per level and the cost grows
-/// linearly. Grenade levels are saved under their ItemLevelSaveKey, other items under type +
+/// Item (grenade) upgrader: the cost grows linearly per level. Grenade levels are saved under their ItemLevelSaveKey, other items under type +
 /// "ITEM_LEVEL_KEY", the keys QuestUpgradeItem reads.
 /// </summary>
 public class BaseItemUpgrader<T> : BaseUpgrader<T> where T : BaseItemInfor, new()
 {
     [Header("Item")]
     public ITEM_TYPE type;
-
-    [Header("Damage")]
-    public float baseDamage = 1000f;
-    public float increasingDamage = 0.1f;
-
-    [Header("Radius")]
-    public float baseRadius = 1f;
-    public float increasingRadius = 0.1f;
 
     public override T GetInfor(int level)
     {
@@ -31,8 +22,6 @@ public class BaseItemUpgrader<T> : BaseUpgrader<T> where T : BaseItemInfor, new(
         t.Cost.gold = (int) (baseCost.gold * (level + 1) * multiplierCostForGold);
         t.Cost.ruby = (int) (baseCost.ruby * (level + 1) * multiplierCostForRuby);
         t.type = type;
-        t.damage = GetUpgradeValueByRate(baseDamage, increasingDamage, level);
-        t.radius = GetUpgradeValueByRate(baseRadius, increasingRadius, level);
         return t;
     }
 

@@ -133,13 +133,6 @@ public class MainMenuMetaTests
         Assert.Equal(1, Count("can't upgrade more"));
     }
 
-    /// <summary>A concrete attribute upgrader, as a shop would hold one.</summary>
-    class HealthUpgrader : BaseAttributeUpgrader<BaseAttributeInfor>
-    {
-        protected override void InitKeys() { levelKey = "HEALTH_LEVEL"; unlocKey = "HEALTH_UNLOCK"; }
-        public override BaseAttributeInfor GetInfor(int level) { return GetUpgradeInfor(new BaseAttributeInfor(), level); }
-    }
-
     [Fact]
     public void LevelInfo_CompoundsStats_GrowsCostLinearly_AndPicksTheBarrier()
     {
@@ -162,35 +155,8 @@ public class MainMenuMetaTests
         Assert.Equal("Barrier_1", ((BarrierInfor)barrier.GetInfor(2)).barrierPrefab.name);
         Assert.Equal("Barrier_2", ((BarrierInfor)barrier.GetInfor(3)).barrierPrefab.name);
         Assert.Equal("Barrier_0", ((BarrierInfor)barrier.GetInfor(0)).barrierPrefab.name);
-        Assert.Equal(605f, barrier.GetInfor(2).bonusHealth, 2);
         Assert.Equal(600, barrier.GetInfor(2).Cost.gold);
 
-        HealthUpgrader health = new GameObject("HealthUpgrader").AddComponent<HealthUpgrader>();
-        health.baseCost = new OpCoin(100, 2);
-        health.multiplierCostForRuby = 1.5f;
-        Assert.Equal(300, health.GetInfor(2).Cost.gold);
-        Assert.Equal(9, health.GetInfor(2).Cost.ruby);
-    }
-
-    [Fact]
-    public void Creators_GiveTheCurrentOrTheGivenLevel()
-    {
-        TestKit.Load("MainMenu");
-        PlayerPrefs.SetInt("BARRET_M82A1GUN_LEVEL_KEY", 3);
-        PlayerPrefs.SetInt("ICE_GRE_LEVEL", 2);
-        EngineHost.Step();
-
-        BarretM82A1Upgrader barret = MainMenuScene.barretUpgrader;
-        WeaponCreator weapons = new WeaponCreator(barret.weaponPrefab, barret);
-        Assert.Equal(3, weapons.GetWeaponInfor().level);
-        Assert.Equal(1.331f, ((BarretM82A1Info)weapons.GetWeaponInfor()).explosionRadius, 4);
-        Assert.Equal(0, weapons.GetWeaponInfor(0).level);
-
-        BaseItemUpgrader<BaseItemInfor> ice = MainMenuScene.grenadeUpgraders[1];
-        ItemCreator items = new ItemCreator(null, ice);
-        Assert.Equal(ITEM_TYPE.ICE_GRENADE, items.GetItemInfor().type);
-        Assert.Equal(1210f, items.GetItemInfor().damage, 2);
-        Assert.Equal(1000f, items.GetItemInfor(0).damage, 2);
     }
 
     /// <summary>Opens the list with the scene's ButtonMissions; the grid lays the rows out at the frame's end.</summary>

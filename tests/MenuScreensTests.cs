@@ -140,7 +140,8 @@ public class MenuScreensTests
         EngineHost.Reset();
         LocalizedSystem texts = LocalizedSystem.Instance;
         Assert.Equal("ERROR MISSING TEXT!", texts.GetText("no_such_key"));
-        Assert.Equal("2/3 sao", texts.GetText("stars_progress", "{0}", new[] { "2", "3", "9" }));
+        // "." is matched literally, each parameter fills the next one; an unused one stays.
+        Assert.Equal("Đang tải12.", texts.GetText("loading", ".", new[] { "1", "2" }));
         texts.ChangeLanguage("xx");
         Assert.Contains("Language file not found! Country Code: xx", EngineHost.Log);
         Assert.Equal("Thoát", texts.GetText("quit"));

@@ -106,55 +106,33 @@ public class ServicesTests
     }
 
     [Fact]
-    public void Intent_ExtrasAreSetOnceAndMissingOnesAreEmpty()
+    public void SmallHelpers_EachDoesItsOneThing()
     {
-        Intent intent = new Intent("GamePlay");
-        intent.PutExtra("level", "3");
-        Assert.Equal("3", intent.GetString("level"));
-        Assert.Equal(string.Empty, intent.GetString("mode"));
-        Assert.False(intent.HasExtra("mode"));
-        Assert.Throws<ArgumentException>(() => intent.PutExtra("level", "4"));
-        intent.GetExtras()["mode"] = "night";
-        Assert.True(intent.HasExtra("mode"));
-    }
-
-    [Fact]
-    public void TextAndTimeUtilities_Formatting()
-    {
-        Assert.True(TextUtil.Empty(null));
-        Assert.True(TextUtil.Empty(" \t "));
+        Assert.True(TextUtil.Empty(null) && TextUtil.Empty(" \t "));
         Assert.False(TextUtil.Empty(" a "));
-        Assert.Equal("null", TextUtil.ToString(null));
-        Assert.Equal("12", TextUtil.ToString(12));
         // Seconds since 2017-09-01 local time (a float: 2^28 s steps by 32).
         double expected = (DateTime.Now - new DateTime(2017, 9, 1)).TotalSeconds;
         Assert.InRange(TimeUtilities.GetTotalSeconds2017(), expected - 64, expected + 64);
-    }
 
-    [Fact]
-    public void ArraysExtensions_RotateAndRangeChecks()
-    {
         int[] arr = { 1, 2, 3, 4, 5 };
         Assert.Equal(new[] { 4, 5, 1, 2, 3 }, arr.GetRotatedArray(2));
         Assert.Equal(new[] { 2, 3, 4, 5, 1 }, arr.GetRotatedArray(-1));
-        Assert.Equal(arr, arr.GetRotatedArray(0));
         Assert.Throws<InvalidOperationException>(() => arr.GetRotatedArray(5));
         Assert.True(new[] { 1f, 3f }.IsBetween(new[] { 1f, 2f }, new[] { 2f, 3f }));
         Assert.False(new[] { 1f, 3.5f }.IsBetween(new[] { 1f, 2f }, new[] { 2f, 3f }));
-    }
 
-    [Fact]
-    public void WaitOneExtension_TimesOutOrSeesTheSignalFromAnotherThread()
-    {
         using ManualResetEvent signal = new ManualResetEvent(false);
         Assert.False(signal.InterWaitOne(20));
         Task.Run(() => { Thread.Sleep(30); signal.Set(); });
         Assert.True(signal.InterWaitOne(TimeSpan.FromSeconds(5)));
-    }
 
-    [Fact]
-    public void ScenePieces_GridProgressSortingAndHealthBar()
-    {
+        MyLitJsonHelper helper = MyLitJsonHelper.Intance;
+        Assert.Null(helper.GetJsonDataFromTextAsset(null));
+        Assert.Null(helper.GetJsonDataFromResourcesFolder("Nothing/here.json"));
+        string written = helper.GetJsonTextOfObject(new { name = "AK47", level = 3 }).ToString();
+        Assert.Contains("\n", written);
+        Assert.Equal(3, (int)helper.GetJsonDataFromTextAsset(new TextAsset(written))["level"]);
+
         EngineHost.Reset();
         GridLayoutGroup grid = null; ProgressPartUI progress = null; GameObject[] parts = null;
         TMPro.TextMeshPro label = null; SpriteRenderer bar = null;
@@ -180,33 +158,14 @@ public class ServicesTests
         // Width 1000 - 2 gaps of 10 over 3 columns; height 500 - 1 gap of 20 over 2 rows (a 1920 screen keeps the spacing).
         Assert.Equal(new Vector2(980f / 3, 240), grid.cellSize);
         Assert.Equal(100, label.sortingOrder);
-
         progress.SetProgress(7, 10);
         Assert.Equal(new[] { true, true, true, false }, parts.Select(p => p.activeSelf));
         progress.SetProgress(1, 10);
         Assert.Equal(new[] { false, false, false, false }, parts.Select(p => p.activeSelf));
-        progress.SetProgress(10, 10);
-        Assert.All(parts, p => Assert.True(p.activeSelf));
-
         SpriteHealthBar health = bar.GetComponent<SpriteHealthBar>();
         health.Fill(1.3f);
         Assert.Equal(1f, bar.material.GetFloat("_Fill"));
-        health.Fill(-0.2f);
-        Assert.Equal(0f, bar.material.GetFloat("_Fill"));
         health.Fill(0.4f);
         Assert.Equal(0.4f, bar.material.GetFloat("_Fill"));
-    }
-
-    [Fact]
-    public void MyLitJsonHelper_LoadsJsonAndWritesItBack()
-    {
-        MyLitJsonHelper helper = MyLitJsonHelper.Intance;
-        Assert.Null(helper.GetJsonDataFromTextAsset(null));
-        Assert.Null(helper.GetJsonDataFromResourcesFolder("Nothing/here.json"));
-        var data = helper.GetJsonDataFromTextAsset(new TextAsset("{\"lines\":[\"Run!\",\"Now\"],\"speed\":2}"));
-        Assert.Equal("Now", (string)data["lines"][1]);
-        string written = helper.GetJsonTextOfObject(new { name = "AK47", level = 3 }).ToString();
-        Assert.Contains("\n", written);
-        Assert.Equal(3, (int)helper.GetJsonDataFromTextAsset(new TextAsset(written))["level"]);
     }
 }

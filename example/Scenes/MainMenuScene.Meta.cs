@@ -68,7 +68,6 @@ public static partial class MainMenuScene
         barrierUpgrader = SceneKit.Add<BarrierUpgrader>("BarrierUpgrader", root);
         barrierUpgrader.type = BONUS_ATTRIBUTE_TYPE.BARRIER;
         barrierUpgrader.baseCost = new OpCoin(200, 0);
-        barrierUpgrader.baseBonusHealth = 500;
         barrierUpgrader.barrierLevelInfors = new BarrierLevelInfor[3];
         for (int i = 0; i < 3; i++)
         {
