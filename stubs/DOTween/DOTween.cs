@@ -14,7 +14,6 @@ namespace DG.Tweening
         InCubic, OutCubic, InOutCubic, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce, OutFlash
     }
 
-    public enum LoopType { Restart, Yoyo }
 
     /// <summary>Only straight segments between the waypoints are made.</summary>
     public enum PathType { Linear }
@@ -42,27 +41,17 @@ namespace DG.Tweening
                 (a, b, t) => (int)Math.Round(a + (b - a) * t), (a, b) => Math.Abs(b - a));
         }
 
-        /// <summary>Kills the tweens whose target or id is the given object; returns how many.</summary>
+        /// <summary>Kills the tweens whose target is the given object; returns how many.</summary>
         public static int Kill(object targetOrId, bool complete = false)
         {
             int n = 0;
             foreach (var t in tweens.ToArray())
             {
-                if (t.active && (Equals(t.target, targetOrId) || Equals(t.id, targetOrId)))
+                if (t.active && Equals(t.target, targetOrId))
                 {
                     t.Kill(complete);
                     n++;
                 }
-            }
-            return n;
-        }
-
-        public static int KillAll(bool complete = false)
-        {
-            int n = 0;
-            foreach (var t in tweens.ToArray())
-            {
-                if (t.active) { t.Kill(complete); n++; }
             }
             return n;
         }
@@ -78,7 +67,7 @@ namespace DG.Tweening
                     t.Kill(false);
                     continue;
                 }
-                t.Advance(t.unscaled ? Time.unscaledDeltaTime : Time.deltaTime);
+                t.Advance(Time.deltaTime);
             }
             tweens.RemoveAll(t => !t.active);
         }

@@ -1,6 +1,5 @@
 // Stand-in for DOTween (DG.Tweening), not the real library: Tween / Tweener / TweenerCore and the chained
-// settings. A tween takes its start value when it first runs (the frame after it is made, or later when
-// delayed), then moves to its end value over its duration, eased; speed-based means duration = distance / speed.
+// settings. A tween takes its start value when it first runs (the frame after it is made), then moves to its end value over its duration, eased; speed-based means duration = distance / speed.
 using System;
 using DG.Tweening.Core;
 
@@ -11,24 +10,18 @@ namespace DG.Tweening
         /// <summary>This tween's own speed factor, multiplied with DOTween.timeScale.</summary>
         public float timeScale = 1f;
         public object target;
-        public object id;
 
         internal float duration;
-        internal float delay;
-        internal int loops = 1;
-        internal LoopType loopType;
         internal Ease ease = DOTween.defaultEaseType;
         internal bool speedBased;
-        internal bool unscaled;
         internal bool autoKill = DOTween.defaultAutoKill;
-        internal TweenCallback onStart, onUpdate, onComplete, onKill;
+        internal TweenCallback onUpdate, onComplete;
 
         internal bool active = true;
         internal bool playing = true;
         internal bool started;
         internal bool completed;
         float position;
-        float delayDone;
 
         internal abstract void Startup();
         internal abstract void Apply(float easedT);
@@ -36,26 +29,15 @@ namespace DG.Tweening
         internal void Advance(float deltaTime)
         {
             if (!playing || completed) return;
-            float d = deltaTime * timeScale * DOTween.timeScale;
-            if (delayDone < delay)
-            {
-                delayDone += d;
-                if (delayDone < delay) return;
-                d = delayDone - delay;
-            }
             if (!started) Begin();
             if (!active) return;
-            position += d;
-            if (loops >= 0 && (duration <= 0f || position >= duration * loops))
+            position += deltaTime * timeScale * DOTween.timeScale;
+            if (duration <= 0f || position >= duration)
             {
                 Complete();
                 return;
             }
-            float loopPos = duration <= 0f ? 0f : position % duration;
-            int loopIndex = duration <= 0f ? 0 : (int)(position / duration);
-            float t = duration <= 0f ? 1f : loopPos / duration;
-            if (loopType == LoopType.Yoyo && loopIndex % 2 == 1) t = 1f - t;
-            Apply(DOTween.Evaluate(ease, t));
+            Apply(DOTween.Evaluate(ease, position / duration));
             onUpdate?.Invoke();
         }
 
@@ -63,7 +45,6 @@ namespace DG.Tweening
         {
             started = true;
             Startup();
-            onStart?.Invoke();
         }
 
         /// <summary>Jumps to the end value and runs OnComplete (then kills the tween when autoKill).</summary>
@@ -72,8 +53,7 @@ namespace DG.Tweening
             if (!active || completed) return;
             if (!started) Begin();
             completed = true;
-            bool backAtStart = loopType == LoopType.Yoyo && loops > 0 && loops % 2 == 0;
-            Apply(DOTween.Evaluate(ease, backAtStart ? 0f : 1f));
+            Apply(DOTween.Evaluate(ease, 1f));
             onUpdate?.Invoke();
             onComplete?.Invoke();
             if (autoKill) Kill(false);
@@ -87,7 +67,6 @@ namespace DG.Tweening
             if (!active) return;
             active = false;
             playing = false;
-            onKill?.Invoke();
         }
 
         public void Pause() { playing = false; }
@@ -111,30 +90,9 @@ namespace DG.Tweening
         /// <summary>The duration given when the tween was made is read as a speed (units per second).</summary>
         public static T SetSpeedBased<T>(this T t, bool isSpeedBased = true) where T : Tween { t.speedBased = isSpeedBased; return t; }
 
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-
-        /// <summary>-1 loops forever.</summary>
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween
-        {
-            t.loops = loops;
-            t.loopType = loopType;
-            return t;
-        }
-
-        /// <summary>isIndependentUpdate: run on unscaled time (ignores Time.timeScale).</summary>
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.unscaled = isIndependentUpdate; return t; }
-
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
-
-        public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
-
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
 
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
     }
 }
 

@@ -71,11 +71,6 @@ namespace Spine
             return entry;
         }
 
-        public void ClearTracks()
-        {
-            tracks.Clear();
-        }
-
         /// <summary>Advances every track by delta seconds (scaled by TimeScale and each entry's TimeScale).</summary>
         public void Update(float delta)
         {

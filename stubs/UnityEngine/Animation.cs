@@ -35,7 +35,6 @@ namespace UnityEngine
         /// <summary>The length of the controller's clip named like the state (0 when there is none).</summary>
         public float length { get; internal set; }
         public float normalizedTime { get; internal set; }
-        public bool IsName(string name) => name == stateName;
     }
 
     /// <summary>Records Play/SetTrigger/SetBool/SetFloat/SetInteger; a trigger plays the controller's clip of its name, if any.
@@ -111,7 +110,6 @@ namespace UnityEngine
             Triggers.Add(name);
             if (Clip(name) != null) Play(name);
         }
-        public void ResetTrigger(string name) => Triggers.Remove(name);
         public void SetBool(string name, bool value) => Bools[name] = value;
         public bool GetBool(string name) => Bools.TryGetValue(name, out bool v) && v;
         public void SetFloat(string name, float value) => Floats[name] = value;
@@ -155,7 +153,5 @@ namespace UnityEngine
             float s = (valueEnd - valueStart) / (timeEnd - timeStart);
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, s), new Keyframe(timeEnd, valueEnd, s, 0));
         }
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-            => new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
     }
 }

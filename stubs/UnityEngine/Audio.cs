@@ -22,7 +22,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         /// <summary>From Play until Stop, or until the clip's length has passed (unscaled time) when not looping.</summary>
         public bool isPlaying => playStart >= 0 && (loop || clip == null || Time.unscaledTimeD < playStart + clip.length / Math.Max(pitch, 0.01f));
 

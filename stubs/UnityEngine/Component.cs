@@ -71,8 +71,7 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) => EngineHost.StopCoroutines(this, c => c.methodName == methodName);
         public void StopAllCoroutines() => EngineHost.StopCoroutines(this, c => true);
 
-        public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.AddInvoke(this, methodName, time, repeatRate);
+        public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time);
         public void CancelInvoke() => EngineHost.CancelInvokes(this, null);
         public void CancelInvoke(string methodName) => EngineHost.CancelInvokes(this, methodName);
         public bool IsInvoking() => EngineHost.IsInvoking(this, null);

@@ -35,7 +35,7 @@ namespace UnityEngine
         static partial void UIPointerUp(Vector2 p);
         static partial void UIPointerDrag(Vector2 p, Vector2 delta);
 
-        class InvokeEntry { public MonoBehaviour owner; public string method; public double due; public float repeat; public bool cancelled; }
+        class InvokeEntry { public MonoBehaviour owner; public string method; public double due; public bool cancelled; }
 
         // ================= host API =================
 
@@ -202,7 +202,7 @@ namespace UnityEngine
             {
                 if (e.cancelled || e.owner.destroyed) { e.cancelled = true; continue; }
                 if (Time.timeD < e.due - 1e-6) continue;
-                if (e.repeat > 0) e.due += e.repeat; else e.cancelled = true;
+                e.cancelled = true;
                 MethodInfo m = FindMethod(e.owner.GetType(), e.method);
                 if (m != null) Invoke(e.owner, m, null);
                 else Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
@@ -433,8 +433,8 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines) if (c.owner == (object)mb && !c.done && match(c)) c.Finish();
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
-            => invokes.Add(new InvokeEntry { owner = mb, method = method, due = Time.timeD + time, repeat = repeat });
+        internal static void AddInvoke(MonoBehaviour mb, string method, float time)
+            => invokes.Add(new InvokeEntry { owner = mb, method = method, due = Time.timeD + time });
 
         internal static void CancelInvokes(MonoBehaviour mb, string method)
         {

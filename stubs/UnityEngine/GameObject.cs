@@ -180,11 +180,5 @@ namespace UnityEngine
             foreach (GameObject g in EngineHost.SceneObjects()) if (g.tagField == tag && g.activeInHierarchy) return g;
             return null;
         }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> r = new List<GameObject>();
-            foreach (GameObject g in EngineHost.SceneObjects()) if (g.tagField == tag && g.activeInHierarchy) r.Add(g);
-            return r.ToArray();
-        }
     }
 }

@@ -39,8 +39,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition => new Vector3(pointer.x, pointer.y, 0);
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
-        public static bool GetMouseButtonUp(int button) => button == 0 && up;
-        public static bool GetMouseButton(int button) => button == 0 && (held || up);
         /// <summary>1 from the press frame to the release frame included.</summary>
         public static int touchCount => held || up ? 1 : 0;
         public static Touch GetTouch(int index) => new Touch { fingerId = 0, position = pointer, deltaPosition = delta, phase = phase };

@@ -22,9 +22,8 @@ namespace UnityEngine.Rendering
 
 namespace UnityEngine.Assertions
 {
-    /// <summary>A failed assertion is logged as an error (Unity's default in players), not thrown.</summary>
+    /// <summary>Unity's assertions: the project only names the namespace (AttachComponent), so no member is called.</summary>
     public static class Assert
     {
-        public static void IsTrue(bool condition, string message = null) { if (!condition) Debug.LogError("Assertion failed: Value was False " + message); }
     }
 }

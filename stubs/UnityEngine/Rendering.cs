@@ -57,7 +57,6 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
         public Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public bool HasProperty(string n) => props.ContainsKey(n);
         public void SetFloat(string n, float v) => props[n] = v;
         public float GetFloat(string n) => props.TryGetValue(n, out object v) && v is float f ? f : 0f;
         public void SetColor(string n, Color v) => props[n] = v;
@@ -95,8 +94,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
         /// <summary>The sprite's box placed by the transform (scale taken absolute, rotation ignored).</summary>
         public override Bounds bounds
         {

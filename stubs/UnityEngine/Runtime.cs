@@ -16,11 +16,7 @@ namespace UnityEngine
         public static float deltaTime => EngineHost.FrameDeltaTime * scale;
         public static float unscaledDeltaTime => EngineHost.FrameDeltaTime;
         public static float time => (float)timeD;
-        public static float unscaledTime => (float)unscaledTimeD;
-        public static float realtimeSinceStartup => (float)unscaledTimeD;
         /// <summary>FixedUpdate runs once per frame here, so its step is the frame's deltaTime.</summary>
-        public static float fixedDeltaTime => deltaTime;
-        public static int frameCount => EngineHost.Frame;
     }
 
     /// <summary>Log lines go to stdout and EngineHost.Log.</summary>
@@ -43,7 +39,6 @@ namespace UnityEngine
         }
         public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     /// <summary>A fixed 1920x1080 screen.</summary>
