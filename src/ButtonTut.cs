@@ -11,6 +11,7 @@ public class ButtonTut : AbstractTutSelfLearner
 
     protected void OnEnable()
     {
+        if (CompletedStatus == 1) { HideTut(); return; }
         // The short delay lets the real button be placed and enabled before the overlay hooks into
         // it.
         StartCoroutine(Execute(0.2f));

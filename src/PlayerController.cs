@@ -31,6 +31,7 @@ public class PlayerController : MonoBehaviour, ITutLearner
     private BaseWeapon[] weapons;
     private int currentWeaponIndex;
     private InGameItemSlot selectedItemSlot;
+    private InGameItemSlot chargedWhileTouchTut;
 
     public Action<ITutLearner, TUT_TYPE> OnLearningCompleted { get; set; }
 
@@ -151,6 +152,10 @@ public class PlayerController : MonoBehaviour, ITutLearner
         {
             CurrentWeapon.Attack(target);
             FireOnLearningCompleted(TUT_TYPE.PLAYER_TOUCH);
+            if (chargedWhileTouchTut != null && chargedWhileTouchTut.IsEnable && OnLearningCompleted == null)
+            {
+                OnGrenadeFullCharged(new OnGrenadeFullCharged { itemSlot = chargedWhileTouchTut });
+            }
         }
     }
 
@@ -255,10 +260,12 @@ public class PlayerController : MonoBehaviour, ITutLearner
 
     /// <summary>
     /// The use-item tutorial shows each time a grenade is charged until it has been completed, but
-    /// not while another tutorial (the touch one) still waits for this learner.
+    /// not while another tutorial (the touch one) still waits for this learner: that charge is
+    /// kept and shows it once the touch tutorial completes.
     /// </summary>
     private void OnGrenadeFullCharged(OnGrenadeFullCharged eventParam)
     {
+        chargedWhileTouchTut = OnLearningCompleted != null ? eventParam.itemSlot : null;
         if (useItemTut == null || useItemTut.CompletedStatus == 1 || OnLearningCompleted != null)
         {
             return;

@@ -190,7 +190,7 @@ public class MainMenuMetaTests
         Assert.Same(quests.icons[0], quests.notificationIcon.sprite);
         Assert.Equal(1, Count("Quest completed: Kill 10 Zombie Normal"));
         Assert.Equal(10, Pref("QuestKillZombieType_Zombie_Normal_SAVE"));
-        for (int i = 0; i < 20; i++) Kill(EnemyType.Zombie_Fly, DamageableWeapon.AK47);
+        for (int i = 0; i < 3; i++) EventManager.Instance.TriggerEvent(new OnPlayerDead());
 
         List<ListQuestItem> rows = ShowQuests();
         Assert.Equal(7, rows.Count);
@@ -203,12 +203,11 @@ public class MainMenuMetaTests
         Assert.Equal("0/5", Text(rows[2], "ProgressBar/Completed"));
         Assert.False(Claim(rows[2]).interactable);
 
-        // A tap on row 2's claim, where the grid placed it, pays row 2 only.
+        // A tap on row 5's claim, where the grid placed it over the screens, pays row 5 only.
         List<OnGoldChange> golds = Record<OnGoldChange>();
-        Assert.Equal(new Vector2(1380, 780), (Vector2)Claim(rows[1]).transform.position);
-        EngineHost.Tap(new Vector2(1380, 780));
+        Assert.Equal(new Vector2(1380, 450), (Vector2)Claim(rows[4]).transform.position);
+        EngineHost.Tap(new Vector2(1380, 450));
         Assert.Equal(100, Assert.Single(golds).currentTotalGolds);
-        Assert.Equal("Kill 100 zombies with AK47", Text(rows[1], "Title"));
         Assert.Equal("Kill 10 Zombie Normal", Text(rows[0], "Title"));
         EngineHost.Click(Claim(rows[2]).gameObject);
         EngineHost.Click(Claim(rows[0]).gameObject);

@@ -391,6 +391,17 @@ public class MenuScreensTests
         Assert.Equal(1, realClicks);
         Assert.False(On(S.buttonTut));
         Assert.Equal(1, PlayerPrefs.GetInt("TUT_MENU_BUTTON"));
+
+        // Completed, a new start shows it no more and a plain tap opens the list.
+        EngineHost.Reset();
+        Scenes.RegisterAll();
+        PlayerPrefs.SetInt("TUT_MENU_BUTTON", 1);
+        SceneManager.LoadScene("MainMenu");
+        EngineHost.RunSeconds(2.2f);
+        Assert.False(On(S.buttonTut));
+        EngineHost.Tap(S.tutTargetButton.transform.position);
+        EngineHost.Step();
+        Assert.Equal(7, GameQuestManager.Instance.questGrid.GetComponentsInChildren<ListQuestItem>().Length);
     }
 
     [Fact]

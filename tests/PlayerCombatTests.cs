@@ -315,15 +315,16 @@ public class PlayerCombatTests
         TestKit.Load("GamePlay");
         PlayerTouchTut touchTut = GameObject.FindObjectOfType<PlayerTouchTut>();
         UseItemTut useItemTut = GamePlayScene.player.useItemTut;
-        // The first grenade charges at 3 s: the use-item tutorial waits for the touch one.
-        EngineHost.RunSeconds(3.2f);
+        // Every grenade has charged by 6.1 s: the use-item tutorial waits for the touch one, and
+        // shows as soon as the first tap completes it.
+        EngineHost.RunSeconds(6.2f);
         Assert.False(useItemTut.gameObject.activeSelf);
         EngineHost.Tap(Field);
         Assert.Equal(1, PlayerPrefs.GetInt("TUT_PLAYER_TOUCH", 0));
+        Assert.True(useItemTut.gameObject.activeSelf);
         EngineHost.RunSeconds(2.1f);
         Assert.False(touchTut.gameObject.activeSelf);
 
-        RunUntil(() => useItemTut.gameObject.activeSelf, 3.2f);
         Throw(0, new Vector3(2f, 3.8f, 0));
         Assert.False(useItemTut.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("TUT_USE_ITEM", 0));

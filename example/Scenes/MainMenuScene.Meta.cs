@@ -121,8 +121,11 @@ public static partial class MainMenuScene
         questManager.notificationText = SceneKit.UI<TextMeshProUGUI>("Text", panel, new Vector2(1000, 1000), new Vector2(480, 80));
         panel.gameObject.SetActive(false);
 
-        // ButtonMissions opens the list: its rows 100 high, 10 apart, from the top of the content.
-        questManager.questGrid = SceneKit.UI<Grid>("QuestList", canvas.transform, new Vector2(960, 540), new Vector2(1000, 800));
+        // ButtonMissions opens the list on its own canvas, over the screens and under the notice:
+        // its rows 100 high, 10 apart, from the top of the content.
+        Canvas listCanvas = SceneKit.Obj("QuestListCanvas").AddComponent<Canvas>();
+        listCanvas.sortingOrder = 20;
+        questManager.questGrid = SceneKit.UI<Grid>("QuestList", listCanvas.transform, new Vector2(960, 540), new Vector2(1000, 800));
         RectTransform content = SceneKit.UI("Content", questManager.questGrid.transform, new Vector2(960, 540), new Vector2(1000, 800));
         GridLayoutGroup layout = content.gameObject.AddComponent<GridLayoutGroup>();
         layout.cellSize = new Vector2(1000, 100);
@@ -187,21 +190,23 @@ public static partial class Scenes
         Watch<OnUpgradeSuccess>(e => e.baseInfor.title + " " + e.baseInfor.GetType().Name + " level " + e.currentLevel);
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
         {
-            if (scene.name == "MainMenu") new GameObject("ProtectWatch").AddComponent<ProtectWatch>();
+            if (scene.name == "MainMenu") new GameObject("MenuWatch").AddComponent<MenuWatch>();
         };
     }
 
-    /// <summary>Prints when the boot's protect screen shows or hides.</summary>
-    class ProtectWatch : MonoBehaviour
+    /// <summary>Prints when the boot's protect screen or the button tutorial shows or hides, or the quest list fills.</summary>
+    class MenuWatch : MonoBehaviour
     {
-        bool? shown;
+        string shown;
 
         void LateUpdate()
         {
-            bool now = FindObjectOfType<MenuSceneManager>().protectScreen.activeSelf;
+            string now = "protect screen " + (FindObjectOfType<MenuSceneManager>().protectScreen.activeSelf ? "shown" : "hidden")
+                + ", button tut " + (MainMenuScene.buttonTut.gameObject.activeSelf ? "shown" : "hidden")
+                + ", quest list " + MainMenuScene.questManager.questGrid.GetComponentsInChildren<ListQuestItem>().Length + " rows";
             if (now == shown) return;
             shown = now;
-            System.Console.WriteLine("[menu] t=" + Time.time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " protect screen " + (now ? "shown" : "hidden"));
+            System.Console.WriteLine("[menu] t=" + Time.time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + now);
         }
     }
 }
