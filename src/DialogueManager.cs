@@ -22,8 +22,8 @@ public class DialogueComponent
     public Action OnEndDialogue;
 
     /// <summary>
-    /// Subscribes after StartDialogue, so the handler is added even when StartDialogue returns
-    /// early because a dialogue is already running.
+    /// Subscribes only when StartDialogue started this dialogue, not when one is already running
+    /// or the text failed to load.
     /// </summary>
     public void ShowDialogue()
     {
@@ -31,8 +31,8 @@ public class DialogueComponent
         Debug.Log("Instance: " + (DialogueSystem.Instance == null));
         DialogueSystem.Instance.Icons = icons;
         DialogueSystem.Instance.DelayShowMessage = delayShowMessage;
-        DialogueSystem.Instance.StartDialogue(textFile);
-        DialogueSystem.Instance.Event_EndDialogue += On_EndDialogue;
+        if (DialogueSystem.Instance.StartDialogue(textFile))
+            DialogueSystem.Instance.Event_EndDialogue += On_EndDialogue;
     }
 
     void On_EndDialogue()

@@ -98,26 +98,29 @@ public class DialogueSystem : MonoBehaviour
         }
     }
 
-    public void StartDialogue(TextAsset textFile)
+    /// <summary>
+    /// False when the dialogue did not start, so callers only wait for the end of one that did.
+    /// </summary>
+    public bool StartDialogue(TextAsset textFile)
     {
         // Only one dialogue runs at a time; later requests are ignored until EndDialogue clears
         // the flag.
         if (IsDialogueStarted)
-            return;
+            return false;
 
         JsonData jsonObj = MyLitJsonHelper.Intance.GetJsonDataFromTextAsset(textFile);
         if (jsonObj == null)
         {
             Debug.LogError("Load Dialogue fail!");
-            return;
+            return false;
         }
 
-        // Round-trips through ToJson and unescapes it so escaped characters in the text come back
-        // as literal characters before mapping to DialogueData.
-        string dataStr = System.Text.RegularExpressions.Regex.Unescape(jsonObj.ToJson());
+        // Round-trips through ToJson; the mapper reads the escaped characters back as literal ones.
+        string dataStr = jsonObj.ToJson();
         dialogueDatas = JsonMapper.ToObject<DialogueData[]>(dataStr);
 
         StartShowMessage();
+        return true;
     }
 
     private void StartShowMessage()
@@ -172,9 +175,9 @@ public class DialogueSystem : MonoBehaviour
 
     void OnPlayerTapScreen()
     {
-        // The first tap during typing only skips. A tap after the line finishes either shows the
-        // next line or ends the dialogue.
-        if (IsMessageRunning && !IsSkip)
+        // A tap during typing only skips. A tap after the line finishes either shows the next
+        // line or ends the dialogue.
+        if (IsMessageRunning)
         {
             IsSkip = true;
             return;

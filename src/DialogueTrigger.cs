@@ -12,8 +12,8 @@ public class DialogueTrigger : MonoBehaviour
     public Action OnEndDialogue;
 
     /// <summary>
-    /// Only a collider tagged TopBound starts the dialogue. Re-entering subscribes On_EndDialogue
-    /// again, even when StartDialogue ignores the request.
+    /// Only a collider tagged TopBound starts the dialogue. On_EndDialogue is subscribed only when
+    /// the dialogue started, so re-entering while it runs adds no second handler.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
@@ -21,8 +21,8 @@ public class DialogueTrigger : MonoBehaviour
         {
             DialogueSystem.Instance.Icons = icons;
             DialogueSystem.Instance.DelayShowMessage = delayShowMessage;
-            DialogueSystem.Instance.StartDialogue(textFile);
-            DialogueSystem.Instance.Event_EndDialogue += On_EndDialogue;
+            if (DialogueSystem.Instance.StartDialogue(textFile))
+                DialogueSystem.Instance.Event_EndDialogue += On_EndDialogue;
         }
     }
 

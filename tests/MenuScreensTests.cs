@@ -380,6 +380,32 @@ public class MenuScreensTests
     }
 
     [Fact]
+    public void M11_ATriggeredDialogueEndsOnce_KeepsQuotes_AndASecondTapWhileSkippingKeepsTheLine()
+    {
+        LoadForTaps();
+        DialogueSystem d = S.dialogueSystem;
+        DialogueTrigger trigger = UnityEngine.Object.FindObjectOfType<DialogueTrigger>();
+        trigger.textFile = new TextAsset("[{\"name\":\"Lan\",\"message\":\"\\\"Chạy!\\\" \\\\ đi\",\"avatarId\":1,\"avatarPosition\":0}," +
+            "{\"name\":\"Ông Ba\",\"message\":\"Ừ\",\"avatarId\":0,\"avatarPosition\":1}]");
+        int ended = 0;
+        trigger.OnEndDialogue = () => ended++;
+        Collider contact = new GameObject("Player") { tag = "TopBound" }.AddComponent<Collider>();
+        var enter = typeof(DialogueTrigger).GetMethod("OnTriggerEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        enter.Invoke(trigger, new object[] { contact });
+        enter.Invoke(trigger, new object[] { contact }); // entered again while it runs
+        EngineHost.Tap(Center);
+        EngineHost.Tap(Center); // still waiting on the letter typed before the skip
+        EngineHost.RunSeconds(0.2f);
+        Assert.Equal("\"Chạy!\" \\ đi", d.textMessageRight.text);
+        EngineHost.Tap(Center);
+        EngineHost.RunSeconds(0.5f);
+        Assert.Equal("Ừ", d.textMessageLeft.text);
+        EngineHost.Tap(Center);
+        Assert.Equal(1, ended);
+        Assert.False(On(d.dialoguePanelParent));
+    }
+
+    [Fact]
     public void M12_ButtonTutForwardsItsFakeButtonToTheRealOneAndCompletes()
     {
         LoadForTaps();
