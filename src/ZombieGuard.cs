@@ -109,7 +109,7 @@ public class ZombieGuard : BaseEnemy
     {
 
         // After losing the shield a moving guard continues at fastMovingRate, but stays still
-        // while frozen.
+        // while frozen; a frozen attacker is left to OnFreezeEnd to resume.
         if (lastState == activeState)
         {
             enemyMover.SetMovingPercent(fastMovingRate);
@@ -118,7 +118,7 @@ public class ZombieGuard : BaseEnemy
                 enemyMover.ResumeMoving();
             }
         }
-        else if (lastState == attackingState)
+        else if (lastState == attackingState && !IsFreezing())
         {
             animator.SetTrigger("IsAttacking");
             attackCoroutine = StartCoroutine(Attack());

@@ -195,6 +195,19 @@ public class GamePlayLevelTests
         Assert.False(Dead(guard));
         guard.TakeDamage(1f, Shot);
         Assert.True(Dead(guard));
+
+        // Frozen during the stun of a break: no attack until the freeze ends, then one loop.
+        Load();
+        guard = Find<ZombieGuard>(true);
+        foreach (BaseEnemy enemy in Object.FindObjectsOfType<BaseEnemy>()) if (enemy != guard) enemy.TakeDamage(100000f, Hit(DamagedByType.Explosion));
+        guard.TakeDamage(120f, Shot);
+        EngineHost.RunSeconds(0.5f);
+        guard.Freeze(2f);
+        before = hurts;
+        EngineHost.RunSeconds(1.9f);
+        Assert.Equal(0, hurts - before);
+        EngineHost.RunSeconds(3f);
+        Assert.Equal(3, hurts - before);
     }
 
     [Fact]
