@@ -39,11 +39,11 @@ public class EnemyIntroBehaviour : MonoBehaviour
         // The level is clamped into the skull array, so at most the last skull is hidden and at
         // least none stays visible past it.
         var currentLevel = Mathf.Min(Mathf.Max(0, intro.level), this.skullRow.Length - 1);
-        // Skulls from the level index onward are hidden; e.g. level 2 of 5 leaves two visible.
-        // Skulls hidden before are never shown again here.
-        for (int i = currentLevel; i < this.skullRow.Length; i++)
+        // Skulls from the level index onward are hidden and those before it shown; e.g. level 2
+        // of 5 leaves two visible.
+        for (int i = 0; i < this.skullRow.Length; i++)
         {
-            this.skullRow[i].SetActive(false);
+            this.skullRow[i].SetActive(i < currentLevel);
         }
     }
 }

@@ -86,8 +86,9 @@ public class NumberCounterEffect : MonoBehaviour {
         if (!string.IsNullOrEmpty(format)) {
             formatValue = format;
         }
-        // Setting to zero only redraws the old value; currentValue stays unchanged.
+        // Setting to zero shows 0 at once.
         if (amount == 0) {
+            currentValue = 0;
             textCounter.text = string.Format(content, currentValue.ToString(formatValue));
             return;
         }

@@ -191,6 +191,8 @@ public class DropsScoreBossTests
         Assert.NotEqual(1234.ToString("N0"), counter.textCounter.text);
         EngineHost.Step(50);
         Assert.Equal(1234.ToString("N0"), counter.textCounter.text);
+        counter.SetValue(0);
+        Assert.Equal("0", counter.textCounter.text);
 
         RewardScoreFloatUI reward = Object.Instantiate(GamePlayScene.rewardScoreFloatPrefab).GetComponent<RewardScoreFloatUI>();
         reward.SetText("+28");
@@ -313,6 +315,8 @@ public class DropsScoreBossTests
         Assert.Equal(zombie.maxHealth / 1000f, card.healthRate.GetComponentInChildren<Image>().fillAmount, 3);
         Assert.Equal(zombie.speed / 5f, card.speedRate.GetComponentInChildren<Image>().fillAmount, 3);
         Assert.Equal(new[] { true, true, false, false, false }, Array.ConvertAll(card.skullRow, skull => skull.activeSelf));
+        intro.Show(0, 4);
+        Assert.Equal(new[] { true, true, true, true, false }, Array.ConvertAll(card.skullRow, skull => skull.activeSelf));
         bool closed = false;
         intro.OnCompletedCloseBtn = () => closed = true;
         EngineHost.Click(intro.closeBtn.gameObject);
