@@ -35,9 +35,9 @@ public static class PlayerPrefsManager
         return PlayerPrefs.GetFloat(SoundVolumeKey, 1f);
     }
 
-    public static void SetLastHalloweenPlay(float totalSeconds)
+    public static void SetLastHalloweenPlay(int totalSeconds)
     {
-        PlayerPrefs.SetFloat(LastHalloweenPlayKey, totalSeconds);
+        PlayerPrefs.SetInt(LastHalloweenPlayKey, totalSeconds);
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ public class ProgressPartUI : MonoBehaviour
     {
         if (!IsInited) { return; }
 
-        float progress = current / max;
+        float progress = Mathf.Clamp01(current / max);
         // This rounds to the nearest part; for example, current 7, max 10 and 4 parts gives
         // RoundToInt(2.8) = 3.
         int partsMustEnableNumbers = Mathf.RoundToInt(_partsCount * progress);
@@ -32,8 +32,7 @@ public class ProgressPartUI : MonoBehaviour
         if (_lastPartMustEnableNumbers == partsMustEnableNumbers) { return; }
         _lastPartMustEnableNumbers = partsMustEnableNumbers;
 
-        // All parts go off, then the first N go on, so current above max would index past the
-        // array.
+        // All parts go off, then the first N go on; current above max turns them all on.
         SetActiveParts(false, _partsCount);
         SetActiveParts(true, partsMustEnableNumbers);
     }

@@ -9,11 +9,12 @@ public class SortingLayerUtility : MonoBehaviour {
 
     public void SetSortingLayer()
     {
+        GetComponent<TMPro.TextMeshPro>().sortingLayerID = layerId;
         GetComponent<TMPro.TextMeshPro>().sortingOrder = layerOrder;
     }
 
     /// <summary>
-    /// The order is also applied while the object is selected in the editor, so it shows without
+    /// The layer and order are also applied while the object is selected in the editor, so it shows without
     /// entering play mode.
     /// </summary>
     private void OnDrawGizmosSelected()

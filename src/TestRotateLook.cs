@@ -14,7 +14,7 @@ public class TestRotateLook : MonoBehaviour
         to.x = 0;
         to.y = 0;
         this.gameObject.transform.rotation = to;
-        // Moves along the object's up axis each frame at speed units per second.
-        this.gameObject.transform.Translate(transform.up.normalized * Time.deltaTime * speed);
+        // Moves along the object's up axis, in world space, each frame at speed units per second.
+        this.gameObject.transform.Translate(transform.up.normalized * Time.deltaTime * speed, Space.World);
     }
 }

@@ -1,7 +1,7 @@
 using System;
 
 public class TimeUtilities {
-    public static float GetTotalSeconds2017()
+    public static int GetTotalSeconds2017()
     {
         DateTime time2017 = new DateTime(2017, 9, 1);
         DateTime now = DateTime.Now;

@@ -118,7 +118,7 @@ public class KnockerGameTests
 
         EngineHost.RunSeconds(3.1f);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-        Assert.True(PlayerPrefs.GetFloat("LAST_HALLOWEEN_PLAY", 0) > 0);
+        Assert.True(PlayerPrefs.GetInt("LAST_HALLOWEEN_PLAY", 0) > 0);
         EngineHost.RunSeconds(0.5f);
         Assert.Equal(500, MoneySystem.Instance.GetGolds());
         Assert.Equal(REWARD_ID.NONE, RewardManager.GetCurretRewardId());

@@ -110,9 +110,9 @@ public class ServicesTests
     {
         Assert.True(TextUtil.Empty(null) && TextUtil.Empty(" \t "));
         Assert.False(TextUtil.Empty(" a "));
-        // Seconds since 2017-09-01 local time (a float: 2^28 s steps by 32).
-        double expected = (DateTime.Now - new DateTime(2017, 9, 1)).TotalSeconds;
-        Assert.InRange(TimeUtilities.GetTotalSeconds2017(), expected - 64, expected + 64);
+        // Whole seconds since 2017-09-01 local time.
+        int before = (int)(DateTime.Now - new DateTime(2017, 9, 1)).TotalSeconds;
+        Assert.InRange(TimeUtilities.GetTotalSeconds2017(), before, (int)(DateTime.Now - new DateTime(2017, 9, 1)).TotalSeconds);
 
         int[] arr = { 1, 2, 3, 4, 5 };
         Assert.Equal(new[] { 4, 5, 1, 2, 3 }, arr.GetRotatedArray(2));
@@ -135,7 +135,7 @@ public class ServicesTests
 
         EngineHost.Reset();
         GridLayoutGroup grid = null; ProgressPartUI progress = null; GameObject[] parts = null;
-        TMPro.TextMeshPro label = null; SpriteRenderer bar = null;
+        TMPro.TextMeshPro label = null; SpriteRenderer bar = null; TestRotateLook looker = null;
         EngineHost.RegisterScene("Pieces", () =>
         {
             RectTransform canvas = SceneKit.UI("Canvas", null, new Vector2(960, 540), new Vector2(1920, 1080));
@@ -147,10 +147,12 @@ public class ServicesTests
             progress = SceneKit.Add<ProgressPartUI>("Progress");
             progress.parts = parts = Enumerable.Range(0, 4).Select(i => SceneKit.Obj("Part" + i, progress.transform)).ToArray();
             label = SceneKit.Add<TMPro.TextMeshPro>("Label");
-            label.gameObject.AddComponent<SortingLayerUtility>();
+            label.gameObject.AddComponent<SortingLayerUtility>().layerId = 2;
             bar = SceneKit.Add<SpriteRenderer>("HealthBar");
             bar.sharedMaterial = new Material(Shader.Find("Sprites/Fill"));
             bar.gameObject.AddComponent<SpriteHealthBar>().spriteProgress = bar;
+            SceneKit.Add<Camera>("Main Camera", null, new Vector3(0, 0, -10)).gameObject.tag = "MainCamera";
+            looker = SceneKit.Add<TestRotateLook>("Looker");
         });
         SceneManager.LoadScene("Pieces");
         EngineHost.Step(1);
@@ -158,14 +160,25 @@ public class ServicesTests
         // Width 1000 - 2 gaps of 10 over 3 columns; height 500 - 1 gap of 20 over 2 rows (a 1920 screen keeps the spacing).
         Assert.Equal(new Vector2(980f / 3, 240), grid.cellSize);
         Assert.Equal(100, label.sortingOrder);
+        Assert.Equal(2, label.sortingLayerID);
         progress.SetProgress(7, 10);
         Assert.Equal(new[] { true, true, true, false }, parts.Select(p => p.activeSelf));
         progress.SetProgress(1, 10);
         Assert.Equal(new[] { false, false, false, false }, parts.Select(p => p.activeSelf));
+        progress.SetProgress(12, 10);
+        Assert.All(parts, p => Assert.True(p.activeSelf));
         SpriteHealthBar health = bar.GetComponent<SpriteHealthBar>();
         health.Fill(1.3f);
         Assert.Equal(1f, bar.material.GetFloat("_Fill"));
         health.Fill(0.4f);
         Assert.Equal(0.4f, bar.material.GetFloat("_Fill"));
+
+        // Turned away from the cursor, the looker moves along its own up axis in the world.
+        EngineHost.Tap(Camera.main.WorldToScreenPoint(new Vector3(-3, 2, 0)));
+        Vector3 from = looker.transform.position;
+        EngineHost.Step(1);
+        Vector3 moved = (looker.transform.position - from) / (looker.speed * EngineHost.FrameDeltaTime);
+        Assert.NotEqual(Vector3.up, looker.transform.up);
+        Assert.True(Vector3.Distance(looker.transform.up, moved) < 0.01f, moved + " != " + looker.transform.up);
     }
 }

@@ -39,6 +39,7 @@ namespace TMPro
     /// <summary>The world-space (renderer) variant.</summary>
     public class TextMeshPro : TMP_Text
     {
+        public int sortingLayerID;
         public int sortingOrder;
     }
 }
