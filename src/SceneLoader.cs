@@ -37,9 +37,10 @@ public static class SceneLoader
         if (clearExistIntent)
             Clear();
 
-        // The new intent replaces any kept one even when clearExistIntent is false, so false only
-        // matters if the key add fails.
-        intent = new Intent(sceneName);
+        // A kept intent takes the new scene and the added key, so its other extras stay.
+        if (intent == null)
+            intent = new Intent(sceneName);
+        intent.SceneName = sceneName;
         intent.PutExtra(paramKey, paramValue);
         LoadScene(sceneName);
     }

@@ -94,6 +94,10 @@ public class MenuScreensTests
         Assert.Same(loading, LoadingController.instance);
         Assert.False(On(loading.loadingMenu));
         Assert.Equal("3", SceneLoader.GetExtras().GetString("stage"));
+        SceneLoader.Load("MainMenu", "level", "7", false);
+        EngineHost.Step(3);
+        Assert.Equal("3", SceneLoader.GetExtras().GetString("stage"));
+        Assert.Equal("7", SceneLoader.GetExtras().GetString("level"));
         SceneLoader.Load("MainMenu");
         Assert.Null(SceneLoader.GetExtras());
     }
