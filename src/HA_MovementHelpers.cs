@@ -91,7 +91,8 @@ public class HA_MoveHelper {
         float time = Mathf.Sqrt(-2 * displacementY / gravity) + Mathf.Sqrt(2 * (displacementYtest - displacementY) / gravity);
 
         Vector3 velocityY = Vector3.up * Mathf.Sqrt(-2 * gravity * displacementY);
-        Vector3 velocityXZ = displacementXZ / time;
+        // Two points at the same height give no flight time: the path is then the straight line.
+        Vector3 velocityXZ = time > 0 ? displacementXZ / time : Vector3.zero;
 
         // The sign flip makes the vertical part point against gravity.
         return new CurvePathData(velocityXZ + velocityY * -Mathf.Sign(gravity), time);

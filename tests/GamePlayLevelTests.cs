@@ -302,6 +302,14 @@ public class GamePlayLevelTests
         RunUntil(() => !bullets[1].gameObject.activeSelf, 3f);
         Assert.True(bullets[0].gameObject.activeSelf);
         RunUntil(() => !bullets[0].gameObject.activeSelf, 0.5f);
+
+        // One thrown at its own height flies straight there: 8 units at 6 a second.
+        bullets[0] = SpawnerManager.Instance.Instantiate(GamePlayScene.zombiePrefabs[8].GetComponent<ZombieThrower>().bulletPrefab, new Vector3(3, 1, 0), Quaternion.identity).GetComponent<BulletEnemyThrower>();
+        bullets[0].SetMoveDestination(new Vector2(-5, 1));
+        bullets[0].Active();
+        EngineHost.RunSeconds(0.5f);
+        Assert.True(Vector3.Distance(new Vector3(0, 1, 0), bullets[0].transform.position) < 0.05f, bullets[0].transform.position.ToString());
+        RunUntil(() => !bullets[0].gameObject.activeSelf, 1f);
     }
 
     [Fact]

@@ -46,7 +46,8 @@ namespace Google.Impl
                             GoogleSignInImpl.GoogleSignIn_GetServerAuthCode(userPtr, out_string, out_size));
                     string imageUrl = OutParamsToString((byte[] out_string, UIntPtr out_size) =>
                             GoogleSignInImpl.GoogleSignIn_GetImageUrl(userPtr, out_string, out_size));
-                    googleUser.ImageUrl = new Uri(imageUrl);
+                    // An account without a profile photo has no image URL.
+                    googleUser.ImageUrl = string.IsNullOrEmpty(imageUrl) ? null : new Uri(imageUrl);
                     googleUser.UserId = OutParamsToString((byte[] out_string, UIntPtr out_size) =>
                             GoogleSignInImpl.GoogleSignIn_GetUserId(userPtr, out_string, out_size));
                     return googleUser;
