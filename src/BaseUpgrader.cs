@@ -82,7 +82,7 @@ public abstract class BaseUpgrader<T> : MonoBehaviour, IUnlockable where T : Bas
             return;
         }
         
-        // A level past maxLevel is clamped back and not saved; the success event is still raised.
+        // A level past maxLevel is clamped back and not saved, and no success event is raised.
         currentLevel++;
         if (currentLevel <= maxLevel)
         {
@@ -92,9 +92,9 @@ public abstract class BaseUpgrader<T> : MonoBehaviour, IUnlockable where T : Bas
         {
             currentLevel = maxLevel;
             Debug.LogWarning("can't upgrade more");
+            return;
         }    
         
-        // Raised even when the upgrade was refused for being at max level.
         GlobalEventsTrigger.TriggerEventOnUpgradeSuccess(currentLevel, GetCurrentInfor());
     }
 

@@ -24,12 +24,12 @@ public class DialogScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// The state starts at NONE, and only the tele-type first-finish event moves it to FULL_TEXT,
-    /// so taps before that do nothing.
+    /// The state is TYPING while a tele-type effect reveals the text, until its first-finish event
+    /// moves it to FULL_TEXT; text without the effect is full at once.
     /// </summary>
     void OnEnable () {
         button.onClick.AddListener(OnDialogClicked);
-        dialogState = DIALOG_STATE.NONE;
+        dialogState = DIALOG_STATE.FULL_TEXT;
 
         if (txtDialog == null) {
             return;
@@ -38,6 +38,7 @@ public class DialogScript : MonoBehaviour {
         teleType = txtDialog.GetComponent<TeleTypeEffect>();
 
         if (teleType) {
+            dialogState = DIALOG_STATE.TYPING;
             teleType.OnFirstTimeFinished += OnFirstTimeFinished;
         }
     }

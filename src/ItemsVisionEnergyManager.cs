@@ -106,7 +106,8 @@ public class ItemsVisionEnergyManager : InstanceManager<ItemsVisionEnergyManager
 
     private void DecayEnergyVisionItem()
     {
-        if (visionCurrentEnergy <= 0)
+        // An item switched on with no energy left still goes on, to be switched off below.
+        if (visionCurrentEnergy <= 0 && !visionItem.activeSelf)
             return;
 
         if (!visionItem.activeSelf)

@@ -25,6 +25,8 @@ public class NotificationEndGame : Dialog<NotificationEndGame>
     {
         Instance.canvasGroup.alpha = 1;
         Instance.animator.Play("ShowUp", -1, 0f);
+        // The animator takes the new state on its next update, so its length is read a frame later.
+        yield return null;
         // Waits the clip length plus 2 seconds of real time, so the notice still closes while the
         // time scale is zero.
         yield return new WaitForSecondsRealtime(Instance.animator.GetCurrentAnimatorStateInfo(0).length + 2f);

@@ -23,8 +23,8 @@ public class StageLockAnimation : MonoBehaviour
         var animationState = lockAnimation.AnimationState;
         var skeleton = animationState.SetAnimation(1, animationName, false);
 
-        // Example: AnimationEnd 1.5 with TimeScale 1 returns 1.5.
-        float duration = skeleton.AnimationEnd * animationState.TimeScale;
+        // Example: AnimationEnd 1.5 with TimeScale 2 returns 0.75.
+        float duration = skeleton.AnimationEnd / animationState.TimeScale;
         return duration;
     }
 

@@ -115,7 +115,7 @@ public class MainMenuMetaTests
     }
 
     [Fact]
-    public void Upgrade_AtMaxLevel_StaysAndStillRaisesItsEvent()
+    public void Upgrade_AtMaxLevel_StaysAndRaisesNoEvent()
     {
         TestKit.Load("MainMenu");
         PlayerPrefs.SetInt("M4A1_LEVEL", 5);
@@ -129,7 +129,7 @@ public class MainMenuMetaTests
         m4a1.Upgrade();
         Assert.Equal(6, m4a1.currentLevel);
         Assert.Equal(6, Pref("M4A1_LEVEL"));
-        Assert.Equal(new[] { 6, 6 }, upgrades.ConvertAll(u => u.currentLevel));
+        Assert.Equal(new[] { 6 }, upgrades.ConvertAll(u => u.currentLevel));
         Assert.Equal(1, Count("can't upgrade more"));
     }
 

@@ -338,9 +338,8 @@ public class MenuScreensTests
         EngineHost.RunSeconds(0.2f);
         Assert.Equal("Bắn!", box.txtDialog.text);
         Assert.InRange(box.txtDialog.maxVisibleCharacters, 1, 3);
-        EngineHost.Tap(Center); // still typing: nothing
+        EngineHost.Tap(Center); // while typing: the whole text at once
         Assert.True(On(box));
-        EngineHost.RunSeconds(0.3f);
         Assert.Equal(4, box.txtDialog.maxVisibleCharacters);
         Assert.Equal(new[] { "dialog_arrow" }, box.transform.Find("Arrow").GetComponent<Animator>().Played);
         EngineHost.Tap(Center);

@@ -23,6 +23,8 @@ namespace KnockerGame
 
             // Only the sub-panel that matches the current game mode is shown. Any other mode shows
             // neither.
+            getGoldIntroPanel.SetActive(false);
+            getRewardsIntroPanel.SetActive(false);
             switch (GameManager.Instance.GameMode)
             {
                 case GAME_MODE.NORMAL:

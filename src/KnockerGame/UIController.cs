@@ -24,6 +24,8 @@ namespace KnockerGame
 
         float maxSeconds;
         int tempCoints = 0;
+        Tween goldTween;
+        Coroutine goldCoroutine;
 
         /// <summary>
         /// Waits for the end of the first frame so that other managers have set up their instances
@@ -78,8 +80,9 @@ namespace KnockerGame
         public void SetGoldScoreText(int value)
         {
             // Counts up from the last displayed gold value. A change that arrives mid-tween
-            // therefore continues from what is on screen.
-            StartCoroutine(IncreaseGold(tempCoints, value, 1f));
+            // therefore continues from what is on screen, in place of the running count.
+            if (goldCoroutine != null) StopCoroutine(goldCoroutine);
+            goldCoroutine = StartCoroutine(IncreaseGold(tempCoints, value, 1f));
             if (value == 0)
             { 
                 return;
@@ -91,7 +94,8 @@ namespace KnockerGame
         {
             DOTween.defaultAutoKill = true;
             int val = oldValue;
-            DOTween.To(() => val, x => val = x, value, duration).OnUpdate(() =>
+            if (goldTween != null) goldTween.Kill();
+            goldTween = DOTween.To(() => val, x => val = x, value, duration).OnUpdate(() =>
             {
                 tempCoints = val;
                 goldScoreText.text = val.ToString("N0");
