@@ -171,20 +171,31 @@ public class GamePlayLevelTests
     [Fact]
     public void G2_AGuardsShieldTakesHitsAndAFreezeOrBreakStopsItsAttackWithoutDoublingIt()
     {
-        Load();
-        ZombieGuard guard = Find<ZombieGuard>(true);
-        foreach (BaseEnemy enemy in Object.FindObjectsOfType<BaseEnemy>()) if (enemy != guard) enemy.TakeDamage(100000f, Hit(DamagedByType.Explosion));
+        ZombieGuard guard = null;
+        // The guard alone at the barrier, the other zombies killed.
+        void LoadGuardAttacking()
+        {
+            Load();
+            guard = Find<ZombieGuard>(true);
+            foreach (BaseEnemy enemy in Object.FindObjectsOfType<BaseEnemy>()) if (enemy != guard) enemy.TakeDamage(100000f, Hit(DamagedByType.Explosion));
+        }
+        // No attack until the freeze ends, then one a second.
+        void FreezeHoldsItsAttack(float seconds)
+        {
+            guard.Freeze(seconds);
+            int from = hurts;
+            EngineHost.RunSeconds(seconds - 0.1f);
+            Assert.Equal(0, hurts - from);
+            EngineHost.RunSeconds(3f);
+            Assert.Equal(3, hurts - from);
+        }
+
+        LoadGuardAttacking();
         EngineHost.RunSeconds(3f);
         int before = hurts;
         EngineHost.RunSeconds(3f);
         Assert.Equal(3, hurts - before);
-
-        guard.Freeze(3f);
-        before = hurts;
-        EngineHost.RunSeconds(2.9f);
-        Assert.Equal(0, hurts - before);
-        EngineHost.RunSeconds(3f);
-        Assert.Equal(3, hurts - before);
+        FreezeHoldsItsAttack(3f);
 
         // 120 breaks the 100 shield without reaching health; the break stuns it for a second.
         guard.TakeDamage(120f, Shot);
@@ -196,18 +207,11 @@ public class GamePlayLevelTests
         guard.TakeDamage(1f, Shot);
         Assert.True(Dead(guard));
 
-        // Frozen during the stun of a break: no attack until the freeze ends, then one loop.
-        Load();
-        guard = Find<ZombieGuard>(true);
-        foreach (BaseEnemy enemy in Object.FindObjectsOfType<BaseEnemy>()) if (enemy != guard) enemy.TakeDamage(100000f, Hit(DamagedByType.Explosion));
+        // Frozen during the stun of a break.
+        LoadGuardAttacking();
         guard.TakeDamage(120f, Shot);
         EngineHost.RunSeconds(0.5f);
-        guard.Freeze(2f);
-        before = hurts;
-        EngineHost.RunSeconds(1.9f);
-        Assert.Equal(0, hurts - before);
-        EngineHost.RunSeconds(3f);
-        Assert.Equal(3, hurts - before);
+        FreezeHoldsItsAttack(2f);
     }
 
     [Fact]
