@@ -106,7 +106,7 @@ public class ItemsVisionEnergyManager : InstanceManager<ItemsVisionEnergyManager
 
     private void DecayEnergyVisionItem()
     {
-        // An item switched on with no energy left still goes on, to be switched off below.
+        // Empty energy drains no further, but an item switched on while empty is switched off below.
         if (visionCurrentEnergy <= 0 && !visionItem.activeSelf)
             return;
 

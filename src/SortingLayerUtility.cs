@@ -14,8 +14,8 @@ public class SortingLayerUtility : MonoBehaviour {
     }
 
     /// <summary>
-    /// The layer and order are also applied while the object is selected in the editor, so it shows without
-    /// entering play mode.
+    /// The layer and order are also applied while the object is selected in the editor, so they
+    /// show without entering play mode.
     /// </summary>
     private void OnDrawGizmosSelected()
     {
