@@ -55,7 +55,7 @@ public class DropsScoreBossTests
     }
 
     [Fact]
-    public void G8_KillsDropTheQueuedItemsWhereTheZombieDiedAndPayThePlayer()
+    public void KillsDropTheQueuedItemsWhereTheZombieDiedAndPayThePlayer()
     {
         Load();
         PlayerController player = GamePlayScene.player;
@@ -84,7 +84,7 @@ public class DropsScoreBossTests
     }
 
     [Fact]
-    public void G8_AmmoDropComesOnceTheReserveHalvesAndAddsAClipToEachGun()
+    public void AmmoDropComesOnceTheReserveHalvesAndAddsAClipToEachGun()
     {
         Load();
         EngineHost.RunSeconds(5f);
@@ -103,7 +103,7 @@ public class DropsScoreBossTests
     }
 
     [Fact]
-    public void G8_HealthLogicWaitsForItsItemThenReArmsUntilItsListIsUsed()
+    public void HealthLogicWaitsForItsItemThenReArmsUntilItsListIsUsed()
     {
         Load();
         EngineHost.RunSeconds(5f);
@@ -131,7 +131,7 @@ public class DropsScoreBossTests
     }
 
     [Fact]
-    public void G8_CurrencyNeedsTwoZombiesPerItemAndTheBucketRefusesPastOrTakenKills()
+    public void CurrencyNeedsTwoZombiesPerItemAndTheBucketRefusesPastOrTakenKills()
     {
         Load();
         var info = GamePlayScene.dropLogicCurrency._informations[0];
@@ -154,7 +154,7 @@ public class DropsScoreBossTests
     }
 
     [Fact]
-    public void G9_QuickKillsMakeACombo_TheScoreCountsUpWithItsBonus()
+    public void QuickKillsMakeACombo_TheScoreCountsUpWithItsBonus()
     {
         TestKit.Load("GamePlay");
         var combos = new List<int>();
@@ -204,7 +204,7 @@ public class DropsScoreBossTests
     }
 
     [Fact]
-    public void G13_WarningShowsGreenOrRedAndHides_BackupNoticeClosesAfter3s_PaymentShowsTheCost()
+    public void WarningShowsGreenOrRedAndHides_BackupNoticeClosesAfter3s_PaymentShowsTheCost()
     {
         TestKit.Load("GamePlay");
         WarningMenu warning = GamePlayScene.warningMenu;
@@ -239,7 +239,7 @@ public class DropsScoreBossTests
     }
 
     [Fact]
-    public void G4_BossPartsWorkThroughTheCallsABossMakes()
+    public void BossPartsWorkThroughTheCallsABossMakes()
     {
         TestKit.Load("GamePlay");
         EngineHost.Step(1);
@@ -325,7 +325,7 @@ public class DropsScoreBossTests
     }
 
     [Fact]
-    public void G4_BossPhasePicksThePhaseByHealthAndTheSkillByChance()
+    public void BossPhasePicksThePhaseByHealthAndTheSkillByChance()
     {
         TestKit.Load("GamePlay");
         BossPhaseTable phase = GamePlayScene.ironManPhase;

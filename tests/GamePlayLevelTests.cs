@@ -49,7 +49,7 @@ public class GamePlayLevelTests
     }
 
     [Fact]
-    public void G1_ReadyCountdownStartsTheWavesAndTheLastKillShowsVictory()
+    public void ReadyCountdownStartsTheWavesAndTheLastKillShowsVictory()
     {
         Load();
         var number = NotificationReadyGame.Instance.imageTextNotification;
@@ -88,7 +88,7 @@ public class GamePlayLevelTests
     }
 
     [Fact]
-    public void G1_PlayerDeathStopsTheWavesAndShowsTheEndGameNotice()
+    public void PlayerDeathStopsTheWavesAndShowsTheEndGameNotice()
     {
         Load();
         RunUntil(() => events.Contains("subwave"), 6f);
@@ -101,7 +101,7 @@ public class GamePlayLevelTests
     }
 
     [Fact]
-    public void G2_EveryZombieWalksAttacksDoesItsSpecialAndDiesByTheLastWeapon()
+    public void EveryZombieWalksAttacksDoesItsSpecialAndDiesByTheLastWeapon()
     {
         Load();
         var summoned = new List<BaseEnemy>();
@@ -169,7 +169,7 @@ public class GamePlayLevelTests
     }
 
     [Fact]
-    public void G2_AGuardsShieldTakesHitsAndAFreezeOrBreakStopsItsAttackWithoutDoublingIt()
+    public void AGuardsShieldTakesHitsAndAFreezeOrBreakStopsItsAttackWithoutDoublingIt()
     {
         ZombieGuard guard = null;
         // The guard alone at the barrier, the other zombies killed.
@@ -215,7 +215,7 @@ public class GamePlayLevelTests
     }
 
     [Fact]
-    public void G2_AHealerHealsTheZombiesInItsCircle()
+    public void AHealerHealsTheZombiesInItsCircle()
     {
         Load();
         ZombieHealer healer = Find<ZombieHealer>(true);
@@ -236,7 +236,7 @@ public class GamePlayLevelTests
     }
 
     [Fact]
-    public void G2_FreezeHoldsAWalkingZombieUnderIceThenItWalksOn()
+    public void FreezeHoldsAWalkingZombieUnderIceThenItWalksOn()
     {
         Load();
         ZombieFly fly = Find<ZombieFly>(false, 7f);
@@ -265,7 +265,7 @@ public class GamePlayLevelTests
     }
 
     [Fact]
-    public void G3_EnemyProjectilesReachThePlayerAndHurtItThroughItsShield()
+    public void EnemyProjectilesReachThePlayerAndHurtItThroughItsShield()
     {
         Load();
         EngineHost.Step();
@@ -317,7 +317,7 @@ public class GamePlayLevelTests
     }
 
     [Fact]
-    public void G12_ZombieEffectsGoBackToThePoolAreHandedBackAndLightUpTheDark()
+    public void ZombieEffectsGoBackToThePoolAreHandedBackAndLightUpTheDark()
     {
         Load();
         Find<ZombieNormal>(false, 6f).TakeDamage(1000f, Shot);
@@ -347,7 +347,7 @@ public class GamePlayLevelTests
     }
 
     [Fact]
-    public void G12_SetPiecesAndHudEffectsDoTheirOneThing()
+    public void SetPiecesAndHudEffectsDoTheirOneThing()
     {
         Load();
         EngineHost.Step();

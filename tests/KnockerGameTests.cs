@@ -40,7 +40,7 @@ public class KnockerGameTests
     static Point Score => ScoreManager.Instance.Point;
 
     [Fact]
-    public void K1_TapOnRisenZombie_HitsScoresAndSinks()
+    public void TapOnRisenZombie_HitsScoresAndSinks()
     {
         StartRound();
         Enemy enemy = WaitFor(Risen);
@@ -61,7 +61,7 @@ public class KnockerGameTests
     }
 
     [Fact]
-    public void K2_Round_IntroClockResultsAndDone()
+    public void Round_IntroClockResultsAndDone()
     {
         TestKit.Load("KnockerGame");
         int ends = 0;
@@ -94,7 +94,7 @@ public class KnockerGameTests
     }
 
     [Fact]
-    public void K3_ChosenGift_IsSavedThenPaidByMainMenu()
+    public void ChosenGift_IsSavedThenPaidByMainMenu()
     {
         StartRound();
         EngineHost.RunSeconds(31);

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>MainMenu meta: boot and money (M1), upgrades (M2), quests (M3), through the scene the start builds.</summary>
+/// <summary>MainMenu meta: boot and money, upgrades, quests, through the scene the start builds.</summary>
 public class MainMenuMetaTests
 {
     static List<T> Record<T>() where T : IEventParameterBase

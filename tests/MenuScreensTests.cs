@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using S = MainMenuScene;
 
-/// <summary>The MainMenu screens (jobs M4 to M12) as the start builds them.</summary>
+/// <summary>The MainMenu screens as the start builds them.</summary>
 public class MenuScreensTests
 {
     static readonly Vector2 Center = new Vector2(960, 540);
@@ -37,7 +37,7 @@ public class MenuScreensTests
     static List<string> Logged(string prefix) => EngineHost.Log.FindAll(l => l.StartsWith(prefix));
 
     [Fact]
-    public void M4_ExitMenuRatesOrQuitsAndMenusReportOpening()
+    public void ExitMenuRatesOrQuitsAndMenusReportOpening()
     {
         TestKit.Load("MainMenu");
         var dialogs = Record<Event_DialogOpened>();
@@ -66,7 +66,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M4_RateMenuCallsBackTrueAfterRateAndFalseAfterClose()
+    public void RateMenuCallsBackTrueAfterRateAndFalseAfterClose()
     {
         TestKit.Load("MainMenu");
         var results = new List<bool>();
@@ -82,7 +82,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M5_SceneLoaderShowsTheLoadingScreenAndPassesExtras()
+    public void SceneLoaderShowsTheLoadingScreenAndPassesExtras()
     {
         TestKit.Load("MainMenu");
         EngineHost.Step(1);
@@ -103,7 +103,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M5_WithoutALoadingScreenSceneManagerLoadsTheIntentsScene()
+    public void WithoutALoadingScreenSceneManagerLoadsTheIntentsScene()
     {
         EngineHost.Reset();
         Scenes.RegisterAll();
@@ -116,7 +116,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M6_LabelsFollowTheLanguage()
+    public void LabelsFollowTheLanguage()
     {
         TestKit.Load("MainMenu");
         var changes = Record<OnLocalizationChange>();
@@ -139,7 +139,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M6_MissingTextsAndFilesAndPlaceholdersInOrder()
+    public void MissingTextsAndFilesAndPlaceholdersInOrder()
     {
         EngineHost.Reset();
         LocalizedSystem texts = LocalizedSystem.Instance;
@@ -152,7 +152,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M7_MapsDragWithinTheirLimits()
+    public void MapsDragWithinTheirLimits()
     {
         LoadForTaps();
         Transform map = S.dragMap.transform, cam = S.mainCamera.transform;
@@ -174,7 +174,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M7_MapAreasAndRandomPlayersShowWhatTheyAreTold()
+    public void MapAreasAndRandomPlayersShowWhatTheyAreTold()
     {
         TestKit.Load("MainMenu");
         var played = new List<string>();
@@ -209,7 +209,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M8_FriendAvatarsShowDownloadedImagesAndLeaveBadSlotsHidden()
+    public void FriendAvatarsShowDownloadedImagesAndLeaveBadSlotsHidden()
     {
         TestKit.Load("MainMenu");
         var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -262,7 +262,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M9_OfferCountsDownThenShowsItsClosedLook()
+    public void OfferCountsDownThenShowsItsClosedLook()
     {
         int duration = RemoteSettingsConfig.FirstTimePurchaseDuration;
         RemoteSettingsConfig.FirstTimePurchaseDuration = 3;
@@ -285,7 +285,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M9_OfferWaitsToReopenThenRunsAgainAndStaysHiddenOncePurchased()
+    public void OfferWaitsToReopenThenRunsAgainAndStaysHiddenOncePurchased()
     {
         TestKit.Load("MainMenu");
         long now = HAUtilities.Instance.GetCurrentTimeStamp();
@@ -310,7 +310,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M10_DailyBonusCellShowsItsCheckAndReward()
+    public void DailyBonusCellShowsItsCheckAndReward()
     {
         TestKit.Load("MainMenu");
         DailyBonusItem cell = S.dailyBonusItem;
@@ -329,7 +329,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M11_MessageBoxTypesThenATapCompletesIt_AndADialogueHidesOnATap()
+    public void MessageBoxTypesThenATapCompletesIt_AndADialogueHidesOnATap()
     {
         LoadForTaps();
         DialogScript box = S.dialogController.dialog;
@@ -355,7 +355,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M11_DialoguePlaysItsLinesAndATapSkipsOrAdvances()
+    public void DialoguePlaysItsLinesAndATapSkipsOrAdvances()
     {
         LoadForTaps();
         DialogueSystem d = S.dialogueSystem;
@@ -383,7 +383,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M11_ATriggeredDialogueEndsOnce_KeepsQuotes_AndASecondTapWhileSkippingKeepsTheLine()
+    public void ATriggeredDialogueEndsOnce_KeepsQuotes_AndASecondTapWhileSkippingKeepsTheLine()
     {
         LoadForTaps();
         DialogueSystem d = S.dialogueSystem;
@@ -409,7 +409,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M12_ButtonTutForwardsItsFakeButtonToTheRealOneAndCompletes()
+    public void ButtonTutForwardsItsFakeButtonToTheRealOneAndCompletes()
     {
         LoadForTaps();
         Vector3 real = S.tutTargetButton.transform.position;
@@ -434,7 +434,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void M12_FingerTutShowsItsPartsInOrder()
+    public void FingerTutShowsItsPartsInOrder()
     {
         TestKit.Load("MainMenu");
         FingerTut tut = S.fingerTut;

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Player combat in the GamePlay scene: weapons (G5), grenades (G6), health (G7), vision items (G10), tutorials (G11).</summary>
+/// <summary>Player combat in the GamePlay scene: weapons, grenades, health, vision items, tutorials.</summary>
 public class PlayerCombatTests
 {
     static List<T> Record<T>() where T : IEventParameterBase

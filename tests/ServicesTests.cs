@@ -13,7 +13,7 @@ using UnityEngine.UI;
 using UnityThreading;
 using Xunit;
 
-/// <summary>Analytics (M13), the ads test screen (M14) and the small pieces with a rule (X1).</summary>
+/// <summary>Analytics, the ads test screen and the small pieces with a rule.</summary>
 public class ServicesTests
 {
     static readonly FieldInfo dependencyStatus = typeof(OneTracker).GetField("dependencyStatus", BindingFlags.NonPublic | BindingFlags.Instance);
