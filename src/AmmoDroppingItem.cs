@@ -29,8 +29,8 @@ public class AmmoDroppingItem : DroppingItem {
                 // Rockets and saw blades get extra rounds in the clip, other guns get extra clips;
                 // the cast truncates and the max keeps at least 1, so 0.3 of a 5-round clip gives
                 // 1.
-                int bonusClip = Mathf.Max ((int)(weapon.ammoInClip * bonusAmmoInClipPercent), 1);
-                weapon.AddBonusAmmoInClip (bonusClip);
+                int bonusAmmo = Mathf.Max ((int)(weapon.ammoInClip * bonusAmmoInClipPercent), 1);
+                weapon.AddBonusAmmoInClip (bonusAmmo);
             }else 
             {
                 int bonusClip = Mathf.Max ((int)(weapon.maxClip * bonusClipPercent), 1);

@@ -20,8 +20,8 @@ public class AmmoPercentProgress : AmmoUIProgress {
 
     public override void ShowProgress (float progress) {
         // Snaps to whole segments: 0.46 becomes 0.5, 0.44 becomes 0.4.
-        int fillAmount = Mathf.RoundToInt (progress / percentSegment);
-        ammoClipImage.fillAmount = percentSegment * fillAmount;
+        int filledSegments = Mathf.RoundToInt (progress / percentSegment);
+        ammoClipImage.fillAmount = percentSegment * filledSegments;
     }
 
     public override void ShowProgress (float progress, int clip) {

@@ -100,14 +100,14 @@ public class AmmunitionBeltBar : MonoBehaviour {
     }
 
     /* Update progress ui */
-    private void ShowProgress (float progress, int ammo) {
+    private void ShowProgress (float progress, int clip) {
         // Text bars show a single number, so the clip count is dropped.
         if ( this.activeClipBar is AmmoTextProgress ) {
             this.ShowProgress (progress);
             return;
         }
 
-        this.activeClipBar.ShowProgress (progress, ammo);
+        this.activeClipBar.ShowProgress (progress, clip);
     }
 
     /* Show progress */
@@ -116,7 +116,7 @@ public class AmmunitionBeltBar : MonoBehaviour {
     }
 
     /* Update progress reload  */
-    public void ShowReloadingProgress (BaseWeapon weapon, float progress, int ammo) {
+    public void ShowReloadingProgress (BaseWeapon weapon, float progress, int clip) {
         // Rocket and blade show no reload progress.
         if ( weapon.type == WEAPON_TYPE.ROCKET || weapon.type == WEAPON_TYPE.BLADE ) {
             return;
@@ -127,6 +127,6 @@ public class AmmunitionBeltBar : MonoBehaviour {
             return;
         }
 
-        this.ShowProgress (progress, ammo);
+        this.ShowProgress (progress, clip);
     }
 }

@@ -358,7 +358,7 @@ public class BaseEnemy : BaseEntity
         iceObj.transform.position = gameObject.transform.position;
         iceObj.transform.localScale = new Vector3(iceSize, iceSize, 1f);
         freezeIce = iceObj.GetComponent<FreezeIce>();
-        freezeIce.SetSortingLayer(spriteRenderer != null ? spriteRenderer.sortingOrder + 5 : 100);
+        freezeIce.SetSortingOrder(spriteRenderer != null ? spriteRenderer.sortingOrder + 5 : 100);
         freezeIce.StartFreeze(freezeDuration);
     }
 

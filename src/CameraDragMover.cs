@@ -66,9 +66,9 @@ public class CameraDragMover : MonoBehaviour
         var currentTouchPosition = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // lastTouchPosition is set only on press, so each drag step is measured from the press
         // point. The camera moves opposite to the pointer.
-        var newPosition = lastTouchPosition - currentTouchPosition;
+        var dragOffset = lastTouchPosition - currentTouchPosition;
         var nextPosition = gameObject.transform.position;
-        nextPosition += (Vector3)newPosition;
+        nextPosition += (Vector3)dragOffset;
 
         // The clamp keeps the camera's half-size inside the bound. With the bound's x from -10 to
         // 10 and a camera width of 8, the center is limited to -6..6.
@@ -116,15 +116,15 @@ public class CameraDragMover : MonoBehaviour
 
     private void FixBoundLimitByAspect()
     {
-        var vector3 = limitMoveBound.extents;
+        var extents = limitMoveBound.extents;
         // The y extent is derived from x and replaces the rect's height. With an x extent of 10,
         // an aspect below 1.7 gives 10/1.3 ≈ 7.7; otherwise it gives 10/1.7 ≈ 5.9.
         var xShorten = Camera.main.aspect < 1.7f ? 1.3f : 1.7f;
-        vector3.y = vector3.x / xShorten;
-        limitMoveBound.extents = vector3;
+        extents.y = extents.x / xShorten;
+        limitMoveBound.extents = extents;
     }
 
-    private void OnRectTransformDrag(PointerEventData obj)
+    private void OnRectTransformDrag(PointerEventData eventData)
     {
         MoveCameraByDragAndTouch();
     }

@@ -24,7 +24,7 @@ public class DialogController : InstanceManager<DialogController> {
     /// Hides the dialog before invoking the callback, so the callback can call ShowDialog again and
     /// open a new one.
     /// </summary>
-    private void OnDialogCompleted (DialogScript obj) {
+    private void OnDialogCompleted (DialogScript dialogScript) {
         if (dialog.gameObject.activeInHierarchy) {
             dialog.gameObject.SetActive(false);
         }

@@ -10,9 +10,9 @@ public class DropDownSelectionAttribute : PropertyAttribute
     public DropDownSelectionAttribute(params string[] attrs)
     {
 
-        foreach (string i in attrs)
+        foreach (string attr in attrs)
         {
-            choices.Enqueue(i);
+            choices.Enqueue(attr);
         }
 
         // The first argument becomes the label and the rest become options; passing no arguments

@@ -70,11 +70,11 @@ public class DropItemLogicAmmo : DropItemLogicBase {
 
         // Tries the next kill counts after the zombies already spawned, until the manager accepts
         // one. This loop has no iteration limit.
-        int randomSpawnAfter = _currentWave.GetTotalZombieBorned();
+        int droppingPos = _currentWave.GetTotalZombieBorned();
         ReturnResult dropResult = ReturnResult.Fail;
         while (dropResult == ReturnResult.Fail) {
-            randomSpawnAfter++;
-            dropResult = InstanceManager<DroppingItemManager>.Instance.AddDropItemToWaitingBucket(randomSpawnAfter, _informations[currentItemIndex]);
+            droppingPos++;
+            dropResult = InstanceManager<DroppingItemManager>.Instance.AddDropItemToWaitingBucket(droppingPos, _informations[currentItemIndex]);
         }
 
         // Stays inactive until the player picks up the drop or revives, so only one ammo drop is

@@ -50,13 +50,13 @@ public class DropItemLogicExactWave : DropItemLogicBase {
 
 		// Calculate exact position
 		int droppingPos = _currentWave.GetTotalZombieBorned() + exactWaveInformation.afterHowManyZombieSpawned;
-		ReturnResult rs = ReturnResult.Fail;
+		ReturnResult dropResult = ReturnResult.Fail;
 		// Moves one spawn later each time a position is refused until one is accepted; if every
 		// position is refused this never ends.
-		while (rs == ReturnResult.Fail)
+		while (dropResult == ReturnResult.Fail)
 		{
 			droppingPos += 1;
-			rs = InstanceManager<DroppingItemManager>.Instance.AddDropItemToWaitingBucket (droppingPos, information);				
+			dropResult = InstanceManager<DroppingItemManager>.Instance.AddDropItemToWaitingBucket (droppingPos, information);				
 		}
 		IsActived = true;
 	}

@@ -60,10 +60,10 @@ public class DropItemLogicHealth : DropItemLogicBase {
 
 		// Calculate exact position
 		int droppingPos = _currentWave.GetTotalZombieBorned();
-		ReturnResult rs = ReturnResult.Fail;
-		while (rs == ReturnResult.Fail) {
+		ReturnResult dropResult = ReturnResult.Fail;
+		while (dropResult == ReturnResult.Fail) {
 			droppingPos += 1;
-			rs = InstanceManager<DroppingItemManager>.Instance.AddDropItemToWaitingBucket (droppingPos, _informations [currentItemIndex]);
+			dropResult = InstanceManager<DroppingItemManager>.Instance.AddDropItemToWaitingBucket (droppingPos, _informations [currentItemIndex]);
 		}
 		// Disarmed until a health drop is received or the player revives, so falling health cannot
 		// queue the same item twice.

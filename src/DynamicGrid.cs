@@ -16,7 +16,7 @@ public class DynamicGrid : MonoBehaviour {
         GridLayoutGroup gridLayoutGroup = GetComponent<GridLayoutGroup> ();
 
         Vector2 spacingValue = gridLayoutGroup.spacing;
-        int temp = 0;
+        int reservedWidth = 0;
 
         // Below 1920 px wide, spacing shrinks with width: at 1280, spacing is (1920-1280)/5 = 128
         // on both axes, and 100 px more is reserved.
@@ -25,12 +25,12 @@ public class DynamicGrid : MonoBehaviour {
             spacingValue.y = spacingValue.x;
             gridLayoutGroup.spacing = spacingValue;
 
-            temp = 100;
+            reservedWidth = 100;
         }
 
         // Cell size splits the remaining space evenly; col and row must be nonzero or the division
         // is invalid.
-        gridLayoutGroup.cellSize = new Vector2 ((contentPanel.rect.width - (col - 1) * spacingValue.x - temp) / col,
+        gridLayoutGroup.cellSize = new Vector2 ((contentPanel.rect.width - (col - 1) * spacingValue.x - reservedWidth) / col,
                 (contentPanel.rect.height - (row - 1) * spacingValue.y) / row);
     }
 }

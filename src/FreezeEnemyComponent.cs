@@ -82,7 +82,7 @@ public class FreezeEnemyComponent : MonoBehaviour {
 
 		// Drawn 5 orders above the enemy so the ice covers it; with no renderer a fixed order of
 		// 100 is used.
-		freezeIce.SetSortingLayer(GetSortingOrder());
+		freezeIce.SetSortingOrder(GetSortingOrder());
 		
 		freezeIce.StartFreeze(duration);
 	}

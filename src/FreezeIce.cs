@@ -73,7 +73,7 @@ public class FreezeIce : MonoBehaviour {
 		expGo.transform.position = gameObject.transform.position;
 	}
 
-	public void SetSortingLayer(int sortingOrder) {
+	public void SetSortingOrder(int sortingOrder) {
 		spriteRenderer.sortingOrder = sortingOrder;
 	}
 

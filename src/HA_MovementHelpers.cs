@@ -83,12 +83,12 @@ public class HA_MoveHelper {
         float displacementY = to.y - from.y;
         // The apex sits 20% above the rise, e.g. a rise of 5 gives an apex height of 6.
         displacementY += displacementY * 0.2f;
-        float displacementYtest = to.y - from.y;
+        float rise = to.y - from.y;
 
         Vector3 displacementXZ = new Vector3(to.x - from.x, 0, to.z - from.z);
         // Time up to the apex plus time falling back to target height; with gravity -10 and rise
         // 5: sqrt(1.2)+sqrt(0.2) ≈ 1.54.
-        float time = Mathf.Sqrt(-2 * displacementY / gravity) + Mathf.Sqrt(2 * (displacementYtest - displacementY) / gravity);
+        float time = Mathf.Sqrt(-2 * displacementY / gravity) + Mathf.Sqrt(2 * (rise - displacementY) / gravity);
 
         Vector3 velocityY = Vector3.up * Mathf.Sqrt(-2 * gravity * displacementY);
         // Two points at the same height give no flight time: the path is then the straight line.

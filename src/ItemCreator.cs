@@ -8,12 +8,9 @@ class ItemCreator
     public GameObject itemPrefab;
     public BaseItemUpgrader<BaseItemInfor> itemUpgrader;
 
-    /// <summary>
-    /// The grenadePrefab argument is stored as itemPrefab for any item, not only grenades.
-    /// </summary>
-    public ItemCreator(GameObject grenadePrefab, BaseItemUpgrader<BaseItemInfor> itemUpgrader)
+    public ItemCreator(GameObject itemPrefab, BaseItemUpgrader<BaseItemInfor> itemUpgrader)
     {
-        this.itemPrefab = grenadePrefab;
+        this.itemPrefab = itemPrefab;
         this.itemUpgrader = itemUpgrader;
     }
 

@@ -79,9 +79,9 @@ public class ListQuestItem : AddComponent.ListItemBase
     private void SetProgress(float value)
     {
         value = Mathf.Clamp(value, 0f, 1f);
-        RectTransform component = this._progress.GetComponent<RectTransform>();
-        RectTransform component2 = component.parent.GetComponent<RectTransform>();
-        component.sizeDelta = new Vector2(component2.rect.width * value - 12f, component.sizeDelta.y);
+        RectTransform progressRect = this._progress.GetComponent<RectTransform>();
+        RectTransform parentRect = progressRect.parent.GetComponent<RectTransform>();
+        progressRect.sizeDelta = new Vector2(parentRect.rect.width * value - 12f, progressRect.sizeDelta.y);
     }
 
     private void SetIcon(int index)

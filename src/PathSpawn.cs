@@ -51,7 +51,7 @@ public class PathSpawn : MonoBehaviour
 
         var zombie = zombieObj.GetComponent<BaseEnemy>();
         GlobalEventsTrigger.OnZombieSpawnTrigger(zombie);
-        var tweenPathEnemyMover = zombie.GetComponent<WaypointsEnemyMover>();
+        var waypointsEnemyMover = zombie.GetComponent<WaypointsEnemyMover>();
         var zombieAligner = zombieObj.GetComponent<AlignZombies>();
 
         // Copy so the random end point is not added to the shared path.
@@ -64,11 +64,11 @@ public class PathSpawn : MonoBehaviour
         if (zombieAligner != null)
         {
             Vector3[] wps = zombieAligner.GetEndPointWps(waypoints.ToArray());
-            tweenPathEnemyMover.waypoints = new List<Vector3>(wps);
+            waypointsEnemyMover.waypoints = new List<Vector3>(wps);
         }
         else
         {
-            tweenPathEnemyMover.waypoints = waypoints;
+            waypointsEnemyMover.waypoints = waypoints;
         }
 
         zombie.ActiveEnemy();

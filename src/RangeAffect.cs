@@ -71,8 +71,8 @@ public class RangeAffect : MonoBehaviour
     {
         // Absolute end time. Example: duration 3 and affectRate 0.5 give ticks near 0, 0.5 … 2.5,
         // about six in all.
-        float affectTimer = Time.time + duration;
-        while (affectTimer > Time.time)
+        float affectEndTime = Time.time + duration;
+        while (affectEndTime > Time.time)
         {
             Vector2 origin = (Vector2) gameObject.transform.position + colliderOffset;
             // Zero direction and distance make this a circle overlap test.

@@ -56,7 +56,7 @@ public class RubyDroppingItem : DroppingItem {
 
         ruby.transform.
         DOPath(
-            path:path, speed:20,
+            path:path, duration:20,
             pathType: PathType.Linear,
             pathMode: PathMode.Ignore
         ).

@@ -19,12 +19,12 @@ public class SetWorldScale : MonoBehaviour
     {
         foreach (GameObject go in objs)
         {
-            Transform rootParent = go.transform.parent;
+            Transform originalParent = go.transform.parent;
             // Reparenting first makes localScale relative to that parent, then the object goes
             // back to its own parent.
             go.transform.parent = parent;
             go.transform.localScale = scaleValue;
-            go.transform.parent = rootParent;
+            go.transform.parent = originalParent;
         }
     }
 

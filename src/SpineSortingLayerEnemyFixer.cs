@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class SpineSortingLayerEnemyFixer : MonoBehaviour
 {
-	private MeshRenderer spineAnimation;
+	private MeshRenderer meshRenderer;
 	private void Start()
 	{
-		spineAnimation = gameObject.GetComponent<MeshRenderer>();
+		meshRenderer = gameObject.GetComponent<MeshRenderer>();
 		FixSortingLayer();
 	}
 
@@ -22,8 +22,8 @@ public class SpineSortingLayerEnemyFixer : MonoBehaviour
 
 	void FixSortingLayer()
 	{
-		var spineRender = spineAnimation.GetComponent<MeshRenderer>();
+		var spineRender = meshRenderer.GetComponent<MeshRenderer>();
 		// A mesh bottom edge at screen y 300 gives order -300.
-		spineRender.sortingOrder = (int)Camera.main.WorldToScreenPoint(spineAnimation.bounds.min).y * -1;
+		spineRender.sortingOrder = (int)Camera.main.WorldToScreenPoint(meshRenderer.bounds.min).y * -1;
 	}
 }

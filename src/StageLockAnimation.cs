@@ -21,11 +21,10 @@ public class StageLockAnimation : MonoBehaviour
     float PlayAnimation(string animationName)
     {
         var animationState = lockAnimation.AnimationState;
-        var skeleton = animationState.SetAnimation(1, animationName, false);
+        var trackEntry = animationState.SetAnimation(1, animationName, false);
 
         // Example: AnimationEnd 1.5 with TimeScale 2 returns 0.75.
-        float duration = skeleton.AnimationEnd / animationState.TimeScale;
-        return duration;
+        return trackEntry.AnimationEnd / animationState.TimeScale;
     }
 
     /// <summary>

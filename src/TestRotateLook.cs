@@ -7,8 +7,8 @@ public class TestRotateLook : MonoBehaviour
     {
         Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Points away from the cursor, since the direction is from the cursor to the object.
-        Vector3 normalized = (this.gameObject.transform.position - point).normalized;
-        Quaternion to = Quaternion.LookRotation(normalized, Vector3.forward);
+        Vector3 direction = (this.gameObject.transform.position - point).normalized;
+        Quaternion to = Quaternion.LookRotation(direction, Vector3.forward);
         // Zeroing x and y keeps only the z rotation for a 2D view; the quaternion is not
         // renormalized afterwards.
         to.x = 0;

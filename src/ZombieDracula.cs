@@ -104,7 +104,7 @@ public class ZombieDracula : BaseEnemy
             freezeObj.transform.localScale = new Vector3(1.5f, 1.5f, 1f);
             freezeIce = freezeObj.GetComponent<FreezeIce>();
             // Draws the ice five orders above the enemy sprite so it stays in front.
-            freezeIce.SetSortingLayer(spriteRenderer.sortingOrder + 5);
+            freezeIce.SetSortingOrder(spriteRenderer.sortingOrder + 5);
             freezeIce.StartFreeze(freezeDuration);
 
         }

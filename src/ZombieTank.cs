@@ -12,7 +12,7 @@ public class ZombieTank : BaseEnemy
     [Header("Summon Configs")]
     public GameObject summonZombiePrefab;
     private int nextWaypointIndex;
-    private List<Vector3> currentWaypoint;
+    private List<Vector3> currentWaypoints;
 
     protected override void AddEvents()
     {
@@ -32,7 +32,7 @@ public class ZombieTank : BaseEnemy
     {
         // OnWaypointChanged and GetCurrentWaypoints read this list, so it must be set here before
         // any waypoint event.
-        currentWaypoint = enemyMover.GetComponent<WaypointsEnemyMover>().waypoints;
+        currentWaypoints = enemyMover.GetComponent<WaypointsEnemyMover>().waypoints;
         base.Move();
     }
     
@@ -70,9 +70,9 @@ public class ZombieTank : BaseEnemy
         nextWaypointIndex = waypointIndex;
         // Clamping keeps the start index inside the list, so children get at least the last
         // waypoint unless the list is empty.
-        if (nextWaypointIndex >= currentWaypoint.Count)
+        if (nextWaypointIndex >= currentWaypoints.Count)
         {
-            nextWaypointIndex = currentWaypoint.Count - 1;
+            nextWaypointIndex = currentWaypoints.Count - 1;
         }
     }
 
@@ -91,9 +91,9 @@ public class ZombieTank : BaseEnemy
         List<Vector3> positions = new List<Vector3>();
         // Children get a new list holding the rest of the tank's path. For example, 6 waypoints
         // and index 2 copy 4 positions.
-        for (int i = nextWaypointIndex; i < currentWaypoint.Count; i++)
+        for (int i = nextWaypointIndex; i < currentWaypoints.Count; i++)
         {
-            positions.Add(currentWaypoint[i]);
+            positions.Add(currentWaypoints[i]);
         }
 
         return positions;

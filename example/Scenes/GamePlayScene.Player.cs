@@ -20,7 +20,7 @@ public static partial class GamePlayScene
 
     static partial void BuildPlayer()
     {
-        int enemy = LayerMask.GetMask("Enemy");
+        int enemyMask = LayerMask.GetMask("Enemy");
         player = Add<PlayerController>("Player", null, new Vector3(-6f, 0, 0));
         player.gameObject.tag = "Player";
         player.gameObject.layer = LayerMask.NameToLayer("Player");
@@ -34,11 +34,11 @@ public static partial class GamePlayScene
         player.smokePrefab = Fx("Smoke");
 
         // Guns: the upgraded ones are built by their upgraders at the saved level (stats per level on the upgrader).
-        var ak47Upgrader = GunUpgrader<AK47Upgrader, Weapon_AK47>(WEAPON_TYPE.AK47, DamageableWeapon.AK47, 100, 30, 5, enemy);
+        var ak47Upgrader = GunUpgrader<AK47Upgrader, Weapon_AK47>(WEAPON_TYPE.AK47, DamageableWeapon.AK47, 100, 30, 5, enemyMask);
         ak47Upgrader.baseZombieThoughCount = 2;
         ak47Upgrader.weaponPrefab.GetComponent<Weapon_AK47>().hitRadius = 0.6f;
 
-        var anacondaUpgrader = GunUpgrader<AnacondaUpgrader, Weapon_AnacondaBlood>(WEAPON_TYPE.ANACONDA_BLOOD, DamageableWeapon.ANACONDA_BLOOD, 80, 6, 2, enemy);
+        var anacondaUpgrader = GunUpgrader<AnacondaUpgrader, Weapon_AnacondaBlood>(WEAPON_TYPE.ANACONDA_BLOOD, DamageableWeapon.ANACONDA_BLOOD, 80, 6, 2, enemyMask);
         anacondaUpgrader.baseAffectRadius = 1.5f;
         anacondaUpgrader.baseAffectDamage = 40f;
         anacondaUpgrader.baseAffectDuration = 2f;
@@ -50,10 +50,10 @@ public static partial class GamePlayScene
         anaconda.electricRangeAffectPrefab.AddComponent<RangeAffectElectric>().effectPrefab = Fx("ElectricSparks");
         anaconda.rangeAffectInfo = new RangeAffectElectricInfo
         {
-            affectRate = 0.5f, speedDownPercent = 0.5f, layerMaskCollider = enemy, damageWeaponType = DamageableWeapon.ANACONDA_BLOOD
+            affectRate = 0.5f, speedDownPercent = 0.5f, layerMaskCollider = enemyMask, damageWeaponType = DamageableWeapon.ANACONDA_BLOOD
         };
 
-        var barretUpgrader = GunUpgrader<BarretM82A1Upgrader, Weapon_Barret_M82A1>(WEAPON_TYPE.BARRET_M82A1, DamageableWeapon.BARRET_M82A1, 150, 5, 2, enemy);
+        var barretUpgrader = GunUpgrader<BarretM82A1Upgrader, Weapon_Barret_M82A1>(WEAPON_TYPE.BARRET_M82A1, DamageableWeapon.BARRET_M82A1, 150, 5, 2, enemyMask);
         barretUpgrader.baseExplosionDamage = 60f;
         barretUpgrader.baseExplosionRadius = 1.5f;
         var barret = barretUpgrader.weaponPrefab.GetComponent<Weapon_Barret_M82A1>();
@@ -62,7 +62,7 @@ public static partial class GamePlayScene
         barret.bulletPrefab.AddComponent<BulletBarretM82A1>().explosionPrefab = Fx("BarretExplosion");
         barret.firePositions = new[] { Obj("Muzzle", barret.transform, new Vector3(0, 0.5f, 0)).transform };
 
-        var rocket = Gun(Add<Weapon_Rocket>("Rocket", player.transform, player.transform.position), DamageableWeapon.ROCKET, 300, 5, 0, enemy);
+        var rocket = Gun(Add<Weapon_Rocket>("Rocket", player.transform, player.transform.position), DamageableWeapon.ROCKET, 300, 5, 0, enemyMask);
         rocket.type = WEAPON_TYPE.ROCKET;
         rocket.hitRadius = 1f;
 
@@ -89,13 +89,13 @@ public static partial class GamePlayScene
         gamePlayerManager = Add<GamePlayerManager>("GamePlayerManager");
 
         // Grenades and the landing marker (circle 0 for most, circle 1 for the ice grenade).
-        var normal = Grenade<GrenadeNormal>("GrenadeNormal", 3f, ITEM_TYPE.NORMAL_GRENADE, DamageableWeapon.NORMAL_GRENADE, enemy);
-        var freeze = Grenade<GrenadeFreeze>("GrenadeFreeze", 4f, ITEM_TYPE.ICE_GRENADE, DamageableWeapon.ICE_GRENADE, enemy);
+        var normal = Grenade<GrenadeNormal>("GrenadeNormal", 3f, ITEM_TYPE.NORMAL_GRENADE, DamageableWeapon.NORMAL_GRENADE, enemyMask);
+        var freeze = Grenade<GrenadeFreeze>("GrenadeFreeze", 4f, ITEM_TYPE.ICE_GRENADE, DamageableWeapon.ICE_GRENADE, enemyMask);
         freeze.explosionPrefab.AddComponent<RangeAffectFreeze>();
-        var molotov = Grenade<GrenadeMolotov>("GrenadeMolotov", 4f, ITEM_TYPE.FIRE_GRENADE, DamageableWeapon.FIRE_GRENADE, enemy);
+        var molotov = Grenade<GrenadeMolotov>("GrenadeMolotov", 4f, ITEM_TYPE.FIRE_GRENADE, DamageableWeapon.FIRE_GRENADE, enemyMask);
         molotov.rangeAffectPrefab = EngineHost.NewPrefab("MolotovFire");
         molotov.rangeAffectPrefab.AddComponent<RangeAffectMolotov>().effectPrefab = Fx("Flames");
-        var missile = Grenade<GrenadeMissileSupport>("GrenadeMissileSupport", 6f, ITEM_TYPE.NORMAL_GRENADE, DamageableWeapon.MISSILE_SUPPORT, enemy);
+        var missile = Grenade<GrenadeMissileSupport>("GrenadeMissileSupport", 6f, ITEM_TYPE.NORMAL_GRENADE, DamageableWeapon.MISSILE_SUPPORT, enemyMask);
         missile.soundExplosion = new AudioClipExtend { clip = Clip("missile_explosion") };
         missile.shakeCameraDecay = 0.05f;
         var indicator = Add<GrenadeIndicator>("GrenadeIndicator");
@@ -179,7 +179,7 @@ public static partial class GamePlayScene
     }
 
     /// <summary>An upgrader with its gun prefab; the upgrader gives the gun its level's damage, fire rate and clips.</summary>
-    static U GunUpgrader<U, W>(WEAPON_TYPE type, DamageableWeapon damageType, float damage, int ammoInClip, int maxClip, int enemy)
+    static U GunUpgrader<U, W>(WEAPON_TYPE type, DamageableWeapon damageType, float damage, int ammoInClip, int maxClip, int enemyMask)
         where U : BaseWeaponUpgrader<BaseWeaponInfor> where W : BaseWeapon
     {
         U upgrader = Add<U>(type + "Upgrader");
@@ -189,11 +189,11 @@ public static partial class GamePlayScene
         upgrader.baseAmmoInClip = ammoInClip;
         upgrader.baseMaxClip = maxClip;
         upgrader.weaponPrefab = EngineHost.NewPrefab(type.ToString());
-        Gun(upgrader.weaponPrefab.AddComponent<W>(), damageType, damage, ammoInClip, maxClip, enemy);
+        Gun(upgrader.weaponPrefab.AddComponent<W>(), damageType, damage, ammoInClip, maxClip, enemyMask);
         return upgrader;
     }
 
-    static T Gun<T>(T gun, DamageableWeapon damageType, float damage, int ammoInClip, int maxClip, int enemy) where T : BaseWeapon
+    static T Gun<T>(T gun, DamageableWeapon damageType, float damage, int ammoInClip, int maxClip, int enemyMask) where T : BaseWeapon
     {
         gun.damageWeaponType = damageType;
         gun.damage = damage;
@@ -201,11 +201,11 @@ public static partial class GamePlayScene
         gun.ammoInClip = ammoInClip;
         gun.maxClip = maxClip;
         gun.reloadTime = 1f;
-        gun.layerMaskEnemy = enemy;
+        gun.layerMaskEnemy = enemyMask;
         return gun;
     }
 
-    static T Grenade<T>(string name, float delay, ITEM_TYPE type, DamageableWeapon damageType, int enemy) where T : BaseGrenade
+    static T Grenade<T>(string name, float delay, ITEM_TYPE type, DamageableWeapon damageType, int enemyMask) where T : BaseGrenade
     {
         GameObject go = EngineHost.NewPrefab(name);
         go.AddComponent<SpriteRenderer>().sprite = Sprite(name);
@@ -217,7 +217,7 @@ public static partial class GamePlayScene
         grenade.damage = 150f;
         grenade.affectDuration = 2f;
         grenade.affectRate = 0.5f;
-        grenade.layerMaskCollider = enemy;
+        grenade.layerMaskCollider = enemyMask;
         grenade.damageWeaponType = damageType;
         grenade.explosionPrefab = Fx(name + "Explosion");
         grenade.soundExp = new AudioClipExtend { clip = Clip(name + "_exp") };

@@ -84,7 +84,7 @@ namespace DG.Tweening
         /// Moves through the waypoints (world positions), starting from where the transform is when the
         /// tween starts. The second value is the duration, or the speed once SetSpeedBased is set.
         /// </summary>
-        public static TweenerCore<Vector3, Path, PathOptions> DOPath(this Transform target, Vector3[] path, float speed,
+        public static TweenerCore<Vector3, Path, PathOptions> DOPath(this Transform target, Vector3[] path, float duration,
             PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
         {
             var t = new TweenerCore<Vector3, Path, PathOptions>
@@ -94,7 +94,7 @@ namespace DG.Tweening
                 setter = v => target.position = v,
                 endValue = new Path(pathType, (Vector3[])path.Clone()),
                 plugOptions = new PathOptions { mode = pathMode },
-                duration = speed,
+                duration = duration,
                 onStartup = tw =>
                 {
                     tw.startValue = tw.endValue;
