@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -19,7 +18,6 @@ public class AmmoDroppingItem : DroppingItem {
         // runs.
         var availableGuns = SingletonBehaviour<PlayerEquipmentContainer>.Instance.activeGuns;
 
-        List<BaseWeapon> listWeapon = new List<BaseWeapon> ();
         foreach (var item in availableGuns)
         {
             var weapon = item.GetComponent<BaseWeapon>();

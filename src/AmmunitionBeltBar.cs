@@ -60,7 +60,7 @@ public class AmmunitionBeltBar : MonoBehaviour {
 
         // Fraction of the clip, e.g. 15 of 30 gives 0.5; ammoInClip of zero makes this not a
         // number.
-        progress = (float)weapon.currentAmmoInClip / (float)weapon.ammoInClip;
+        progress = (float)weapon.currentAmmoInClip / weapon.ammoInClip;
 
         if ( weapon.type == WEAPON_TYPE.M4A1 ) {
             this.ShowProgress (progress);

@@ -31,7 +31,6 @@ public class AnimatorSequencePlay : MonoBehaviour
 
     float GetRandomInterval()
     {
-        float ranInterval = UnityEngine.Random.Range(intervalRange.x, intervalRange.y);
-        return ranInterval;
+        return UnityEngine.Random.Range(intervalRange.x, intervalRange.y);
     }
 }

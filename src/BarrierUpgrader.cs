@@ -2,15 +2,12 @@ using UnityEngine;
 
 public class BarrierUpgrader : BaseBonusAttributeUpgrader
 {
-    [ReorderableAttribute]
+    [Reorderable]
     public BarrierLevelInfor[] barrierLevelInfors;
 
     public override BaseBonusAttributeInfor GetInfor(int level)
     {
-        BaseBonusAttributeInfor t = new BarrierInfor();
-        t = GetUpgradeInfor(t, level);
-
-        return t;
+        return GetUpgradeInfor(new BarrierInfor(), level);
     }
 
     protected override BaseBonusAttributeInfor GetUpgradeInfor(BaseBonusAttributeInfor t, int level)

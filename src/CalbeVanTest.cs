@@ -89,8 +89,7 @@ public class CalbeVanTest : MonoBehaviour
 	private void ShowLog(string message)
 	{
 		Debug.Log(message);
-		Text text = this.log;
-		text.text = text.text + message + "\n";
+		this.log.text += message + "\n";
 		// Scrolls to the bottom-left; normalized y of 0 is the bottom, where the newest line was
 		// appended.
 		base.GetComponentInChildren<ScrollRect>().normalizedPosition = new Vector2(0f, 0f);

@@ -38,8 +38,8 @@ public class CameraDragMover : MonoBehaviour
         // Both ratios are rounded to one decimal so near-4:3 screens match. For example, 1024x768
         // gives 1.333, which rounds to 1.3 and equals 4/3 rounded. A 16:9 screen gives 1.8 and
         // keeps its current size.
-        aspect = (float)System.Math.Round((double)aspect, 1);
-        float fourThirdsAspect = (float)System.Math.Round((double)(4f / 3f), 1);
+        aspect = (float)System.Math.Round(aspect, 1);
+        float fourThirdsAspect = (float)System.Math.Round(4f / 3f, 1);
         if (aspect == fourThirdsAspect) {
             orthographicSize = 6f;
         }
@@ -72,17 +72,13 @@ public class CameraDragMover : MonoBehaviour
 
         // The clamp keeps the camera's half-size inside the bound. With the bound's x from -10 to
         // 10 and a camera width of 8, the center is limited to -6..6.
-        var correctedPositionX = Mathf.Clamp(nextPosition.x,
+        nextPosition.x = Mathf.Clamp(nextPosition.x,
             limitMoveBound.min.x + cameraSize.size.x / 2,
             limitMoveBound.max.x - cameraSize.size.x / 2);
 
-        nextPosition.x = correctedPositionX;
-
-        var correctedPositionY = Mathf.Clamp(nextPosition.y,
+        nextPosition.y = Mathf.Clamp(nextPosition.y,
            limitMoveBound.min.y + cameraSize.size.y / 2,
            limitMoveBound.max.y - cameraSize.size.y / 2);
-
-        nextPosition.y = correctedPositionY;
 
         // Any running move is killed first so that successive drag events do not stack tweens.
         gameObject.transform.DOKill();

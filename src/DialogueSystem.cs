@@ -116,8 +116,7 @@ public class DialogueSystem : MonoBehaviour
         }
 
         // Round-trips through ToJson; the mapper reads the escaped characters back as literal ones.
-        string dataStr = jsonObj.ToJson();
-        dialogueDatas = JsonMapper.ToObject<DialogueData[]>(dataStr);
+        dialogueDatas = JsonMapper.ToObject<DialogueData[]>(jsonObj.ToJson());
 
         StartShowMessage();
         return true;

@@ -61,11 +61,9 @@ public class DragAndMoveMap : MonoBehaviour, IDragHandler {
 
         // Keeps the map centre within the box shrunk by half the map size, so the map edge stops
         // at the limit.
-        float clampX = Mathf.Clamp(destinationPos.x, limitPosition.min.x + mapSize.size.x / 2, limitPosition.max.x - mapSize.size.x / 2);
-        destinationPos.x = clampX;
+        destinationPos.x = Mathf.Clamp(destinationPos.x, limitPosition.min.x + mapSize.size.x / 2, limitPosition.max.x - mapSize.size.x / 2);
 
-        float clampY = Mathf.Clamp(destinationPos.y, limitPosition.min.y + mapSize.size.y / 2, limitPosition.max.y - mapSize.size.y / 2);
-        destinationPos.y = clampY;
+        destinationPos.y = Mathf.Clamp(destinationPos.y, limitPosition.min.y + mapSize.size.y / 2, limitPosition.max.y - mapSize.size.y / 2);
 
         // Velocity is reset every call, so SmoothDamp only does a single short easing step per
         // drag event.

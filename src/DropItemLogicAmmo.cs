@@ -63,7 +63,7 @@ public class DropItemLogicAmmo : DropItemLogicBase {
 
         // Example: with a max of 20 and 9 remaining, 0.45 is at most 0.5, so an ammo drop is
         // scheduled. A max of zero gives infinity or NaN, which never passes the test.
-        float percentExist = (float) currentBackPackAmmo / (float) maxBackPackAmmo;
+        float percentExist = (float) currentBackPackAmmo / maxBackPackAmmo;
         if (percentExist > _ammoPercentToDrop) {
             return;
         }

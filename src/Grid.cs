@@ -106,11 +106,8 @@ public class Grid : MonoBehaviour
 
         if (_itemsList != null && _itemsList.Count > 0)
         {
-            float x = 0;
-            float y = 0;
-
             // Every index sends the content back to its origin.
-            _content.anchoredPosition = new Vector2(x, y);
+            _content.anchoredPosition = Vector2.zero;
         }
     }
 

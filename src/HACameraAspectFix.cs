@@ -15,7 +15,6 @@ public class HACameraAspectFix : MonoBehaviour
     {
         Debug.Log("FixCameraAspect");
         // The defaults force a 1.78 aspect whatever the shape of the screen.
-        var value = width / height;
-        Camera.main.aspect = value;
+        Camera.main.aspect = width / height;
     }
 }

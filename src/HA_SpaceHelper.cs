@@ -23,14 +23,12 @@ public class HA_SpaceHelper {
     public float GetMoveDuration(float speed, List<Vector2> waypoints) {
         float totalDistance = GetTotalDistanceOfWaypoints(waypoints);
         // A speed of zero gives infinity, or NaN for a zero-length path.
-        float duration = totalDistance / speed;
-        return duration;
+        return totalDistance / speed;
     }
 
     public float GetMoveDuration(float speed, List<Vector3> waypoints) {
         float totalDistance = GetTotalDistanceOfWaypoints(waypoints);
-        float duration = totalDistance / speed;
-        return duration;
+        return totalDistance / speed;
     }
 
     /// <summary>
@@ -38,12 +36,8 @@ public class HA_SpaceHelper {
     /// </summary>
     public float GetTotalDistanceOfWaypoints(List<Vector2> waypoints) {
         float totalDistance = 0;
-        float prevDistance = 0;
-        totalDistance += prevDistance;
-
         for(int i = 0; i < waypoints.Count - 1; i++) {
-            prevDistance = Instance.GetDistanceMahattan(waypoints[i + 1], waypoints[i]);
-            totalDistance += prevDistance;
+            totalDistance += Instance.GetDistanceMahattan(waypoints[i + 1], waypoints[i]);
         }
         totalDistance *= 100;
         return totalDistance;
@@ -51,12 +45,8 @@ public class HA_SpaceHelper {
 
     public float GetTotalDistanceOfWaypoints(List<Vector3> waypoints) {
         float totalDistance = 0;
-        float prevDistance = 0;
-        totalDistance += prevDistance;
-
         for(int i = 0; i < waypoints.Count - 1; i++) {
-            prevDistance = Instance.GetDistanceMahattan(waypoints[i + 1], waypoints[i]);
-            totalDistance += prevDistance;
+            totalDistance += Instance.GetDistanceMahattan(waypoints[i + 1], waypoints[i]);
         }
         totalDistance *= 100;
         return totalDistance;

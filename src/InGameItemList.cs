@@ -32,12 +32,10 @@ public class InGameItemList : MonoBehaviour {
         this.items = items;
         // Needs at least as many slots as items; slots past the item count stay disabled.
         for ( int i = 0; i < items.Length; i++ ) {
-            // Local copy keeps each iteration's index separate.
-            int j = i;
-            this.itemSlots[j].Enable (items[j], j);
-            this.itemSlots[j].onItemSlotClickListener = this.Active;
+            this.itemSlots[i].Enable (items[i], i);
+            this.itemSlots[i].onItemSlotClickListener = this.Active;
             // Every slot starts on a cooldown of its item's delay.
-            this.itemSlots[j].PlayRecuperateEffect (items[j].delay);
+            this.itemSlots[i].PlayRecuperateEffect (items[i].delay);
         }
     }
     /// <summary>
@@ -50,10 +48,9 @@ public class InGameItemList : MonoBehaviour {
 
         // Enable slots
         for ( int i = 0; i < items.Length; i++ ) {
-            int j = i;
-            this.itemSlots[j].Enable (items[j], j);
-            this.itemSlots[j].onItemSlotClickListener = this.Active;
-            this.itemSlots[j].PlayRecuperateEffect (items[j].delay);
+            this.itemSlots[i].Enable (items[i], i);
+            this.itemSlots[i].onItemSlotClickListener = this.Active;
+            this.itemSlots[i].PlayRecuperateEffect (items[i].delay);
         }
     }
     // Active slot

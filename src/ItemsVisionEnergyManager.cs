@@ -159,8 +159,7 @@ public class ItemsVisionEnergyManager : InstanceManager<ItemsVisionEnergyManager
     /// </summary>
     public void ToggleActiveVisionItem()
     {
-        var active = !visionItem.activeSelf;
-        SetActiveVisionItem(active);
+        SetActiveVisionItem(!visionItem.activeSelf);
     }
     public bool IsVisionActive()
     {

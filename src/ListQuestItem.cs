@@ -51,8 +51,7 @@ public class ListQuestItem : AddComponent.ListItemBase
         this._completed.text = item.GetCurrentProgress().ToString("N0") + "/" + item.CurrentTargetValue.ToString("N0");
         // If both values are integers this divides as integers, so partial progress shows as 0
         // until the target is reached; a zero target is caught by the clamp in SetProgress.
-        float value = item.GetCurrentProgress() / item.CurrentTargetValue;
-        this.SetProgress(value);
+        this.SetProgress(item.GetCurrentProgress() / item.CurrentTargetValue);
         this._claim.GetComponentInChildren<TextMeshProUGUI>().color = Color.gray;
         // A quest with every target rewarded shows as full and hides the claim button and rewards,
         // whatever the counters say.

@@ -49,8 +49,7 @@ public class LocalizedSystem
 
     private void TriggerEventOnLocalizationChange()
     {
-        OnLocalizationChange eventParameters = new OnLocalizationChange();
-        EventManager.Instance.TriggerEvent(eventParameters);
+        EventManager.Instance.TriggerEvent(new OnLocalizationChange());
     }
 
     public string GetText(string key)
@@ -66,8 +65,7 @@ public class LocalizedSystem
     public string GetText(string key, string parameterKey, string[] parameters)
     {      
         string baseString = GetText(key);
-        string finalString = GetTextAddedParametersByKey(baseString,parameterKey, parameters);
-        return finalString;
+        return GetTextAddedParametersByKey(baseString,parameterKey, parameters);
     }
     
     private string GetTextAddedParametersByKey(string baseText, string key, string[] parameters)

@@ -58,8 +58,7 @@ public class MapSortingLayerStaticForEnemy : MonoBehaviour
 
         Vector2 checkSize = CommonHelper.Instance.GetBoxColliderSizeWithScale(checkCollider, gameObject);
         // Zero direction and zero distance make this an overlap test of the rotated box.
-        RaycastHit2D[] checkResult = Physics2D.BoxCastAll(checkPosition, checkSize, angle, Vector2.zero, 0, checkingLayermask.value);
-        return checkResult;
+        return Physics2D.BoxCastAll(checkPosition, checkSize, angle, Vector2.zero, 0, checkingLayermask.value);
     }
 
     private void ChangeSortingLayer(GameObject target)

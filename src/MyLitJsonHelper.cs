@@ -63,8 +63,7 @@ public class MyLitJsonHelper
         }
 
         string jsonString = textFile.ToString();
-        JsonData jsonData = JsonMapper.ToObject(jsonString);
-        return jsonData;
+        return JsonMapper.ToObject(jsonString);
     }
     public JsonData GetJsonDataFromTextAsset(TextAsset textFile)
     {
@@ -73,7 +72,6 @@ public class MyLitJsonHelper
             return null;
         }
         string jsonString = textFile.ToString();
-        JsonData jsonData = JsonMapper.ToObject(jsonString);
-        return jsonData;
+        return JsonMapper.ToObject(jsonString);
     }
 }

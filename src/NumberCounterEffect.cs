@@ -45,7 +45,7 @@ public class NumberCounterEffect : MonoBehaviour {
         // Lerps from the shown number toward the target, and countNumber is overwritten each
         // frame, so the curve value compounds and the count closes in faster than the curve alone
         // suggests.
-        countNumber = Mathf.RoundToInt (Mathf.Lerp((float)countNumber, (float)currentValue, counterCurve.Evaluate(counterTimer / intervalTime)));
+        countNumber = Mathf.RoundToInt (Mathf.Lerp(countNumber, currentValue, counterCurve.Evaluate(counterTimer / intervalTime)));
         textCounter.text = string.Format(content, countNumber.ToString(formatValue));
     }
 

@@ -50,8 +50,7 @@ public class PathDestinations : MonoBehaviour
             currentIndex = 0;
         }
 
-        var destination = destinations[currentIndex].position;
-        newWp.Add(destination);
+        newWp.Add(destinations[currentIndex].position);
 
         return newWp.ToArray();
     }

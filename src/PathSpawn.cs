@@ -41,8 +41,7 @@ public class PathSpawn : MonoBehaviour
         IsHandlingRequest = true;
 
         SpawnWaitingData data = waitingSpawnChain.Dequeue();
-        var prefab = data.prefab;
-        var zombieObj = SpawnerManager.Instance.Instantiate(prefab);
+        var zombieObj = SpawnerManager.Instance.Instantiate(data.prefab);
         zombieObj.transform.position = gameObject.transform.position;
         if (!zombieObj.activeInHierarchy)
         {

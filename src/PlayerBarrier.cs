@@ -88,10 +88,7 @@ public class PlayerBarrier : MonoBehaviour
 		}
 
 		#region update barrier state
-		float currentHealth = parameters.currentHealth;
-		float maxHealth = parameters.maxHealth;
-
-		ChangeBarrierByHealth(currentHealth, maxHealth);
+		ChangeBarrierByHealth(parameters.currentHealth, parameters.maxHealth);
 		#endregion
 
 		#region update barrier effects
@@ -173,8 +170,7 @@ public class PlayerBarrier : MonoBehaviour
 	{
 		// Example: 30 of 120 gives 25. A maxHealth of 0 gives NaN or +Infinity, and both fall
 		// through to NORMAL.
-		float healthPercentage = currentHealth / maxHealth * 100;
-		return healthPercentage;
+		return currentHealth / maxHealth * 100;
 	}
 
 	private void ChangeBarrier(PlayerBarrierState state)

@@ -8,8 +8,7 @@ public class PlayerTouchTut : BaseTut
     void Start()
     {
         if (CompletedStatus == 1) { HideTut(); return; }
-        PlayerController playerController = Finder.Instance.playerController;
-        ShowTut(playerController, null);
+        ShowTut(Finder.Instance.playerController, null);
     }
 
     /// <summary>

@@ -100,7 +100,6 @@ public class QuestKillZombieType : BaseQuestInfoItem
     protected override string GetQuestDataSaveKey()
     {
         // The key includes the enemy type, so each type has its own slot.
-        string key = string.Format("{0}_{1}_SAVE", GetType().ToString(), enemyType.ToString());
-        return key;
+        return string.Format("{0}_{1}_SAVE", GetType().ToString(), enemyType.ToString());
     }
 }

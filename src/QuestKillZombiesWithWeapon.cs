@@ -102,7 +102,6 @@ public class QuestKillZombiesWithWeapon : BaseQuestInfoItem
     protected override string GetQuestDataSaveKey()
     {
         // The key includes the weapon, so each weapon has its own save slot.
-        string key = string.Format("{0}_{1}_SAVE", GetType().ToString(), damageableWeapon.ToString());
-        return key;
+        return string.Format("{0}_{1}_SAVE", GetType().ToString(), damageableWeapon.ToString());
     }
 }

@@ -100,7 +100,6 @@ public class QuestSpendMoney : BaseQuestInfoItem
     protected override string GetQuestDataSaveKey()
     {
         // One save slot per money type.
-        string key = string.Format("{0}_{1}_SAVE", GetType().ToString(), moneyType.ToString());
-        return key;
+        return string.Format("{0}_{1}_SAVE", GetType().ToString(), moneyType.ToString());
     }
 }

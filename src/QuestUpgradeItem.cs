@@ -134,8 +134,7 @@ public class QuestUpgradeItem : BaseQuestInfoItem
 
     protected override string GetQuestDataSaveKey()
     {
-        string key = string.Format("{0}_{1}_SAVE", GetType().ToString(), itemType.ToString());
-        return key;
+        return string.Format("{0}_{1}_SAVE", GetType().ToString(), itemType.ToString());
     }
 
     protected override void RefreshCurrentTargetData()

@@ -148,8 +148,7 @@ public class QuestUpgradeWeapon : BaseQuestInfoItem
 
     protected override string GetQuestDataSaveKey()
     {
-        string key = string.Format("{0}_{1}_SAVE", GetType().ToString(), weaponType.ToString());
-        return key;
+        return string.Format("{0}_{1}_SAVE", GetType().ToString(), weaponType.ToString());
     }
 
     /// <summary>

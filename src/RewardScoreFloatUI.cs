@@ -43,9 +43,7 @@ public class RewardScoreFloatUI : MonoBehaviour
         // Speed eases linearly from floatSpeed to 0. With floatSpeed 3 and a duration of 1, it is
         // 1.5 at 0.5 seconds.
         var currentSpeed = Mathf.Lerp(floatSpeed, 0, timer / animationDuration);
-        var vel = originVelocity * currentSpeed;
-
-        rgBody.velocity = vel;
+        rgBody.velocity = originVelocity * currentSpeed;
         timer += Time.deltaTime;
     }
 

@@ -27,16 +27,14 @@ public class TORSATRAGuiHelper {
         float height = rectTransform.rect.height * scaleFactorVector.y * rectTransform.localScale.y;
         // Centered on the transform position, which is the pivot, so it matches the rect only for
         // a centered pivot.
-        Bounds bounds = new Bounds(rectTransform.transform.position, new Vector3(width, height));
-        return bounds;
+        return new Bounds(rectTransform.transform.position, new Vector3(width, height));
     }
 
     public Bounds GetCanvasSize(Canvas maincanvas) {
         RectTransform rectTransform = maincanvas.GetComponent<RectTransform>();
         float width = rectTransform.rect.width * maincanvas.scaleFactor;
         float height = rectTransform.rect.height * maincanvas.scaleFactor;
-        Bounds bounds = new Bounds(rectTransform.transform.position, new Vector3(width, height));
-        return bounds;
+        return new Bounds(rectTransform.transform.position, new Vector3(width, height));
     }
 
     public Bounds GetCameraSize(Camera cam) {
@@ -44,8 +42,7 @@ public class TORSATRAGuiHelper {
         // 10.
         float height = 2f * cam.orthographicSize;
         float width = height * cam.aspect;
-        Bounds bounds = new Bounds(cam.transform.position, new Vector3(width, height));
-        return bounds;
+        return new Bounds(cam.transform.position, new Vector3(width, height));
     }
 
 }

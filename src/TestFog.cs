@@ -24,7 +24,6 @@ public class TestFog : MonoBehaviour
 
         // Change only the particles that are alive
         Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        Vector3 forceDirection = Vector2.zero;
         // This loops to particleCount rather than the count just read; the two match only if
         // nothing changes between the calls.
         for (int i = 0; i < m_System.particleCount; i++)

@@ -6,7 +6,6 @@ public class TimeUtilities {
         DateTime time2017 = new DateTime(2017, 9, 1);
         DateTime now = DateTime.Now;
         // Whole local-time seconds since the fixed moment above, truncated by the cast.
-        int secondsCount = (int)now.Subtract(time2017).TotalSeconds;
-        return secondsCount;
+        return (int)now.Subtract(time2017).TotalSeconds;
     }
 }

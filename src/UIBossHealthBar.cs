@@ -26,16 +26,13 @@ public class UIBossHealthBar : MonoBehaviour
 
     private void OnBossHealthChange(OnBossHealthChange parameters)
     {
-        float maxHealth = parameters.maxHealth;
-        float currentHealth = parameters.currentHeath;
-
-        FillHealthBar(maxHealth, currentHealth);
+        FillHealthBar(parameters.maxHealth, parameters.currentHeath);
     }
 
     private void FillHealthBar(float maxHealth, float currentHealth)
     {
         // Example: 250 of 1000 health gives 0.25; health below zero clamps to an empty bar.
-        float filledRatio = ((float)currentHealth / (float)maxHealth);
+        float filledRatio = currentHealth / maxHealth;
 
         filledRatio = Mathf.Clamp(filledRatio, 0f, 1f);
 

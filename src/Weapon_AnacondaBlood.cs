@@ -19,7 +19,7 @@ public class Weapon_AnacondaBlood : BaseWeapon
 
     private void SpawnBullet()
     {
-        var bulletGO = SpawnerManager.Instance.Instantiate(bulletPrefab) as GameObject;
+        var bulletGO = SpawnerManager.Instance.Instantiate(bulletPrefab);
         // Integer Random.Range excludes the max, so any muzzle may fire; needs at least one.
         var firePositionTrans = firePositions[Random.Range(0, firePositions.Length)];
         bulletGO.transform.position = firePositionTrans.position;

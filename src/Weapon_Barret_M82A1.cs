@@ -19,7 +19,7 @@ public class Weapon_Barret_M82A1 : BaseWeapon
 
     private void SpawnBullet()
     {
-        var bulletGO = SpawnerManager.Instance.Instantiate(bulletPrefab) as GameObject;
+        var bulletGO = SpawnerManager.Instance.Instantiate(bulletPrefab);
         // The int max is exclusive, so every muzzle can be chosen; needs at least one.
         var firePositionTrans = firePositions[Random.Range(0, firePositions.Length)];
         bulletGO.transform.position = firePositionTrans.position;

@@ -54,7 +54,6 @@ public class ZombieHealer : BaseEnemy
         float durationPerStep = healDuration / steps;
         float healthPerStep = healthPerRate / steps;
         // Heal multiple times
-        float timeBreak = Time.time + healDuration;
         float elapsedTime = 0f;
         animator.SetBool("IsHealing", true);
         while (true)

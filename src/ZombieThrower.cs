@@ -55,8 +55,7 @@ public class ZombieThrower : BaseEnemy
             animator.SetTrigger("Attack");
             // The bullet leaves throwDelay after the trigger and is aimed where the player is at
             // that moment. One cycle takes throwDelay plus attackRate.
-            float duration = throwDelay;
-            yield return new WaitForSeconds(duration);
+            yield return new WaitForSeconds(throwDelay);
             SpawnBullet(playerTrans.position);
             yield return new WaitForSeconds(attackRate);
         }

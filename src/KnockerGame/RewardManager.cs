@@ -58,8 +58,7 @@ namespace KnockerGame
         /// </summary>
         public static int GetCurretRewardId()
         {
-            var key = PlayerPrefsManager.GetInt(rewardIdKey, REWARD_ID.NONE);
-            return key;
+            return PlayerPrefsManager.GetInt(rewardIdKey, REWARD_ID.NONE);
         }
 
         /// <summary>
@@ -67,8 +66,7 @@ namespace KnockerGame
         /// </summary>
         public static int GetCurrentRewardValue()
         {
-            var value = PlayerPrefsManager.GetInt(rewardValuekey, 0);
-            return value;
+            return PlayerPrefsManager.GetInt(rewardValuekey, 0);
         }
     }
 }

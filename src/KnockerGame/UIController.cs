@@ -124,14 +124,12 @@ namespace KnockerGame
 
             // Maps rate into a fill between 0.5/7 and 6.5/7. For example, rate 1 gives about 0.929
             // and rate 0 gives about 0.071.
-            float cal = (1f - (1f / 7f)) * rate + (0.5f / 7f);
-            clockProgress.fillAmount = cal;
+            clockProgress.fillAmount = (1f - (1f / 7f)) * rate + (0.5f / 7f);
         }
 
         Color GetColorFromRate(Color color1, Color color2, float rate)
         {
-            Color c = Color.Lerp(color1, color2, rate);
-            return c;
+            return Color.Lerp(color1, color2, rate);
         }
 
         /// <summary>

@@ -165,7 +165,7 @@ namespace UnityEngine
             if (t.IsValueType)
             {
                 if (t.Assembly == stubs || !IsSerializableClass(t)) return true;
-                object box = v; CopyFields(v, box, map, depth + 1); result = box; return true;
+                CopyFields(v, v, map, depth + 1); result = v; return true;
             }
             if (v is Delegate) return false;
             if (IsSerializableClass(t) && depth < 8)
