@@ -1,6 +1,6 @@
 /// <summary>
 /// Where the map camera's drag limits come from: the bounds set by hand, or a RectTransform's
-/// size (value 1, which the inspector conditions test).
+/// size.
 /// </summary>
 public enum CameraDragBoundType
 {

@@ -7,10 +7,10 @@ public class CameraDragMover : MonoBehaviour
     [Header("Bounds")]
     public Bounds limitMoveBound;
 
-    [ConditionalEnumHide("boundType", 1, true)]
+    [ConditionalEnumHide("boundType", (int)CameraDragBoundType.BY_RECT_TRANSFORM, true)]
     public RectTransform rectTransform;
 
-    [ConditionalEnumHide("boundType", 1, true)]
+    [ConditionalEnumHide("boundType", (int)CameraDragBoundType.BY_RECT_TRANSFORM, true)]
     public Canvas canvas;
 
     private Bounds cameraSize;

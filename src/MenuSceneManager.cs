@@ -29,21 +29,21 @@ public class MenuSceneManager : MonoBehaviour
         GlobalEventsTrigger.OnSoundVolumeChangedTrigger(soundVolume);
 
         int rewwardId = RewardManager.GetCurretRewardId();
-        // Zero means no pending reward; ids 4, 7 and 10 are cleared without paying anything.
-        if (rewwardId != 0)
+        // NONE means no pending reward; AK47, SHOTGUN and MINIGUN are cleared without paying anything.
+        if (rewwardId != REWARD_ID.NONE)
         {
             int val = RewardManager.GetCurrentRewardValue();
             switch (rewwardId)
             {
-                case 1: MoneySystem.Instance.AddGolds(val); break;
-                case 2: MoneySystem.Instance.AddRubys(val); break;
-                case 4: break;
-                case 7: break;
-                case 10: break;
+                case REWARD_ID.GOLD: MoneySystem.Instance.AddGolds(val); break;
+                case REWARD_ID.RUBY: MoneySystem.Instance.AddRubys(val); break;
+                case REWARD_ID.AK47: break;
+                case REWARD_ID.SHOTGUN: break;
+                case REWARD_ID.MINIGUN: break;
             }
             // The key and value are reset after paying, so the same reward is not granted on the
             // next menu load.
-            RewardManager.SetRewardKey(0);
+            RewardManager.SetRewardKey(REWARD_ID.NONE);
             RewardManager.SetRewardValue(0);
         }
 

@@ -41,13 +41,13 @@ public static partial class MainMenuScene
         soundManager.soundButton = SceneKit.Clip("soundButton");
         soundManager.soundStar = SceneKit.Clip("soundStar");
 
-        mainMenu = SceneKit.UI<MainMenu>("MainMenu", canvas.transform, new Vector2(960, 540), new Vector2(1920, 1080));
+        mainMenu = SceneKit.UI<MainMenu>("MainMenu", canvas.transform, Center, Full);
         mainMenu.DestroyWhenClosed = false;
 
         // The protect screen sits on its own canvas drawn above the menu: it takes every tap while shown.
         Canvas protectCanvas = SceneKit.Obj("ProtectCanvas").AddComponent<Canvas>();
         protectCanvas.sortingOrder = 100;
-        protectScreen = SceneKit.UI<Image>("ProtectScreen", protectCanvas.transform, new Vector2(960, 540), new Vector2(1920, 1080)).gameObject;
+        protectScreen = SceneKit.UI<Image>("ProtectScreen", protectCanvas.transform, Center, Full).gameObject;
         protectScreen.SetActive(false);
         menuSceneManager = SceneKit.Add<MenuSceneManager>("MenuSceneManager");
         menuSceneManager.protectScreen = protectScreen;
@@ -125,8 +125,8 @@ public static partial class MainMenuScene
         // its rows 100 high, 10 apart, from the top of the content.
         Canvas listCanvas = SceneKit.Obj("QuestListCanvas").AddComponent<Canvas>();
         listCanvas.sortingOrder = 20;
-        questManager.questGrid = SceneKit.UI<Grid>("QuestList", listCanvas.transform, new Vector2(960, 540), new Vector2(1000, 800));
-        RectTransform content = SceneKit.UI("Content", questManager.questGrid.transform, new Vector2(960, 540), new Vector2(1000, 800));
+        questManager.questGrid = SceneKit.UI<Grid>("QuestList", listCanvas.transform, Center, new Vector2(1000, 800));
+        RectTransform content = SceneKit.UI("Content", questManager.questGrid.transform, Center, new Vector2(1000, 800));
         GridLayoutGroup layout = content.gameObject.AddComponent<GridLayoutGroup>();
         layout.cellSize = new Vector2(1000, 100);
         layout.spacing = new Vector2(0, 10);
@@ -152,7 +152,7 @@ public static partial class MainMenuScene
         GameObject prefab = EngineHost.NewPrefab("ListQuestItem");
         RectTransform row = prefab.AddComponent<RectTransform>();
         row.sizeDelta = new Vector2(1000, 100);
-        row.position = new Vector2(960, 540);
+        row.position = Center;
         ListQuestItem item = prefab.AddComponent<ListQuestItem>();
         item.textNumber = SceneKit.UI<TextMeshProUGUI>("Number", row, new Vector2(490, 540), new Vector2(40, 40));
         item.icon = SceneKit.UI<Image>("Icon", row, new Vector2(560, 540), new Vector2(80, 80));

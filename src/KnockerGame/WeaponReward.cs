@@ -28,31 +28,31 @@ namespace KnockerGame
         {
             if (ak47 != null)
             {
-                rewardObjectDict.Add(4, ak47);
+                rewardObjectDict.Add(REWARD_ID.AK47, ak47);
             }
             if (minigun != null)
             {
-                rewardObjectDict.Add(10, minigun);
+                rewardObjectDict.Add(REWARD_ID.MINIGUN, minigun);
             }
             if (shotgun != null)
             {
-                rewardObjectDict.Add(7, shotgun);
+                rewardObjectDict.Add(REWARD_ID.SHOTGUN, shotgun);
             }
             if (bladegun != null)
             {
-                rewardObjectDict.Add(6, bladegun);
+                rewardObjectDict.Add(REWARD_ID.BLADEGUN, bladegun);
             }
             if (flamegun != null)
             {
-                rewardObjectDict.Add(5, flamegun);
+                rewardObjectDict.Add(REWARD_ID.FLAMEGUN, flamegun);
             }
             if (chainsaw != null)
             {
-                rewardObjectDict.Add(8, chainsaw);
+                rewardObjectDict.Add(REWARD_ID.CHAINSAW, chainsaw);
             }
             if (rocket != null)
             {
-                rewardObjectDict.Add(9, rocket);
+                rewardObjectDict.Add(REWARD_ID.ROCKET, rocket);
             }
         }
 
