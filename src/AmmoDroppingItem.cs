@@ -16,7 +16,7 @@ public class AmmoDroppingItem : DroppingItem {
        
         // Every active gun but the M4A1 gets ammo as soon as the pickup is enabled, not when Use
         // runs.
-        var availableGuns = SingletonBehaviour<PlayerEquipmentContainer>.Instance.activeGuns;
+        var availableGuns = PlayerEquipmentContainer.Instance.activeGuns;
 
         foreach (var item in availableGuns)
         {

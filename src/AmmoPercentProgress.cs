@@ -5,7 +5,6 @@ using UnityEngine.UI;
 /// Ammo percent progress class
 /// </summary>
 public class AmmoPercentProgress : AmmoUIProgress {
-    // Fields
     public Image ammoClipImage;
     public TextMeshProUGUI txtAmmo;
     public int ammoSegment = 10;

@@ -29,8 +29,7 @@ public class AnacondaUpgrader : GeneralWeaponUpgrader
         // Example: damage 3000 at rate 0.1 gives 3300 at level 1 and 3630 at level 2.
         for (int i = 1; i <= level; i++)
         {
-            // Same compounding as GetUpgradeInfo... GetUpgradeValueByRate, applied inline to three
-            // stats.
+            // Same compounding as GetUpgradeValueByRate, applied inline to three stats.
             aInfor.affectRadius = (1 + increasingAffectRadius) * aInfor.affectRadius;
             aInfor.affectDamage = (1 + increasingAffectDamage) * aInfor.affectDamage;
             aInfor.affectDuration = (1 + increasingAffectDuration) * aInfor.affectDuration;

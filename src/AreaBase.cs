@@ -24,7 +24,7 @@ public class AreaBase : MonoBehaviour {
 		
 		// The stage status is checked now only when the main menu already exists, since its
 		// visible event may have fired before this listener was added.
-		if(Menu<MainMenu>.Instance != null) {
+		if(MainMenu.Instance != null) {
 			CheckStageStatus();
 		}
 		

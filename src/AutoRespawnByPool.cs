@@ -17,6 +17,6 @@ public class AutoRespawnByPool : MonoBehaviour
 	private IEnumerator Destroy()
 	{
 		yield return new WaitForSeconds(lifeTime);
-		SpawnerManager.Instance.Destroy(base.gameObject);
+		SpawnerManager.Instance.Destroy(gameObject);
 	}
 }

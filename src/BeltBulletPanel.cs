@@ -4,10 +4,8 @@ using UnityEngine.UI;
 /// Belt bullet panel class
 /// </summary>
 public class BeltBulletPanel : BaseBeltPanel {
-    // Fields
     public Image[] bullets;
 
-    // Methods
     private void Start () {
         // Starts hidden until Active is called.
         this.gameObject.SetActive (false);

@@ -22,12 +22,7 @@ public class CalbeVanTest : MonoBehaviour
 			{
 				this.ShowLog(network + " - Initialized");
 				// Indexing throws if AdPlacementConfigs has no entry for the initialized network.
-				this.ShowLog(string.Concat(new object[]
-				{
-					network,
-					" active ",
-					AdsController.Instance.AdPlacementConfigs[network].isEnable
-				}));
+				this.ShowLog(network + " active " + AdsController.Instance.AdPlacementConfigs[network].isEnable);
 			},
 			OnAdLoaded = delegate(AdNetwork network, AdPlacement placement)
 			{
@@ -43,14 +38,7 @@ public class CalbeVanTest : MonoBehaviour
 			},
 			OnAdCompleted = delegate(AdNetwork network, AdPlacement placement, AdEndedEventArgs args)
 			{
-				this.ShowLog(string.Concat(new object[]
-				{
-					network,
-					" - Completed: ",
-					placement,
-					" - Finish: ",
-					args.IsCompletedView
-				}));
+				this.ShowLog(network + " - Completed: " + placement + " - Finish: " + args.IsCompletedView);
 			}
 		};
 		AdsController.Instance.Load(AdPlacement.FinishLevel, this.adListener);
@@ -92,6 +80,6 @@ public class CalbeVanTest : MonoBehaviour
 		this.log.text += message + "\n";
 		// Scrolls to the bottom-left; normalized y of 0 is the bottom, where the newest line was
 		// appended.
-		base.GetComponentInChildren<ScrollRect>().normalizedPosition = new Vector2(0f, 0f);
+		GetComponentInChildren<ScrollRect>().normalizedPosition = new Vector2(0f, 0f);
 	}
 }

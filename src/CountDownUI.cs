@@ -13,14 +13,12 @@ public class CountDownUI : MonoBehaviour {
 
 	void Awake () {
 		textCountDown = gameObject.GetComponent<TextMeshProUGUI>();
-		return;
 	}
 
 	void OnDisable()
     {
 		// Disabling stops the count without invoking the callback.
 		StopAllCoroutines();
-        return;
     }
 
 	public virtual void StartCountDown(int seconds, System.Action callBackOnOver)
@@ -28,7 +26,6 @@ public class CountDownUI : MonoBehaviour {
 		this.OnCountDownOver = callBackOnOver;
 		timer = seconds;
 		StartCoroutine(IE_Counting());
-		return;
 	}
 
 	protected virtual IEnumerator IE_Counting()
@@ -40,7 +37,6 @@ public class CountDownUI : MonoBehaviour {
 			// seconds and first shows 2.
 			yield return new WaitForSeconds(1);
 		}
-		yield break;
 	}
 
 	protected virtual void TimeCountingDown()
@@ -52,7 +48,6 @@ public class CountDownUI : MonoBehaviour {
 		// during it.
 		if(timer <= 0 && OnCountDownOver != null) { OnCountDownOver(); }
 		UpdateTextTime();
-        return;
 	}
 
 	protected virtual void UpdateTextTime()
@@ -85,6 +80,5 @@ public class CountDownUI : MonoBehaviour {
 		}
 
 		textCountDown.text = displayTimeText;
-        return;
 	}
 }

@@ -74,7 +74,7 @@ public class DropItemLogicAmmo : DropItemLogicBase {
         ReturnResult dropResult = ReturnResult.Fail;
         while (dropResult == ReturnResult.Fail) {
             droppingPos++;
-            dropResult = InstanceManager<DroppingItemManager>.Instance.AddDropItemToWaitingBucket(droppingPos, _informations[currentItemIndex]);
+            dropResult = DroppingItemManager.Instance.AddDropItemToWaitingBucket(droppingPos, _informations[currentItemIndex]);
         }
 
         // Stays inactive until the player picks up the drop or revives, so only one ammo drop is
@@ -123,7 +123,7 @@ public class DropItemLogicAmmo : DropItemLogicBase {
 
     protected virtual void CalculateCurrentBackPackAmmo () {
         currentBackPackAmmo = 0;
-        var gunObjs = SingletonBehaviour<PlayerEquipmentContainer>.Instance.activeGuns;
+        var gunObjs = PlayerEquipmentContainer.Instance.activeGuns;
         for (int i = 0; i < gunObjs.Length; i++)
         {
             BaseWeapon weaponScript = gunObjs[i].GetComponent<BaseWeapon>();

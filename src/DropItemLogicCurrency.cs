@@ -21,7 +21,7 @@ public class DropItemLogicCurrency : DropItemLogicBase {
         int exceptionLimitation = 200;
 
         for (int i = 0; i < _informations.Count; i++) {
-            if (InstanceManager<DroppingItemManager>.Instance.IsBucketOfDropItemsFull()) {
+            if (DroppingItemManager.Instance.IsBucketOfDropItemsFull()) {
                 return;
             }
 
@@ -44,7 +44,7 @@ public class DropItemLogicCurrency : DropItemLogicBase {
                 // The integer Range excludes its maximum, so slots fall between 1 and
                 // _totalZombies minus 1.
                 randomSpawnAfter = Random.Range(1, _totalZombies);
-                dropResult = InstanceManager<DroppingItemManager>.Instance.AddDropItemToWaitingBucket(randomSpawnAfter, _informations[i]);
+                dropResult = DroppingItemManager.Instance.AddDropItemToWaitingBucket(randomSpawnAfter, _informations[i]);
             }
         }
     }

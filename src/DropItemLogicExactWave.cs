@@ -56,7 +56,7 @@ public class DropItemLogicExactWave : DropItemLogicBase {
 		while (dropResult == ReturnResult.Fail)
 		{
 			droppingPos += 1;
-			dropResult = InstanceManager<DroppingItemManager>.Instance.AddDropItemToWaitingBucket (droppingPos, information);				
+			dropResult = DroppingItemManager.Instance.AddDropItemToWaitingBucket (droppingPos, information);				
 		}
 		IsActived = true;
 	}

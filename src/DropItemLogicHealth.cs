@@ -63,7 +63,7 @@ public class DropItemLogicHealth : DropItemLogicBase {
 		ReturnResult dropResult = ReturnResult.Fail;
 		while (dropResult == ReturnResult.Fail) {
 			droppingPos += 1;
-			dropResult = InstanceManager<DroppingItemManager>.Instance.AddDropItemToWaitingBucket (droppingPos, _informations [currentItemIndex]);
+			dropResult = DroppingItemManager.Instance.AddDropItemToWaitingBucket (droppingPos, _informations [currentItemIndex]);
 		}
 		// Disarmed until a health drop is received or the player revives, so falling health cannot
 		// queue the same item twice.

@@ -20,10 +20,10 @@ public class DroppingItem : PowerUpItem {
 
     void Init()
     {
-        if (InstanceManager<DroppingItemManager>.Instance == null) return;
-        if (InstanceManager<DroppingItemManager>.Instance.useCommonSettings && !OverrideCommonSettings) {
-            lifeTime = InstanceManager<DroppingItemManager>.Instance.lifeTime;
-            intervalDelayUsing = InstanceManager<DroppingItemManager>.Instance.intervalItemDelayUsing;
+        if (DroppingItemManager.Instance == null) return;
+        if (DroppingItemManager.Instance.useCommonSettings && !OverrideCommonSettings) {
+            lifeTime = DroppingItemManager.Instance.lifeTime;
+            intervalDelayUsing = DroppingItemManager.Instance.intervalItemDelayUsing;
         }
     }
 

@@ -19,9 +19,9 @@ public class DroppingItemGenerator : MonoBehaviour, IOverrideable {
     /// itemValue is never replaced by the shared settings.
     /// </summary>
     void OnEnable() {
-        if (InstanceManager<DroppingItemManager>.Instance != null && InstanceManager<DroppingItemManager>.Instance.useCommonSettings && !overridenCommonSettings) {
-            itemPrefabs = InstanceManager<DroppingItemManager>.Instance.itemPrefabs;
-            droppingPosibility = InstanceManager<DroppingItemManager>.Instance.droppingPosibility;
+        if (DroppingItemManager.Instance != null && DroppingItemManager.Instance.useCommonSettings && !overridenCommonSettings) {
+            itemPrefabs = DroppingItemManager.Instance.itemPrefabs;
+            droppingPosibility = DroppingItemManager.Instance.droppingPosibility;
         }
     }
 

@@ -4,7 +4,6 @@ using UnityEngine;
 /// Grenade freeze class
 /// </summary>
 public class GrenadeFreeze : BaseGrenade {
-    // Methods
     protected override void Awake () {
         base.Awake ();
 

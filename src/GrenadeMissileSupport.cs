@@ -3,7 +3,6 @@ using UnityEngine;
 /// Grenade missile support class
 /// </summary>
 public class GrenadeMissileSupport : BaseGrenade {
-    // Fields
     [Header ("Sounds")]
     public AudioClipExtend soundExplosion;
 
@@ -13,7 +12,6 @@ public class GrenadeMissileSupport : BaseGrenade {
 
     private CameraShake cameraShake;
 
-    // Methods
     protected void Start () {
         // Requires a main camera in the scene; a CameraShake is added to it if missing so
         // ShakeCamera never hits null.
@@ -49,7 +47,7 @@ public class GrenadeMissileSupport : BaseGrenade {
     /* Play sound explosion */
     protected override void PlaySoundExp () {
         // Uses sound channel 3 with this grenade's own clip instead of the base explosion sound.
-        SingletonBehaviour<SoundManager>.Instance.PlayChannelSound (3, this.soundExplosion.clip, this.soundExplosion.volumeScale);
+        SoundManager.Instance.PlayChannelSound (3, this.soundExplosion.clip, this.soundExplosion.volumeScale);
     }
 
 

@@ -4,12 +4,10 @@ using UnityEngine;
 /// Grenade molotov class
 /// </summary>
 public class GrenadeMolotov : BaseGrenade {
-    // Fields
     [Header ("GrenadeMolotov")]
     public GameObject rangeAffectPrefab;
     public float speedDownPercent = 0.7f;
 
-    // Methods
     protected override void Awake () {
         base.Awake ();
 

@@ -4,7 +4,6 @@ using UnityEngine;
 /// </summary>
 public class GrenadeNormal : BaseGrenade {
 
-    // Methods
     protected override void Awake () {
         base.Awake ();
 

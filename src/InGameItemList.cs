@@ -3,7 +3,6 @@ using UnityEngine;
 /// In-game item list class
 /// </summary>
 public class InGameItemList : MonoBehaviour {
-    // Fields
     public InGameItemSlot[] itemSlots;
     /// <summary>
     /// Preset items, if any, fill the slots at Start.
@@ -11,7 +10,6 @@ public class InGameItemList : MonoBehaviour {
     public BaseGrenade[] items;
 
     PlayerController playerController;
-    // Methods
     private void Start () {
         if ( this.items != null && this.items.Length > 0 ) {
             this.SetItemList (this.items);

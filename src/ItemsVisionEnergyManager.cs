@@ -82,7 +82,7 @@ public class ItemsVisionEnergyManager : InstanceManager<ItemsVisionEnergyManager
             return;
 
         visionItem.SetActive(enable);
-        Menu<GamePlayMenu>.Instance.SetButtonEnableEnergyStatusUI(enable);
+        GamePlayMenu.Instance.SetButtonEnableEnergyStatusUI(enable);
     }
 
 
@@ -129,7 +129,7 @@ public class ItemsVisionEnergyManager : InstanceManager<ItemsVisionEnergyManager
             SetActiveVisionItem(false);
         }
 
-        Menu<GamePlayMenu>.Instance.SetEnergyProgress(visionCurrentEnergy, visionEnergyMax);
+        GamePlayMenu.Instance.SetEnergyProgress(visionCurrentEnergy, visionEnergyMax);
     }
 
     private void RecoverEnergyVisionItem()
@@ -151,7 +151,7 @@ public class ItemsVisionEnergyManager : InstanceManager<ItemsVisionEnergyManager
             visionCurrentEnergy = visionEnergyMax;
         }
 
-        Menu<GamePlayMenu>.Instance.SetEnergyProgress(visionCurrentEnergy, visionEnergyMax);
+        GamePlayMenu.Instance.SetEnergyProgress(visionCurrentEnergy, visionEnergyMax);
     }
 
     /// <summary>

@@ -4,10 +4,10 @@ public class NotificationCallBackupMenu : Dialog<NotificationCallBackupMenu>
 {
     public static void Show()
     {
-        Dialog<NotificationCallBackupMenu>.Open();
+        Open();
         // Open must run first so that Instance exists, and the close is then scheduled three
         // seconds later by name through Invoke.
-        Dialog<NotificationCallBackupMenu>.Instance.HideMenu();
+        Instance.HideMenu();
     }
 
     void HideMenu()
@@ -17,6 +17,6 @@ public class NotificationCallBackupMenu : Dialog<NotificationCallBackupMenu>
 
     public void Hide()
     {
-        Dialog<NotificationCallBackupMenu>.Close();
+        Close();
     }
 }

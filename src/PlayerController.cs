@@ -101,7 +101,7 @@ public class PlayerController : MonoBehaviour, ITutLearner
         shield = maxShield;
         healthBar.ShowProgress(1f, Mathf.CeilToInt(health));
 
-        PlayerEquipmentContainer equipment = SingletonBehaviour<PlayerEquipmentContainer>.Instance;
+        PlayerEquipmentContainer equipment = PlayerEquipmentContainer.Instance;
         playerBarrier.InitBarrier(equipment.barrierPrefab);
         equipment.BuildGuns(transform);
 

@@ -25,7 +25,7 @@ public class RateMenu : Dialog<RateMenu> {
         // Open runs before assigning the callback so Instance refers to the dialog just shown.
         Open();
         Instance.OnMenuClosed = OnMenuClosed;
-        SingletonDontDestroyMono<OneTracker>.Instance.TriggerEvent (FireBaseEvent.EVENT_RATE);
+        OneTracker.Instance.TriggerEvent (FireBaseEvent.EVENT_RATE);
     }
 
     public void Hide()
@@ -38,7 +38,7 @@ public class RateMenu : Dialog<RateMenu> {
 
     void Rate()
     {
-        SingletonDontDestroyMono<OneTracker>.Instance.TriggerEvent (FireBaseEvent.EVENT_RATE_MENU_CLICK);
+        OneTracker.Instance.TriggerEvent (FireBaseEvent.EVENT_RATE_MENU_CLICK);
         Application.OpenURL("market://details?id=" + Application.identifier);
         if (Instance.OnMenuClosed != null) {
             Instance.OnMenuClosed.Invoke (true);

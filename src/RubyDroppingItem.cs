@@ -44,7 +44,7 @@ public class RubyDroppingItem : DroppingItem {
         Vector3 pos;
         // Turns the UI target's screen point into a world point so the ruby can travel in game
         // space to the counter.
-        RectTransformUtility.ScreenPointToWorldPointInRectangle (Menu<GamePlayMenu>.Instance.rubyTargetPosition.rectTransform, Menu<GamePlayMenu>.Instance.rubyTargetPosition.transform.position, Camera.main, out pos);
+        RectTransformUtility.ScreenPointToWorldPointInRectangle (GamePlayMenu.Instance.rubyTargetPosition.rectTransform, GamePlayMenu.Instance.rubyTargetPosition.transform.position, Camera.main, out pos);
 
         Vector3[] path = new Vector3[] {
             ruby.transform.position,

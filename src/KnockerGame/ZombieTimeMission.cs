@@ -12,7 +12,7 @@ namespace KnockerGame
         {
             // Reports UNKNOWN until both managers exist, so callers can skip judging before the
             // game is running.
-            if (GameManager.Instance == null || InstanceManager<ScoreManager>.Instance == null)
+            if (GameManager.Instance == null || ScoreManager.Instance == null)
             {
                 return MISSION_STATE.UNKNOWN;
             }

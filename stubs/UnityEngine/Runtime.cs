@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
         public static float deltaTime => EngineHost.FrameDeltaTime * scale;
         public static float time => (float)timeD;
-        /// <summary>FixedUpdate runs once per frame here, so its step is the frame's deltaTime.</summary>
     }
 
     /// <summary>Log lines go to stdout and EngineHost.Log.</summary>
