@@ -168,14 +168,14 @@ public static partial class GamePlayScene
         // HUD: wave progress and the zombie detector.
         WaveProgressBar bar = UI<WaveProgressBar>("WaveProgressBar", canvas.transform, new Vector2(960, 1020), new Vector2(600, 40));
         bar.gameObject.AddComponent<CanvasGroup>();
-        bar.frame = LevelImage("Frame", bar.transform, new Vector2(960, 1020), new Vector2(600, 40));
-        bar.thumb = LevelImage("Thumb", bar.transform, new Vector2(660, 1020), new Vector2(40, 40));
+        bar.frame = Picture("Frame", bar.transform, new Vector2(960, 1020), new Vector2(600, 40));
+        bar.thumb = Picture("Thumb", bar.transform, new Vector2(660, 1020), new Vector2(40, 40));
         bar.thumb.gameObject.AddComponent<UIAutoFaceHorizontalMoveDirection>();
-        bar.avatarWaveAnim = LevelImage("Skull", bar.transform, new Vector2(1290, 1020), new Vector2(60, 60)).gameObject.AddComponent<Animator>();
+        bar.avatarWaveAnim = Picture("Skull", bar.transform, new Vector2(1290, 1020), new Vector2(60, 60)).gameObject.AddComponent<Animator>();
         ZombieDetectUIAnimation detect = UI<ZombieDetectUIAnimation>("ZombieDetect", canvas.transform, new Vector2(1820, 960), new Vector2(100, 100));
-        detect.progressAnimation = LevelImage("Fill", detect.transform, new Vector2(1820, 960), new Vector2(100, 100));
+        detect.progressAnimation = Picture("Fill", detect.transform, new Vector2(1820, 960), new Vector2(100, 100));
         detect.progressAnimation.fillAmount = 0f;
-        var title = LevelImage("LevelTitle", canvas.transform, new Vector2(960, 800), new Vector2(500, 100)).gameObject.AddComponent<UIImageAutoFadeOutDestroy>();
+        var title = Picture("LevelTitle", canvas.transform, new Vector2(960, 800), new Vector2(500, 100)).gameObject.AddComponent<UIImageAutoFadeOutDestroy>();
         title.liveDuration = 2f;
         title.fadeOutDuration = 1f;
 
@@ -188,7 +188,7 @@ public static partial class GamePlayScene
         var ready = UI<NotificationReadyGame>("NotificationReadyGame", canvas.transform, center, new Vector2(1920, 1080));
         ready.gameObject.AddComponent<CanvasGroup>();
         LevelAnimator(ready.gameObject, "ShowUp", 1f);
-        ready.imageTextNotification = LevelImage("TextNumber", ready.transform, center, new Vector2(300, 300));
+        ready.imageTextNotification = Picture("TextNumber", ready.transform, center, new Vector2(300, 300));
         ready.imageTextNumbers = new[] { Sprite("text_1"), Sprite("text_2"), Sprite("text_3") };
         ready.readySounds = new[] { LevelSound("count_1"), LevelSound("count_2"), LevelSound("count_3"), LevelSound("go") };
 
@@ -319,14 +319,6 @@ public static partial class GamePlayScene
         subWave.delay = delay;
         subWave.zombieNumber = new ZombieCreatingNumber { zombiePrefab = prefab, zombieNumber = number };
         subWave.pathSpawns = spawns;
-    }
-
-    /// <summary>A HUD image that lets taps through to the field.</summary>
-    static Image LevelImage(string name, Transform parent, Vector2 at, Vector2 size)
-    {
-        Image image = UI<Image>(name, parent, at, size);
-        image.raycastTarget = false;
-        return image;
     }
 
     /// <summary>Each user keeps its own copy, as a serialized field does.</summary>
