@@ -49,8 +49,7 @@ public class ListQuestItem : AddComponent.ListItemBase
         this._title.text = item.RealTitle;
         this._claim.interactable = false;
         this._completed.text = item.GetCurrentProgress().ToString("N0") + "/" + item.CurrentTargetValue.ToString("N0");
-        // If both values are integers this divides as integers, so partial progress shows as 0
-        // until the target is reached; a zero target is caught by the clamp in SetProgress.
+        // The progress is a float, so partial progress shows; SetProgress clamps the fraction.
         this.SetProgress(item.GetCurrentProgress() / item.CurrentTargetValue);
         this._claim.GetComponentInChildren<TextMeshProUGUI>().color = Color.gray;
         // A quest with every target rewarded shows as full and hides the claim button and rewards,
